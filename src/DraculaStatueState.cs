@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Inactive is zero, the value before any state is assigned.
+/// </summary>
+public enum DraculaStatueState
+{
+    Inactive,
+    Active,
+    Dead
+}

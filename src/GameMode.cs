@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Normal is zero, so an unset mode field reads as Normal.
+/// </summary>
+public enum GameMode
+{
+    Normal,
+    Pacifist,
+    BossRush
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Wardrobe is zero, the value of an unset field.
+/// </summary>
+public enum WardrobeGamepadState
+{
+    Wardrobe,
+    Classes,
+}
