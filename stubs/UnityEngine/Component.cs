@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Component : Object
+    public partial class Component : Object
     {
         GameObject owner;
 
@@ -40,7 +40,7 @@ namespace UnityEngine
         }
     }
 
-    public class Behaviour : Component
+    public partial class Behaviour : Component
     {
         bool enabledFlag = true;
         internal bool awoken, started, enabledCalled;
@@ -90,7 +90,7 @@ namespace UnityEngine
         }
     }
 
-    public class MonoBehaviour : Behaviour
+    public partial class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine)
         {

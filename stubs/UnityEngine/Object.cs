@@ -9,7 +9,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public class Object
+    public partial class Object
     {
         static int nextInstanceId = 1;
         readonly int instanceId = nextInstanceId++;

@@ -6,7 +6,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public static class Time
+    public static partial class Time
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
@@ -40,7 +40,7 @@ namespace UnityEngine
         }
     }
 
-    public static class Application
+    public static partial class Application
     {
         /// <summary>Where a run writes its saves; a test points it at a temporary folder.</summary>
         public static string persistentDataPathOverride;
@@ -71,7 +71,7 @@ namespace UnityEngine
 
     public interface ILogger { LogType filterLogType { get; set; } }
 
-    public static class Debug
+    public static partial class Debug
     {
         sealed class Logger : ILogger { public LogType filterLogType { get; set; } = LogType.Log; }
 
