@@ -34,7 +34,7 @@ namespace UnityEngine
         internal override void DestroyNow()
         {
             if (destroyed) return;
-            if (this is Transform && owner != null && !owner.destroyed) { owner.DestroyNow(); return; }
+            if (this is Transform && owner != null && !owner.destroying) { owner.DestroyNow(); return; }
             base.DestroyNow();
             owner?.components.Remove(this);
         }

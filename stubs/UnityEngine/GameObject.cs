@@ -12,7 +12,7 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         bool activeSelfFlag = true;
-        internal bool keptOnLoad;
+        internal bool keptOnLoad, destroying;
         internal Scene sceneOf;
 
         public GameObject() : this("New Game Object") { }
@@ -36,7 +36,8 @@ namespace UnityEngine
             sceneOf = SceneManager.GetActiveScene();
         }
 
-        public Transform transform => (Transform)components[0];
+        Transform ownTransform;
+        public Transform transform => ownTransform;
         public GameObject gameObject => this;
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
@@ -88,6 +89,7 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c.Attach(this);
             components.Add(c);
+            if (c is Transform t && ownTransform == null) ownTransform = t;
             return c;
         }
 
@@ -147,6 +149,7 @@ namespace UnityEngine
                 cc.Attach(copy);
                 cc.ResetForClone();
                 copy.components.Add(cc);
+                if (cc is Transform t && copy.ownTransform == null) copy.ownTransform = t;
                 map[c] = cc;
             }
             foreach (Transform child in transform.Children)
@@ -160,8 +163,9 @@ namespace UnityEngine
 
         internal override void DestroyNow()
         {
-            if (destroyed) return;
+            if (destroyed || destroying) return;
             if (activeInHierarchy) Deactivate();
+            destroying = true;
             foreach (Transform child in transform.Children.ToArray()) child.gameObject.DestroyNow();
             foreach (Component c in components.ToArray()) c.DestroyNow();
             transform.SetParentRaw(null);
