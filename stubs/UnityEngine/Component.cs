@@ -42,7 +42,7 @@ namespace UnityEngine
 
     public partial class Behaviour : Component
     {
-        bool enabledFlag = true;
+        internal bool enabledFlag = true;
         internal bool awoken, started, enabledCalled;
 
         public bool enabled

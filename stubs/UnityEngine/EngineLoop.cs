@@ -79,6 +79,18 @@ namespace UnityEngine
             return true;
         }
 
+        /// <summary>
+        /// Makes a GameObject a prefab: an asset of the project, outside every scene, that Instantiate copies.
+        /// Make it before adding its components, so that none of them wakes.
+        /// </summary>
+        public static GameObject MakePrefab(GameObject go)
+        {
+            bool wasActive = go.activeInHierarchy;
+            go.isAsset = true;
+            if (wasActive) go.Deactivate();
+            return go;
+        }
+
         static IEnumerable<Behaviour> Live() =>
             behaviours.ToArray().Where(b => !b.destroyed && b.enabled && b.gameObject != null && b.gameObject.activeInHierarchy);
 
@@ -87,7 +99,7 @@ namespace UnityEngine
         internal static void Track(Behaviour b) { if (!behaviours.Contains(b)) behaviours.Add(b); }
         internal static void RegisterAsset(ScriptableObject so) => assets.Add(so);
 
-        internal static IEnumerable<GameObject> AllGameObjects() => gameObjects.Where(g => !g.destroyed).ToArray();
+        internal static IEnumerable<GameObject> AllGameObjects() => gameObjects.Where(g => !g.destroyed && !g.IsAsset).ToArray();
 
         internal static IEnumerable<Object> FindObjects(Type type, bool includeInactive)
         {
@@ -95,7 +107,7 @@ namespace UnityEngine
             var found = new List<Object>();
             foreach (GameObject go in gameObjects.ToArray())
             {
-                if (go.destroyed || (!includeInactive && !go.activeInHierarchy)) continue;
+                if (go.destroyed || go.IsAsset || (!includeInactive && !go.activeInHierarchy)) continue;
                 if (type.IsInstanceOfType(go)) found.Add(go);
                 foreach (Component c in go.components)
                     if (!c.destroyed && type.IsInstanceOfType(c) && (includeInactive || !(c is Behaviour b) || b.enabled)) found.Add(c);
@@ -278,7 +290,7 @@ namespace UnityEngine
         internal static void DestroySceneObjects()
         {
             foreach (GameObject go in gameObjects.ToArray())
-                if (!go.destroyed && go.transform.parent == null && !go.keptOnLoad) go.DestroyNow();
+                if (!go.destroyed && go.transform.parent == null && !go.keptOnLoad && !go.isAsset) go.DestroyNow();
         }
     }
 }

@@ -12,7 +12,7 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         bool activeSelfFlag = true;
-        internal bool keptOnLoad, destroying;
+        internal bool keptOnLoad, destroying, isAsset;
         internal Scene sceneOf;
 
         public GameObject() : this("New Game Object") { }
@@ -44,7 +44,8 @@ namespace UnityEngine
         public Scene scene => transform.parent != null ? transform.root.gameObject.scene : (keptOnLoad ? SceneManager.DontDestroyOnLoadScene : sceneOf);
 
         public bool activeSelf => activeSelfFlag;
-        public bool activeInHierarchy => !destroyed && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public bool activeInHierarchy => !destroyed && activeSelfFlag && (transform.parent == null ? !isAsset : transform.parent.gameObject.activeInHierarchy);
+        internal bool IsAsset => transform.root.gameObject.isAsset;
 
         public bool CompareTag(string tag) => this.tag == tag;
 
@@ -145,9 +146,18 @@ namespace UnityEngine
             foreach (Component c in components)
             {
                 if (c.destroyed) continue;
-                Component cc = (Component)c.CloneShallow();
+                Component cc;
+                if (c is Transform)
+                {
+                    cc = (Component)c.CloneShallow();
+                    cc.ResetForClone();
+                }
+                else
+                {
+                    cc = (Component)Activator.CreateInstance(c.GetType(), true);
+                    if (c is Behaviour b) ((Behaviour)cc).enabledFlag = b.enabledFlag;
+                }
                 cc.Attach(copy);
-                cc.ResetForClone();
                 copy.components.Add(cc);
                 if (cc is Transform t && copy.ownTransform == null) copy.ownTransform = t;
                 map[c] = cc;

@@ -12,7 +12,7 @@ namespace UnityEngine
     public partial class Object
     {
         static int nextInstanceId = 1;
-        readonly int instanceId = nextInstanceId++;
+        int instanceId = nextInstanceId++;
         string objectName = "";
         internal bool destroyed;
 
@@ -55,19 +55,20 @@ namespace UnityEngine
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject sourceGo = original as GameObject ?? (original as Component)?.gameObject;
+            var map = new Dictionary<Object, Object>();
             if (sourceGo == null)
             {
-                Object copy = (Object)original.MemberwiseClone();
-                copy.GiveNewId();
+                Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
+                map[original] = copy;
+                Cloner.CopyFields(original, copy, map);
                 copy.name = original.name + "(Clone)";
-                CopyCollections(copy, new Dictionary<Object, Object>());
+                if (copy is ScriptableObject so) EngineLoop.RegisterAsset(so);
                 return copy;
             }
-            var map = new Dictionary<Object, Object>();
             GameObject clone = sourceGo.CloneHierarchy(map);
             clone.name = sourceGo.name + "(Clone)";
             foreach (var pair in map.ToList())
-                if (pair.Value is Component c) RemapFields(c, map);
+                if (pair.Key is Component c && !(c is Transform)) Cloner.CopyFields(c, pair.Value, map);
             Transform t = clone.transform;
             if (position.HasValue)
             {
@@ -83,44 +84,13 @@ namespace UnityEngine
             return map[original];
         }
 
-        void GiveNewId() => typeof(Object).GetField(nameof(instanceId), BindingFlags.NonPublic | BindingFlags.Instance).SetValue(this, nextInstanceId++);
-
         internal Object CloneShallow()
         {
             Object copy = (Object)MemberwiseClone();
-            copy.GiveNewId();
+            copy.instanceId = nextInstanceId++;
+            copy.destroyed = false;
             return copy;
         }
-
-        // Fields of a copied component that point into the copied hierarchy are pointed at the copies,
-        // and lists and arrays are copied, as Unity's serialization does.
-        static void RemapFields(Object target, Dictionary<Object, Object> map)
-        {
-            for (Type t = target.GetType(); t != null && t != typeof(Component) && t != typeof(ScriptableObject); t = t.BaseType)
-            {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (f.IsInitOnly) continue;
-                    object v = f.GetValue(target);
-                    if (v is Object o) { if (map.TryGetValue(o, out Object m)) f.SetValue(target, m); }
-                    else if (v is Array arr && !(v is string))
-                    {
-                        Array copy = (Array)arr.Clone();
-                        for (int i = 0; i < copy.Length; i++)
-                            if (copy.GetValue(i) is Object e && map.TryGetValue(e, out Object m)) copy.SetValue(m, i);
-                        f.SetValue(target, copy);
-                    }
-                    else if (v is IList list && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>))
-                    {
-                        IList copy = (IList)Activator.CreateInstance(v.GetType());
-                        foreach (object e in list) copy.Add(e is Object eo && map.TryGetValue(eo, out Object m) ? m : e);
-                        f.SetValue(target, copy);
-                    }
-                }
-            }
-        }
-
-        static void CopyCollections(Object target, Dictionary<Object, Object> map) => RemapFields(target, map);
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
         public static void Destroy(Object obj, float t)
