@@ -70,6 +70,7 @@ namespace UnityEngine
             Transform old = (Transform)components[0];
             old.HandOverTo(rt);
             components[0] = rt;
+            ownTransform = rt;
             old.destroyed = true;
             return true;
         }

@@ -23,8 +23,6 @@ namespace UnityEngine.UI
             if (eventData.button != PointerEventData.InputButton.Left || !isActiveAndEnabled || !interactable) return;
             onClick.Invoke();
         }
-
-        internal override void ResetForClone() { base.ResetForClone(); onClick = new ButtonClickedEvent(); }
     }
 
     public class Toggle : Selectable
@@ -39,8 +37,6 @@ namespace UnityEngine.UI
             get => on;
             set { if (on == value) return; on = value; onValueChanged.Invoke(value); }
         }
-
-        internal override void ResetForClone() { base.ResetForClone(); onValueChanged = new ToggleEvent(); }
     }
 
     public class Slider : Selectable
@@ -61,8 +57,6 @@ namespace UnityEngine.UI
             current = v;
             onValueChanged.Invoke(v);
         }
-
-        internal override void ResetForClone() { base.ResetForClone(); onValueChanged = new SliderEvent(); }
     }
 
     public class Scrollbar : Selectable
