@@ -71,7 +71,7 @@ public class AfterDeathChoice : MonoBehaviour
     
     
     /// <summary>
-    /// Only the second choice is recoloured: white when hovered, gray when not.
+    /// The given choice is recoloured: white when hovered, gray when not.
     /// </summary>
     void ColorOver(bool isOnOver, bool isFirstChoice)
     {
@@ -87,6 +87,12 @@ public class AfterDeathChoice : MonoBehaviour
             framesecond.color = color;
             imagesecond.color = color;
 
+        }
+        else
+        {
+            titlefirst.color = color;
+            framefirst.color = color;
+            imagefirst.color = color;
         }
 
     }

@@ -60,7 +60,7 @@ public class BulkEvent : EventInstance
     public void DelayOpenPopup()
     {
         hiddenUI = false;
-        if (eventController.stage == EventStage.EventChillin)
+        if (eventController.stage == EventStage.EventStart)
         {
             ui_popup.gameObject.SetActive(true);
         }
@@ -88,7 +88,7 @@ public class BulkEvent : EventInstance
 
     public override void StartInteract(PlayerController playerController)
     {
-        if (eventController.stage == EventStage.EventChillin)
+        if (eventController.stage == EventStage.EventStart)
         {
             InteractAction(playerController);
         }
@@ -112,7 +112,7 @@ public class BulkEvent : EventInstance
 
     public void InteractAction(PlayerController playerController)
     {
-        if (eventController.stage == EventStage.EventChillin)
+        if (eventController.stage == EventStage.EventStart)
         {
             hiddenUI = true;
             ui_Talk.gameObject.SetActive(false);
@@ -258,7 +258,7 @@ public class BulkEvent : EventInstance
             return;
         }
         
-        if (eventController.stage == EventStage.EventChillin)
+        if (eventController.stage == EventStage.EventStart)
         {
             ui_Talk.gameObject.SetActive(true);
         }
@@ -283,7 +283,7 @@ public class BulkEvent : EventInstance
         ui_Talk.gameObject.SetActive(false);
         ui_deliver.gameObject.SetActive(false);
         
-        if (eventController.stage == EventStage.EventChillin)
+        if (eventController.stage == EventStage.EventStart)
         {
             ui_popup.gameObject.SetActive(true);
         }

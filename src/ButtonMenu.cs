@@ -458,8 +458,8 @@ public class ButtonMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// When locked, only the boss card is restyled here; unlocking swaps both images on, shows the
-    /// descriptions and resets all three cards to unhovered.
+    /// When locked, the boss and pacifist cards are restyled here; unlocking swaps both images on,
+    /// shows the descriptions and resets all three cards to unhovered.
     /// </summary>
     public void LockedModes(bool areLocked)
     {
@@ -478,6 +478,20 @@ public class ButtonMenu : MonoBehaviour
             selectKeyBoss.SetActive(false);
             lockedBoss.SetActive(true);
             lockedTextBoss.SetActive(true);
+
+            // Pacifist Mode locked
+            framePacifist.sprite = greyBgSprite;
+            framePacifist.color = new Color(0.7f, 0.7f, 0.7f, 0.3f);
+            imagePacifist.sprite = pacifistImageSprite_off;
+            imagePacifist.color = Color.white;
+            titlePacifist.color = Color.white;
+            descPacifist.color = Color.white;
+            descPacifist.gameObject.SetActive(false);
+            decor1Pacifist.color = Color.white;
+            decor2Pacifist.color = Color.white;
+            selectKeyPacifist.SetActive(false);
+            lockedPacifist.SetActive(true);
+            lockedTextPacifist.SetActive(true);
         }
         else
         {

@@ -244,9 +244,9 @@ public class DraculasBat : MonoBehaviour
       {
         SaveStateBehaviour.instance.gameStateSave.listEnemiesUnlocked.Add(GameController.databasesController
           .GetBatId());
-        GameController.HUD_Controller_Player.NotificationVeggiepedia();
+        GameController.HUD_Controller_Player.NotificationVeggiepedia(true);
         if (GameController.coopPlayer)
-          GameController.HUD_Controller_Coop.NotificationVeggiepedia();
+          GameController.HUD_Controller_Coop.NotificationVeggiepedia(true);
         
         // The achievement needs every enemy shown in the Veggiepedia except bosses and boss
         // minions to be unlocked.

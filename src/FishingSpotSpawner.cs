@@ -37,7 +37,7 @@ public class FishingSpotSpawner : MonoBehaviour
         {
             // Skips shrinking if the orbit is already shrinking, so its coroutine is not started
             // twice.
-            if (currentWaterOrbit.coroutineShrinking == null) StartCoroutine(currentWaterOrbit.ShrinkAndDestroy(waitToShrink:false));
+            if (currentWaterOrbit.coroutineShrinking == null) StartCoroutine(currentWaterOrbit.ShrinkAndDestroy(enableNewSpot:false));
             currentWaterOrbit = null;
         }
         else StartCoroutine(EnableRandomFishingSpot(waitToEnable:false));

@@ -2206,7 +2206,7 @@ public static class GameController
 
         if (coopPlayer != null)
         {
-            if (bossRushExtraBosses == -1)
+            if (gameControllerBehaviour.bossRushExtraBosses == 0)
             {
                 HUD_Controller_Coop.UpdateBossBar(sandrhinoCurrentHp);
             }
@@ -2474,7 +2474,7 @@ public static class GameController
 
     public static void AddDarkCrystals(int amount)
     {
-        SaveStateBehaviour.instance.metaProgressionSave.metaProgressionSerializable.darkCrystals ++;
+        SaveStateBehaviour.instance.metaProgressionSave.metaProgressionSerializable.darkCrystals += amount;
         OnCurrencyChanged?.Invoke();
     }
 

@@ -192,7 +192,7 @@ public class GameControllerBehaviour : MonoBehaviour
         var gameStateSave = SaveStateBehaviour.instance.gameStateSave;
 
         // A new game picks its opening by mode. BossRush gets no survive-seven-nights mission.
-        // Only Normal_Durability runs the first tutorial, and the other modes open with their own
+        // Only Normal runs the first tutorial, and the other modes open with their own
         // dialog.
         if (gameStateSave.newGame)
         {
@@ -201,7 +201,7 @@ public class GameControllerBehaviour : MonoBehaviour
                 GameController.AddFirstMissionSurvive7Nights();
             }
 
-            if (gameStateSave.gameMode == GameMode.Normal_Durability)
+            if (gameStateSave.gameMode == GameMode.Normal)
             {
                 if (!gameStateSave.finishedTutorial)
                 {
@@ -263,7 +263,7 @@ public class GameControllerBehaviour : MonoBehaviour
     {
         // The same checks are repeated at call time because the call runs one second after it was
         // scheduled.
-        if (GameController.GameMode == GameMode.Normal_Durability)
+        if (GameController.GameMode == GameMode.Normal)
         {
             return;
         }
@@ -761,7 +761,7 @@ public class GameControllerBehaviour : MonoBehaviour
         var normalEnemies = new List<int>();
 
         // Game modes replace the step and recompute the count. Pacifist uses a step of 1 (day 4
-        // gives 9). BossRush uses 3, and 4 after week 12 (day 4 gives 15 or 18). Normal_Durability
+        // gives 9). BossRush uses 3, and 4 after week 12 (day 4 gives 15 or 18). Normal
         // keeps the value computed above.
         switch (GameController.GameMode)
         {
@@ -2852,9 +2852,9 @@ public class GameControllerBehaviour : MonoBehaviour
             enemy.matriarchStage = 2;
             enemy.matriarchCanSpawnTwoMore = false;
             enemy.matriarch_RageMode = true;
-            // The offset is from this controller's own position: the first spawn has none and the
+            // The offset is from the boss's position: the first spawn has none and the
             // second is moved by (-10, 0, -10).
-            var newTransformPosition = transform.position +
+            var newTransformPosition = transformPosition +
                                        new Vector3(i == 0 ? i * 10 : i * -10, 0, i == 0 ? i * 10 : i * -10);
             enemyPrefab.transform.position = newTransformPosition;
             GameController.AddEnemy(enemy);

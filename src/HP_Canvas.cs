@@ -112,13 +112,13 @@ public class HP_Canvas : MonoBehaviour
         // Loading from a save sets both sliders directly, with no animation.
         if (openingFromSave == true)
         {
-            // Unlike the other branches, this path leaves maxHP unchanged.
             if (max != maxHP)
             {
                 sliderHP.maxValue = max;
                 sliderAnim.maxValue = max;
                 sliderHP.value = currentHP;
                 sliderAnim.value = currentHP;
+                maxHP = max;
                 //Destroy list of
                 for (int i = listBars.Count - 1; i >= 0; i--)
                 {

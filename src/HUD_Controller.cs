@@ -2081,12 +2081,14 @@ public class HUD_Controller : MonoBehaviour
 
             bossNameTmp.text = GameStrings.GetCharacterName(boss.hogName);
         }
-        
-        bossSlider.maxValue = Mathf.CeilToInt(boss.baseHealth * weekCountDynamicHp);
-        bossSlider.minValue = 0;
-        bossSlider.value = Mathf.CeilToInt(boss.baseHealth * weekCountDynamicHp);
+        else
+        {
+            bossSlider.maxValue = Mathf.CeilToInt(boss.baseHealth * weekCountDynamicHp);
+            bossSlider.minValue = 0;
+            bossSlider.value = Mathf.CeilToInt(boss.baseHealth * weekCountDynamicHp);
 
-        bossNameTmp.text = GameStrings.GetCharacterName(boss.enemyName);
+            bossNameTmp.text = GameStrings.GetCharacterName(boss.enemyName);
+        }
 
         bossBarSpriteImage.sprite = boss.bossBarSprite;
         

@@ -2,8 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Short-lived plant that repeatedly shoots at the nearest valid enemy, then poofs away after five
-/// seconds.
+/// Short-lived plant that repeatedly shoots at the nearest valid enemy, then poofs away after its
+/// entry's life span.
 /// </summary>
 public class Hellvine : MonoBehaviour
 {
@@ -25,8 +25,8 @@ public class Hellvine : MonoBehaviour
     
     transform.localScale = localScale;
     
-    // Lifetime is fixed at five seconds here; lifeSpanModifier is not applied.
-    Invoke(nameof(DestroyThisObject),5f);
+    // Lifetime is lifeSpan*(1+lifeSpanModifier).
+    Invoke(nameof(DestroyThisObject),attackDatabaseEntry.lifeSpan + attackDatabaseEntry.lifeSpan * lifeSpanModifier);
     StartCoroutine(CanAttack());
   }
 

@@ -26,8 +26,8 @@ public class House : MonoBehaviour
         canGetHitByBoss = true;
         houseIndicators = new System.Collections.Generic.List<HouseIndicator>();
         hpCanvas.SetMaxHP(maxHP);
-        // Health is set a second later, after the game mode from the save is assumed to be loaded;
-        // until then hp and maxHP keep their inspector values.
+        // Max health is set a second later, after the game mode from the save is assumed to be
+        // loaded; until then maxHP keeps its inspector value.
         Invoke("SetBarHp", 1);
         _houseY = transform.position.y;
     }
@@ -152,18 +152,16 @@ public class House : MonoBehaviour
         var mode = SaveStateBehaviour.instance.gameStateSave.gameMode;
 
 
-        // BossRush and Pacifist give the house 32 hp, every other mode 16; current hp starts full
-        // either way.
+        // BossRush and Pacifist give the house 32 max hp, every other mode 16; current hp is the
+        // one restored from the save.
         if (mode == GameMode.BossRush || mode == GameMode.Pacifist)
         {
             maxHP = 32;
-            hp = 32;
         }
 
         else
         {
             maxHP = 16;
-            hp = 16;
         }
         
 

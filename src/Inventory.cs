@@ -371,8 +371,8 @@ public class Inventory : MonoBehaviour
             {
                 if (inventoryItem.itemType == item.itemType)
                 {
-                    // CarnivalBox and CarnivalTicket have no branch here. They fall into the final
-                    // else and are matched on item type alone.
+                    // CarnivalTicket has no branch here. It falls into the final else and is
+                    // matched on item type alone, as tickets share one stack.
                     if (inventoryItem.itemType == InventoryItem.ItemType.Vegetable)
                     {
                         if(inventoryItem.vegetable.itemID == item.vegetable.itemID)
@@ -419,6 +419,15 @@ public class Inventory : MonoBehaviour
                         }
                     }
                     else if (inventoryItem.itemType == InventoryItem.ItemType.CarnivalInvitation)
+                    {
+                        if (inventoryItem.resourceType == item.resourceType)
+                        {
+                            inventoryItem.amount -= item.amount;
+
+                            itemInList = inventoryItem;
+                        }
+                    }
+                    else if (inventoryItem.itemType == InventoryItem.ItemType.CarnivalBox)
                     {
                         if (inventoryItem.resourceType == item.resourceType)
                         {

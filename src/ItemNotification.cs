@@ -132,13 +132,12 @@ public class ItemNotification : MonoBehaviour
 
         amount = item.amount;
 
-        // The amount is shown only when it is above 1. Setting Blink true and then false in the
-        // same frame leaves it false.
+        // The amount is shown only when it is above 1.
         if(amount > 1)
         {
             amountText.text = "x" + amount.ToString();
             animatorAmount.SetBool("Blink", true);
-            animatorAmount.SetBool("Blink", false);
+            StartCoroutine(TurnOffBlink());
         }
     }
 

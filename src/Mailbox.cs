@@ -188,10 +188,7 @@ public class Mailbox : MonoBehaviour
         }
         else
         {
-            // Biome and boss news is never delivered while biomeType is MonasteryGraveyard. The
-            // flags stay set and keep the notification pending.
-            if ((messageAboutBiome || messageAboutBoss || randomMessageAboutBoss) &&
-                biomeType != BiomeType.MonasteryGraveyard)
+            if (messageAboutBiome || messageAboutBoss || randomMessageAboutBoss)
             {
                 if (messageAboutBiome)
                 {

@@ -36,7 +36,7 @@ public class MerchantEvent : EventInstance
     public void DelayOpenPopup()
     {
         hiddenUI = false;
-        if (eventController.stage == EventStage.EventChillin)
+        if (eventController.stage == EventStage.EventStart)
         {
             ui_popup.gameObject.SetActive(true);
         }
@@ -72,7 +72,7 @@ public class MerchantEvent : EventInstance
         
         hiddenUI = true;
         ui_Talk.gameObject.SetActive(false);
-        if (eventController.stage == EventStage.EventChillin)
+        if (eventController.stage == EventStage.EventStart)
         {
             // Picks a random intro line; an empty introDialogs list would make Range return 0 and
             // the index throw.
@@ -193,7 +193,7 @@ public class MerchantEvent : EventInstance
         player = null;
         ui_Talk.gameObject.SetActive(false);
         
-        if (eventController.stage == EventStage.EventChillin)
+        if (eventController.stage == EventStage.EventStart)
         {
             ui_popup.gameObject.SetActive(true);
         }

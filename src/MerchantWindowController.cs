@@ -542,7 +542,7 @@ public class MerchantWindowController : MonoBehaviour
         currencyText.text = GameController.GetCurrencyAmount().ToString();
         foreach (var slot in _slotsList)
         {
-            
+            slot.UpdateCostColor();
         }
     }
     

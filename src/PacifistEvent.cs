@@ -87,7 +87,7 @@ public class PacifistEvent : EventInstance
     public void DelayOpenPopup()
     {
         hiddenUI = false;
-        if (eventController.stage == EventStage.EventChillin)
+        if (eventController.stage == EventStage.EventStart)
         {
             // Before the request is taken only one bubble is shown; the other two are hidden.
             ui_popup.SetActive(true);
@@ -120,7 +120,7 @@ public class PacifistEvent : EventInstance
 
     public override void StartInteract(PlayerController playerController)
     {
-        if (eventController.stage == EventStage.EventChillin)
+        if (eventController.stage == EventStage.EventStart)
         {
             InteractAction(playerController);
         }
@@ -143,7 +143,7 @@ public class PacifistEvent : EventInstance
 
     public void InteractAction(PlayerController playerController)
     {
-        if (eventController.stage == EventStage.EventChillin)
+        if (eventController.stage == EventStage.EventStart)
         {
             hiddenUI = true;
             ui_Talk.gameObject.SetActive(false);
@@ -440,7 +440,7 @@ public class PacifistEvent : EventInstance
             return;
         }
         
-        if (eventController.stage == EventStage.EventChillin)
+        if (eventController.stage == EventStage.EventStart)
         {
             ui_Talk.gameObject.SetActive(true);
         }
@@ -464,7 +464,7 @@ public class PacifistEvent : EventInstance
         ui_Talk.gameObject.SetActive(false);
         ui_deliver.gameObject.SetActive(false);
         
-        if (eventController.stage == EventStage.EventChillin)
+        if (eventController.stage == EventStage.EventStart)
         {
             ui_popup.SetActive(true);
             ui_popup2.SetActive(false);

@@ -82,7 +82,7 @@ public class ResourceSource_Spawner : MonoBehaviour {
                 RandomizePosition(resObj);
 
                 index++;
-                if (index >= numWithResources) {
+                if (index > numWithResources) {
                     source.maxDrops = 0;
                 }
             }

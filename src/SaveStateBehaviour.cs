@@ -980,8 +980,7 @@ public class SaveStateBehaviour : MonoBehaviour
             if (GameController.coopPlayer != null)
             {
                 GameController.coopPlayer.playerInformation.DeserializePlayer(gameStateSave.coopInformation);
-                // This is called on the first player's information with the coop flag set to true.
-                GameController.player.playerInformation.SetSpritesCustomization(GameController.GetCoopCurrentCustomization(),
+                GameController.coopPlayer.playerInformation.SetSpritesCustomization(GameController.GetCoopCurrentCustomization(),
                     true);
             }
 

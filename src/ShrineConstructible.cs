@@ -39,6 +39,7 @@ public class ShrineConstructible : ConstructibleWorldInstance
     private void OnDestroy()
     {
         GameController.OnDaytimeChanged -= ChangedDay;
+        GameController.OnStatuesXpBoonUnlocked -= StatuesXpBoonUnlocked;
         // Subtracts the value read now; if increaseXpStatuesModifier changed since Start, the
         // amount removed differs from the amount added.
         GameController.xpModifier -= GetExtraExp();

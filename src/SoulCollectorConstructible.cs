@@ -88,9 +88,7 @@ public class SoulCollectorConstructible : ConstructibleWorldInstance
                 // Kills are read through GetSoulsCollectorNumberOfKills rather than straight from
                 // numberOfKills.
                 int amount = GetSoulsCollectorNumberOfKills();
-                // Strictly above 10; exactly 10 kills takes the all-dust branch below and gives 10
-                // SoulDust.
-                if (amount > 10)
+                if (amount >= 10)
                 {
                     
                     // The remainder becomes dust and the tens become scrap; 27 kills give 7
@@ -165,7 +163,7 @@ public class SoulCollectorConstructible : ConstructibleWorldInstance
                 }
                 else
                 {
-                    // With 10 kills or fewer every kill becomes one SoulDust, so 0 kills gives an
+                    // With fewer than 10 kills every kill becomes one SoulDust, so 0 kills gives an
                     // item with amount 0.
                     InventoryItem newInventoryItemSoulDust = new InventoryItem
                     {

@@ -150,9 +150,7 @@ public class TrapAttack : MonoBehaviour
                     var plant = Instantiate(_trapSpawnBroodvine.attackGameObject, transform.position + positionBroodvine, Quaternion.identity).GetComponent<Broodvine>();
                     if (plant)
                     {
-                        // Every extra plant, not just the Vineplant, gets the generic _trapSpawn
-                        // entry, which sets its life span.
-                        plant.attackDatabaseEntry = _trapSpawn;
+                        plant.attackDatabaseEntry = _trapSpawnBroodvine;
                         plant.StartAttack();
                     }
                 }
@@ -161,7 +159,7 @@ public class TrapAttack : MonoBehaviour
                     var plant = Instantiate(_trapSpawnVinecrow.attackGameObject, transform.position + positionVinecrow, Quaternion.identity).GetComponent<Vinecrow>();
                     if (plant)
                     {
-                        plant.attackDatabaseEntry = _trapSpawn;
+                        plant.attackDatabaseEntry = _trapSpawnVinecrow;
                         plant.StartAttack();
                     }
                 }
@@ -170,7 +168,7 @@ public class TrapAttack : MonoBehaviour
                     var plant = Instantiate(_trapSpawnThornmaw.attackGameObject, transform.position + positionThornmaw, Quaternion.identity).GetComponent<Thornmaw>();
                     if (plant)
                     {
-                        plant.attackDatabaseEntry = _trapSpawn;
+                        plant.attackDatabaseEntry = _trapSpawnThornmaw;
                         plant.StartAttack();
                     }
                 }
@@ -179,7 +177,7 @@ public class TrapAttack : MonoBehaviour
                     var plant = Instantiate(_trapSpawnHellvine.attackGameObject, transform.position + positionHellvine, Quaternion.identity).GetComponent<Hellvine>();
                     if (plant)
                     {
-                        plant.attackDatabaseEntry = _trapSpawn;
+                        plant.attackDatabaseEntry = _trapSpawnHellvine;
                         plant.StartAttack();
                     }
                 }  
@@ -188,7 +186,7 @@ public class TrapAttack : MonoBehaviour
                     var plant = Instantiate(_trapSpawnFangmaw.attackGameObject, transform.position + positionFangmaw, Quaternion.identity).GetComponent<Fangmaw>();
                     if (plant)
                     {
-                        plant.attackDatabaseEntry = _trapSpawn;
+                        plant.attackDatabaseEntry = _trapSpawnFangmaw;
                         plant.StartAttack();
                     }
                 } 
@@ -197,7 +195,7 @@ public class TrapAttack : MonoBehaviour
                     var plant = Instantiate(_trapSpawnDartvine.attackGameObject, transform.position + positionDartvine, Quaternion.identity).GetComponent<Dartvine>();
                     if (plant)
                     {
-                        plant.attackDatabaseEntry = _trapSpawn;
+                        plant.attackDatabaseEntry = _trapSpawnDartvine;
                         plant.StartAttack();
                     }
                 } 

@@ -62,6 +62,7 @@ public class TutorialHolder : MonoBehaviour
     public void ActivateSection(int sectionNumber, DialogController dialogController)
     {
         _sectionNumber = sectionNumber;
+        _canClose = false;
 
         // Recorded as seen as soon as it opens, before the player closes it.
         SaveStateBehaviour.instance.gameStateSave.gameStateSerializable.tutorialSectionSeen.Add(_sectionNumber);

@@ -119,8 +119,7 @@ public class VegetableAttackCritter : MonoBehaviour
     }
 
     /// <summary>
-    /// rangeRadius shrinks to each enemy added, so the list only keeps enemies that are closer than
-    /// all earlier ones, within a squared distance of 100 (10 units).
+    /// The list keeps every enemy within a squared distance of 100 (10 units).
     /// </summary>
     private System.Collections.Generic.List<GameObject> GetEnemiesInRange()
     {
@@ -149,7 +148,6 @@ public class VegetableAttackCritter : MonoBehaviour
             var currDistance = diff.sqrMagnitude;
             if (currDistance < rangeRadius)
             {
-                rangeRadius = currDistance;
                 listOfEnemies.Add(enemy);
             }
         }

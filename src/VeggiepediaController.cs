@@ -425,17 +425,17 @@ public class VeggiepediaController : MonoBehaviour
         if (_rsAction != null)
         {
             _rsAction.performed -= RsAction;
-            _rsAction.Enable();
+            _rsAction.Disable();
         }
         if (_lsAction != null)
         {
             _lsAction.performed -= LsAction;
-            _lsAction.Enable();
+            _lsAction.Disable();
         }
         if (_yAction != null)
         {
             _yAction.performed -= YAction;
-            _yAction.Enable();
+            _yAction.Disable();
         }
         // RegainControl is also called in CloseVeggiepedia, so closing through that path calls it
         // twice.

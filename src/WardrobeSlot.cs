@@ -120,7 +120,7 @@ public class WardrobeSlot : MonoBehaviour
         Invoke(nameof(EnableHoldAction), 0.2f);
 
         slotImage.color = new Color(0.5f, 0.5f, 0.5f);
-        if (classType != ClassType.None)
+        if (classType != ClassType.Default)
         {
             slotImage.sprite = customization.wardrobeSprite;
         }
@@ -133,8 +133,8 @@ public class WardrobeSlot : MonoBehaviour
         if (isOwned)
         {
             levelText.gameObject.SetActive(true);
-            // The None class has no class level, so it shows the player's level.
-            if (classType == ClassType.None)
+            // The Default class has no class level, so it shows the player's level.
+            if (classType == ClassType.Default)
             {
                 levelText.text = GameStrings
                     .GetUIString("Wardrobe_Classes_Level")
@@ -152,8 +152,8 @@ public class WardrobeSlot : MonoBehaviour
         else
         {
             costGOs.SetActive(true);
-            // The None class has no price text; only its colour is updated.
-            if (classType != ClassType.None)
+            // The Default class has no price text; only its colour is updated.
+            if (classType != ClassType.Default)
             {
                 costText.text = GetCostAmount().ToString();
             }
@@ -168,9 +168,9 @@ public class WardrobeSlot : MonoBehaviour
         isOwned = true;
         classType = entry;
         
-        // The None class has no database entry, so classEntry and customization keep whatever they
+        // The Default class has no database entry, so classEntry and customization keep whatever they
         // held before.
-        if (classType != ClassType.None)
+        if (classType != ClassType.Default)
         {
             classEntry = GameController.databasesController.GetClassByType(classType);
             customization = classEntry.costume;
@@ -187,7 +187,7 @@ public class WardrobeSlot : MonoBehaviour
 
         Invoke(nameof(EnableHoldAction), 0.2f);
 
-        if (classType != ClassType.None)
+        if (classType != ClassType.Default)
         {
             slotImage.sprite = customization.wardrobeSprite;
         }
@@ -198,7 +198,7 @@ public class WardrobeSlot : MonoBehaviour
 
         levelText.gameObject.SetActive(true);
         
-        if (classType == ClassType.None)
+        if (classType == ClassType.Default)
         {
             levelText.text = GameStrings
                 .GetUIString("Wardrobe_Classes_Level")
@@ -416,9 +416,9 @@ public class WardrobeSlot : MonoBehaviour
                 return;
             }
 
-            if (classType == ClassType.None)
+            if (classType == ClassType.Default)
             {
-                // The None class is equipped by passing no class entry.
+                // The Default class is equipped by passing no class entry.
                 GameController.EquipClass(wardrobeController.hud_Controller.playerAssociated, null, false);
             }
             else

@@ -51,7 +51,7 @@ namespace Enemies
             
             // Projectiles vanish when their attacker starts dying.
             if(enemyThatAttacks != null)
-                if (enemyThatAttacks.GetCurrentState() == EnemyBehaviours.Dying)
+                if (enemyThatAttacks.GetCurrentState() == EnemyState.Dead)
                 {
                     Destroy(gameObject);
                     return;

@@ -2463,7 +2463,7 @@ namespace Enemies
 			while (_draculaState == DraculaState.BatCircle)
 			{
 				Vector3 randomPosition = GameController.GetRandomPointAroundHouse(Random.Range(100, 150f));
-				GameController.gameControllerBehaviour.SpawnDraculasBats(randomPosition, enemyInstance.enemyInformation.bossMinions[0], false, this, false);
+				GameController.gameControllerBehaviour.SpawnDraculasBats(randomPosition, enemyInstance.enemyInformation.bossMinions[0], false, this, false, false);
 				yield return new WaitForSeconds(1);
 			}
 		}
@@ -2568,8 +2568,6 @@ namespace Enemies
 					_nextNumberOfSnaps = _previousNumberOfSnaps == 1 ? 2 : 1;
 					_previousNumberOfSnaps = 5;
 					// The mob groups rotate through 0 Skully, 1 Hogrider, 2 Dracula and 3 chests.
-					// After the chests it returns to 1, so Skully mobs spawn only on the first
-					// round.
 					switch (_mobSpawn)
 					{
 						case 0:
@@ -2626,7 +2624,7 @@ namespace Enemies
 							}
 							break;
 						case 3:
-							_mobSpawn = 1;
+							_mobSpawn = 0;
 						
 							// Chest Mobs:
 							for (int i = 1; i <= 5; i++)
@@ -2700,7 +2698,7 @@ namespace Enemies
 			}
 			else
 			{
-				GameObject yeetus = Instantiate(yeetusSnowball, ballPosition, Quaternion.identity);
+				GameObject yeetus = Instantiate(matriarch_yeetusSnowball, ballPosition, Quaternion.identity);
 				Vector3 pos = GameController.house.transform.position;
 				pos.y = 0.5f;
 				yeetus.GetComponent<YeetusSnowball>().Initialize(pos, _yeetusTargetIsHouse);

@@ -207,7 +207,7 @@ namespace Player
             _mouseWheelScrollAction.performed -= ZoomInOutCamera;
             _mouseWheelScrollAction.Disable();
             _mouseWheelAction.performed -= ResetCameraSize;
-            _mouseWheelAction.Enable();
+            _mouseWheelAction.Disable();
             
             _zoomInAction.started -= ZoomInActionStart;
             _zoomInAction.Disable();
@@ -628,11 +628,9 @@ namespace Player
                         if (item.item.itemsToGive[0].inventoryType == global::InventoryItem.ItemType.CarnivalInvitation &&
                             testRate == 1 && !passingSecondTimeForTicket)
                         {
-                            GetRandomItem(ignoreNoneRarity, true);
+                            return GetRandomItem(ignoreNoneRarity, true);
                         }
                             
-                        // The entry returned here is the one found in this call, whatever the
-                        // nested call above picked.
                         return item.item;
                     }
                     

@@ -436,6 +436,12 @@ namespace Player
             _trapsSpawnTwoMoreOnPlace = false;
             _trapsSuctionEffect = false;
             _trapsSpawnOnTrigger = false;
+            _trapsSpawnOnTriggerBroodvine = false;
+            _trapsSpawnOnTriggerDartvine = false;
+            _trapsSpawnOnTriggerFangmaw = false;
+            _trapsSpawnOnTriggerHellvine = false;
+            _trapsSpawnOnTriggerThornmaw = false;
+            _trapsSpawnOnTriggerVinecrow = false;
             _pullEnemiesToTheCenter = false;
             _swarmOfBats = false;
             playerInformation.veggieLover = false;
@@ -451,13 +457,13 @@ namespace Player
             hellscreamAura.SetActive(false);
             _hellscreamAuraIsActive = false;
             // The bloody soil and overgrowth flags live on GameController and are shared by both
-            // players. They are cleared only when no co-op player exists or the co-op player does
+            // players. They are cleared only when no co-op player exists or the other player does
             // not own that skill, so one player's reset does not strip the other's passive.
             if (GameController.coopPlayer)
             {
                 // First throws if the skills database has no entry with this passive effect, so
                 // the database must always hold one BloodySoil skill.
-                if (!GameController.coopPlayer.playerInformation.PlayerHasSkill(DatabasesController.instance
+                if (!(isCoopPlayer ? GameController.player : GameController.coopPlayer).playerInformation.PlayerHasSkill(DatabasesController.instance
                         .skillsDatabase.skills.First(x => x.passiveEffect == PassiveEffect.BloodySoil).id))
                 {
                     GameController.bloodySoil = false;
@@ -471,7 +477,7 @@ namespace Player
             {
                 // Same rule as above: the database must hold one Overgrowth skill, or First
                 // throws.
-                if (!GameController.coopPlayer.playerInformation.PlayerHasSkill(DatabasesController.instance
+                if (!(isCoopPlayer ? GameController.player : GameController.coopPlayer).playerInformation.PlayerHasSkill(DatabasesController.instance
                         .skillsDatabase.skills.First(x => x.passiveEffect == PassiveEffect.Overgrowth).id))
                 {
                     GameController.overgrowth = false;

@@ -125,7 +125,7 @@ namespace Vegetable
 
             // An unwatered slot on the watering day delays that watering and readiness by one day
             // and shifts every planned watering day with them.
-            if (_currentDay == _daySetToBeWatered && vegetable.CurrentSquare.currentState == FarmSquare.FieldSlotState.NotPlanted)
+            if (_currentDay == _daySetToBeWatered && vegetable.CurrentSquare.currentState == FarmSquare.FieldSlotState.PreparedClean)
             {
                 //increases the day to be watered and the total dayThatWillBeReady by 1. As a punishment for not watering the vegetable
                 _daySetToBeWatered += 1;
