@@ -34,7 +34,7 @@ namespace UnityEngine
         internal override void DestroyNow()
         {
             if (destroyed) return;
-            if (this is Transform && owner != null && !owner.destroyed) { owner.DestroyNow(); return; }
+            if (this is Transform && owner != null && !owner.destroying) { owner.DestroyNow(); return; }
             base.DestroyNow();
             owner?.components.Remove(this);
         }
@@ -42,7 +42,7 @@ namespace UnityEngine
 
     public partial class Behaviour : Component
     {
-        bool enabledFlag = true;
+        internal bool enabledFlag = true;
         internal bool awoken, started, enabledCalled;
 
         public bool enabled
