@@ -126,7 +126,7 @@ namespace UnityEngine
         }
     }
 
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Force, Acceleration, Impulse }
 
     // Keeps velocity and flags; forces change the velocity (mass 1) and nothing moves it.
     public class Rigidbody : Component
