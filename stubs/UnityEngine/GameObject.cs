@@ -12,7 +12,7 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         bool activeSelfFlag = true;
-        internal bool keptOnLoad;
+        internal bool keptOnLoad, destroying, isAsset;
         internal Scene sceneOf;
 
         public GameObject() : this("New Game Object") { }
@@ -36,14 +36,16 @@ namespace UnityEngine
             sceneOf = SceneManager.GetActiveScene();
         }
 
-        public Transform transform => (Transform)components[0];
+        Transform ownTransform;
+        public Transform transform => ownTransform;
         public GameObject gameObject => this;
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
         public Scene scene => transform.parent != null ? transform.root.gameObject.scene : (keptOnLoad ? SceneManager.DontDestroyOnLoadScene : sceneOf);
 
         public bool activeSelf => activeSelfFlag;
-        public bool activeInHierarchy => !destroyed && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public bool activeInHierarchy => !destroyed && activeSelfFlag && (transform.parent == null ? !isAsset : transform.parent.gameObject.activeInHierarchy);
+        internal bool IsAsset => transform.root.gameObject.isAsset;
 
         public bool CompareTag(string tag) => this.tag == tag;
 
@@ -88,6 +90,7 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c.Attach(this);
             components.Add(c);
+            if (c is Transform t && ownTransform == null) ownTransform = t;
             return c;
         }
 
@@ -143,10 +146,20 @@ namespace UnityEngine
             foreach (Component c in components)
             {
                 if (c.destroyed) continue;
-                Component cc = (Component)c.CloneShallow();
+                Component cc;
+                if (c is Transform)
+                {
+                    cc = (Component)c.CloneShallow();
+                    cc.ResetForClone();
+                }
+                else
+                {
+                    cc = (Component)Activator.CreateInstance(c.GetType(), true);
+                    if (c is Behaviour b) ((Behaviour)cc).enabledFlag = b.enabledFlag;
+                }
                 cc.Attach(copy);
-                cc.ResetForClone();
                 copy.components.Add(cc);
+                if (cc is Transform t && copy.ownTransform == null) copy.ownTransform = t;
                 map[c] = cc;
             }
             foreach (Transform child in transform.Children)
@@ -160,8 +173,9 @@ namespace UnityEngine
 
         internal override void DestroyNow()
         {
-            if (destroyed) return;
+            if (destroyed || destroying) return;
             if (activeInHierarchy) Deactivate();
+            destroying = true;
             foreach (Transform child in transform.Children.ToArray()) child.gameObject.DestroyNow();
             foreach (Component c in components.ToArray()) c.DestroyNow();
             transform.SetParentRaw(null);
