@@ -1,14 +1,14 @@
 // Stands in for TextMeshPro's text components: the text is kept as set and read back; nothing is rendered.
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace TMPro
 {
-    public class TMP_Text : MonoBehaviour
+    public class TMP_Text : MaskableGraphic
     {
         string m_text = "";
         TMP_TextInfo m_textInfo;
 
-        public Color color { get; set; } = Color.white;
         public TMP_FontAsset font;
         public int maxVisibleCharacters = 99999;
 
