@@ -28,6 +28,7 @@ namespace UnityEngine.AddressableAssets
 
         /// <summary>Puts an asset under a key (an AssetReference's GUID), as the project's Addressables groups would.</summary>
         public static void Add(object key, Object asset) => assets[key] = asset;
+        internal static void Clear() { assets.Clear(); instances.Clear(); }
 
         public static AsyncOperationHandle<TObject> LoadAssetAsync<TObject>(object key) =>
             Start<TObject>(key is AssetReference r ? r.RuntimeKey : key, asset => asset);

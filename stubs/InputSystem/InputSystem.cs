@@ -33,6 +33,14 @@ namespace UnityEngine.InputSystem
             return device;
         }
 
+        // A fresh start for a run: the keyboard and mouse only, no action enabled.
+        internal static void ResetState()
+        {
+            deviceList.RemoveAll(d => !(d is Keyboard) && !(d is Mouse));
+            enabledActions.Clear();
+            onDeviceChange = null;
+        }
+
         public static void RemoveDevice(InputDevice device)
         {
             if (!deviceList.Remove(device)) return;

@@ -32,6 +32,10 @@ namespace UnityEngine
             Time.ResetClock();
             SceneManager.ResetScenes();
             Resources.Clear();
+            Input.ResetState();
+            PlayerPrefs.Clear();
+            InputSystem.InputSystem.ResetState();
+            UnityEngine.AddressableAssets.Addressables.Clear();
         }
 
         /// <summary>Runs one frame of <paramref name="dt"/> unscaled seconds.</summary>

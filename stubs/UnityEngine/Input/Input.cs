@@ -14,6 +14,8 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; set; }
 
+        internal static void ResetState() { held.Clear(); downFrame.Clear(); upFrame.Clear(); mousePosition = Vector3.zero; }
+
         public static void PressKey(KeyCode key) { if (held.Add(key)) downFrame[key] = Time.frameCount + 1; }
         public static void ReleaseKey(KeyCode key) { if (held.Remove(key)) upFrame[key] = Time.frameCount + 1; }
 
