@@ -30,6 +30,29 @@ namespace UnityEngine
             }
         }
 
+        // As Unity's serializer leaves them: a serialized field of a [Serializable] class, a list or an
+        // array is never null, nor is a string.
+        internal static void InitSerialized(object obj, int depth = 0)
+        {
+            for (Type t = obj.GetType(); t != null && !coreTypes.Contains(t) && t != typeof(object) && t.Assembly != engine; t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    Type ft = f.FieldType;
+                    if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField))) || !Serializable(ft)) continue;
+                    if (f.GetValue(obj) != null || typeof(Object).IsAssignableFrom(ft) || ft.IsValueType) continue;
+                    if (ft == typeof(string)) f.SetValue(obj, "");
+                    else if (ft.IsArray) f.SetValue(obj, Array.CreateInstance(ft.GetElementType(), 0));
+                    else if (depth < 7 && ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                    {
+                        object value = Activator.CreateInstance(ft, true);
+                        if (!IsCollection(ft)) InitSerialized(value, depth + 1);
+                        f.SetValue(obj, value);
+                    }
+                }
+            }
+        }
+
         static bool Serializable(Type t)
         {
             if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;

@@ -88,7 +88,9 @@ namespace UnityEngine
         Component AddComponentInternal(Type componentType)
         {
             Component c = (Component)Activator.CreateInstance(componentType, true);
+            Cloner.InitSerialized(c);
             c.Attach(this);
+            if (ReplaceTransform(c)) return c;
             components.Add(c);
             if (c is Transform t && ownTransform == null) ownTransform = t;
             return c;
@@ -155,6 +157,7 @@ namespace UnityEngine
                 else
                 {
                     cc = (Component)Activator.CreateInstance(c.GetType(), true);
+                    Cloner.InitSerialized(cc);
                     if (c is Behaviour b) ((Behaviour)cc).enabledFlag = b.enabledFlag;
                 }
                 cc.Attach(copy);

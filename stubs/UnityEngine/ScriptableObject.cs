@@ -13,6 +13,7 @@ namespace UnityEngine
         public static ScriptableObject CreateInstance(Type type)
         {
             var so = (ScriptableObject)Activator.CreateInstance(type, true);
+            Cloner.InitSerialized(so);
             EngineLoop.RegisterAsset(so);
             EngineLoop.InvokeAssetMessage(so, "Awake");
             EngineLoop.InvokeAssetMessage(so, "OnEnable");
