@@ -9,7 +9,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.InputSystem;
 using UnityEngine.UI;
-using ResourceDatabase.Scripts;
 
 /// <summary>
 /// One recipe slot on the crafting screen. Populate must run first, because every other member

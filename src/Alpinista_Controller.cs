@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Examples.ReactiveProperties.Scripts;
 using Player;
 using UnityEngine;
 using UnityEngine.InputSystem;

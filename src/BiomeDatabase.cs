@@ -1,4 +1,3 @@
-using Drop;
 using System.Collections.Generic;
 using UnityEngine;
 

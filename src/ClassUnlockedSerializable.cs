@@ -1,5 +1,4 @@
 using System;
-using Script.Util;
 using UnityEngine;
 
 [Serializable]

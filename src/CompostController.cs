@@ -49,7 +49,7 @@ public class CompostController : InteractableSlot
             var xpWithCurrentBoons = xp;
             xpWithCurrentBoons = (int) (xp * GameController.xpModifier);
             
-            if(playerController.playerInformation.currentClassType != CharacterClassType.NONE)
+            if(playerController.playerInformation.currentClassType != ClassType.Default)
                 xpWithCurrentBoons = (int)(xpWithCurrentBoons * GameController.GetPermanentBoonValue(BuffModifierType.Perm_ClassExperienceGained));
             
             if (GameController.GameMode == GameMode.BossRush)

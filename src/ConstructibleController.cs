@@ -1,6 +1,4 @@
-using Inventory;
 using Player;
-using UI;
 using UnityEngine;
 
 /// <summary>
@@ -186,7 +184,7 @@ public class ConstructibleController : InteractableSlot
 
     public ConstructibleSerializable GetConstructionSerialized()
     {
-        // Defaults: id -1 and zero resources, which is what NotAvailable and any unlisted stage
+        // Defaults: id -1 and zero resources, which is what NoConstruction and any unlisted stage
         // keep.
         var serialization = new ConstructibleSerializable
         {
@@ -200,11 +198,11 @@ public class ConstructibleController : InteractableSlot
         
         switch (stage)
         {
-            case ConstructibleStage.NotAvailable:
+            case ConstructibleStage.NoConstruction:
                 serialization.resourceOneInStorage = 0;
                 serialization.resourceTwoInStorage = 0;
                 break;
-            case ConstructibleStage.Preview:case ConstructibleStage.UnderConstruction: case ConstructibleStage.Built:
+            case ConstructibleStage.UnderConstruction: case ConstructibleStage.Built:
             {
                 // Reads through constructible before the null check on worldConstruction below, so
                 // these stages require a bound construction.

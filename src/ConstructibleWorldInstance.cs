@@ -314,7 +314,7 @@ public class ConstructibleWorldInstance : InteractableSlot
     public override void TriggerEnter(PlayerController playerThatDoesAction)
     {
         // Interaction prompts are ignored at night, both on enter and on exit.
-        if (GameController.currentTime == GameController.currentTimes.Night)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             return;
         }
@@ -346,7 +346,7 @@ public class ConstructibleWorldInstance : InteractableSlot
 
     public override void TriggerExit(PlayerController playerLeaving)
     {
-        if (GameController.currentTime == GameController.currentTimes.Night)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             return;
         }

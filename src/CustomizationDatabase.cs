@@ -1,5 +1,4 @@
 using System.Linq;
-using Helpers.Scripts;
 using UnityEngine;
 
 [CreateAssetMenu(fileName = "New Customization Database", menuName = "Database/Customization/Customization Database")]

@@ -1,5 +1,4 @@
 using System;
-using Events;
 
 /// <summary>
 /// Saved state of one event, matched back to its event by instanceId.

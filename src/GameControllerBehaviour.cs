@@ -5,7 +5,6 @@ using System.Linq;
 using Database.Scripts;
 using Enemies;
 using Fields;
-using Gamepad;
 using MyBox;
 using Player;
 using Unity.Mathematics;
@@ -19,13 +18,6 @@ using UnityEngine.AddressableAssets;
 using UnityEngine.ResourceManagement.AsyncOperations;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-
-public enum GameMode
-{
-    Normal_Durability,
-    Pacifist,
-    BossRush
-}
 
 public class GameControllerBehaviour : MonoBehaviour
 {
@@ -1599,9 +1591,9 @@ public class GameControllerBehaviour : MonoBehaviour
                 case PauseMenuState.Options:
                     pauseMenuWindow.CloseOptions();
                     return;
-                case PauseMenuState.Graphics:
-                case PauseMenuState.Audio:
-                case PauseMenuState.Controls:
+                case PauseMenuState.VideoOptions:
+                case PauseMenuState.SoundOptions:
+                case PauseMenuState.BindingOptions:
                     pauseMenuWindow.GoBackToOptions();
                     return;
                 default:

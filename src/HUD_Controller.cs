@@ -569,9 +569,9 @@ public class HUD_Controller : MonoBehaviour
         UpdateQuestWindow();
         UpdateVeggiepediaNotif();
 
-        // House HP maximum is 16 in Adventure and 32 in any other mode. The current value is read
+        // House HP maximum is 16 in Normal and 32 in any other mode. The current value is read
         // from the save.
-        if (GameController.GameMode != GameMode.Adventure)
+        if (GameController.GameMode != GameMode.Normal)
         {
             houseHp.maxValue = 32;
             houseHp.value = SaveStateBehaviour.instance.gameStateSave.gameStateSerializable.houseHp;
@@ -592,7 +592,7 @@ public class HUD_Controller : MonoBehaviour
         UpdateTrapsLayout();
         UpdateXPbar();
 
-        if (playerAssociated.playerInformation.currentClassType == ClassType.Barbarian)
+        if (playerAssociated.playerInformation.currentClassType == ClassType.Default)
         {
             GameController.PlayerHasSkillPointToUse(playerAssociated.playerInformation.skillPoints != 0, playerAssociated.playerInformation);
         }
@@ -615,9 +615,9 @@ public class HUD_Controller : MonoBehaviour
     /// </summary>
     public void UpdateXPbar()
     {
-        if (playerAssociated.playerInformation.currentClassType == ClassType.Barbarian)
+        if (playerAssociated.playerInformation.currentClassType == ClassType.Default)
         {
-            // Barbarian stores the remaining XP, so the level's total is remaining plus already
+            // Default stores the remaining XP, so the level's total is remaining plus already
             // earned.
             int xpNextLevel = playerAssociated.playerInformation.experienceToNextLevel +
                               playerAssociated.playerInformation.experienceCurrentLevel;
@@ -1807,7 +1807,7 @@ public class HUD_Controller : MonoBehaviour
                         break;
                 }
             }
-            else if (reward.rewardType == RewardType.Xp)
+            else if (reward.rewardType == RewardType.Experience)
             {
                 // XP text is only overwritten when an XP reward exists. A mission without one
                 // keeps whatever this label showed before.

@@ -1,4 +1,3 @@
-using Boomlagoon.JSON;
 using MyBox;
 using UnityEngine;
 using UnityEngine.UI;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MyBox;
 using TMPro;
-using Tutorials;
 using UnityEngine;
 using UnityEngine.InputSystem;
 using UnityEngine.Serialization;

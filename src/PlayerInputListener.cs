@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Player;
-using TarodevController;
 using UnityEngine;
 using UnityEngine.InputSystem;
 using UnityEngine.SceneManagement;

@@ -1,7 +1,5 @@
-using Boomlagoon.JSON;
 using Enemies;
 using Player;
-using Save_And_Load;
 using System.Collections;
 using System.Collections.Generic;
 using TMPro;

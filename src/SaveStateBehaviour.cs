@@ -152,9 +152,9 @@ public class SaveStateBehaviour : MonoBehaviour
             finishedTutorialDebt = false,
             finishedTutorialAfterDeath = false
         };
-        if (gameMode != GameMode.Standard)
+        if (gameMode != GameMode.Normal)
         {
-            // Modes other than Standard start in a random biome that excludes the two listed
+            // Modes other than Normal start in a random biome that excludes the two listed
             // biomes, and begin with a house HP of 32.
             gameStateSave.gameStateSerializable.currentBiomeId = DatabasesController.instance.GetRandomBiomeExcludingCastleGardensAndHellfire();
             gameStateSave.gameStateSerializable.houseHp = 32;

@@ -1,9 +1,6 @@
 using System.Linq;
-using Audio;
-using Cutscene;
 using MyBox;
 using Player;
-using Save;
 using TMPro;
 using UnityEngine;
 using Task = System.Threading.Tasks.Task;

@@ -103,7 +103,7 @@ public class SkillTree : MonoBehaviour
         // tree and the reset button are shown.
         currentClassType = hudController.playerAssociated.playerInformation.currentClassType;
 
-        if (currentClassType != ClassType.NO_CLASS)
+        if (currentClassType != ClassType.Default)
         {
             resetGO.SetActive(false);
             UpdateClassSkillButtons();
@@ -326,7 +326,7 @@ public class SkillTree : MonoBehaviour
         _currentGamepadPositionRow = 0;
         _currentGamepadPositionCol = 0;
 
-        if (currentClassType == ClassType.NO_CLASS)
+        if (currentClassType == ClassType.Default)
         {
             _maxRows = levelContainers.Count;
             _maxCols = 3;
@@ -363,7 +363,7 @@ public class SkillTree : MonoBehaviour
             return;
         }
 
-        if (currentClassType == ClassType.NO_CLASS)
+        if (currentClassType == ClassType.Default)
         {
             levelContainers[_currentGamepadPositionRow].GetComponent<UIElement_Clickable>().PointerExitGamePad();
             levelContainers[_currentGamepadPositionRow].DeselectSkill(_currentGamepadPositionCol);
@@ -385,7 +385,7 @@ public class SkillTree : MonoBehaviour
             _currentGamepadPositionRow--;
         }
 
-        if (currentClassType == ClassType.NO_CLASS)
+        if (currentClassType == ClassType.Default)
         {
             levelContainers[_currentGamepadPositionRow].GetComponent<UIElement_Clickable>().PointerEnterGamePad();
             levelContainers[_currentGamepadPositionRow].SelectSkill(_currentGamepadPositionCol, true);
@@ -408,7 +408,7 @@ public class SkillTree : MonoBehaviour
             return;
         }
         
-        if (currentClassType == ClassType.NO_CLASS)
+        if (currentClassType == ClassType.Default)
         {
             // Calls OnPointerExitEvent where the other handlers call PointerExitGamePad.
             levelContainers[_currentGamepadPositionRow].GetComponent<UIElement_Clickable>().OnPointerExitEvent();
@@ -429,7 +429,7 @@ public class SkillTree : MonoBehaviour
             _currentGamepadPositionRow++;
         }
         
-        if (currentClassType == ClassType.NO_CLASS)
+        if (currentClassType == ClassType.Default)
         {
             levelContainers[_currentGamepadPositionRow].GetComponent<UIElement_Clickable>().PointerEnterGamePad();
             levelContainers[_currentGamepadPositionRow].SelectSkill(_currentGamepadPositionCol, true);
@@ -447,7 +447,7 @@ public class SkillTree : MonoBehaviour
     /// </summary>
     private void LeftAction(InputAction.CallbackContext obj)
     {
-        if (currentClassType == ClassType.NO_CLASS)
+        if (currentClassType == ClassType.Default)
         {
             levelContainers[_currentGamepadPositionRow].DeselectSkill(_currentGamepadPositionCol);
         }
@@ -465,7 +465,7 @@ public class SkillTree : MonoBehaviour
             _currentGamepadPositionCol--;
         }
         
-        if (currentClassType == ClassType.NO_CLASS)
+        if (currentClassType == ClassType.Default)
         {
             levelContainers[_currentGamepadPositionRow].SelectSkill(_currentGamepadPositionCol, false);
         }
@@ -477,7 +477,7 @@ public class SkillTree : MonoBehaviour
     
     private void RightAction(InputAction.CallbackContext obj)
     {
-        if (currentClassType == ClassType.NO_CLASS)
+        if (currentClassType == ClassType.Default)
         {
             levelContainers[_currentGamepadPositionRow].DeselectSkill(_currentGamepadPositionCol);
         }
@@ -495,7 +495,7 @@ public class SkillTree : MonoBehaviour
             _currentGamepadPositionCol++;
         }
         
-        if (currentClassType == ClassType.NO_CLASS)
+        if (currentClassType == ClassType.Default)
         {
             levelContainers[_currentGamepadPositionRow].SelectSkill(_currentGamepadPositionCol, false);
         }
@@ -510,7 +510,7 @@ public class SkillTree : MonoBehaviour
     /// </summary>
     private void AAction(InputAction.CallbackContext obj)
     {
-        if (currentClassType == ClassType.NO_CLASS)
+        if (currentClassType == ClassType.Default)
         {
             levelContainers[_currentGamepadPositionRow].ClickOnSkill(_currentGamepadPositionCol);
         }
@@ -536,7 +536,7 @@ public class SkillTree : MonoBehaviour
     {
         if (GameController.IsThisPlayerPlayingWithGamepad(hudController.playerAssociated))
         {
-            if (currentClassType == ClassType.NO_CLASS)
+            if (currentClassType == ClassType.Default)
             {
                 levelContainers[_currentGamepadPositionRow].GetComponent<UIElement_Clickable>().PointerExitGamePad();
                 levelContainers[_currentGamepadPositionRow].DeselectSkill(_currentGamepadPositionCol);
@@ -798,7 +798,7 @@ public class SkillTree : MonoBehaviour
     {
         if (GameController.IsThisPlayerPlayingWithGamepad(hudController.playerAssociated))
         {
-            if (currentClassType == ClassType.NO_CLASS)
+            if (currentClassType == ClassType.Default)
             {
                 levelContainers[_currentGamepadPositionRow].GetComponent<UIElement_Clickable>().PointerExitGamePad();
                 levelContainers[_currentGamepadPositionRow].DeselectSkill(_currentGamepadPositionCol);

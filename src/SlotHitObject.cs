@@ -1,4 +1,3 @@
-using Tutorial;
 using UnityEngine;
 
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Game_Controller.Inventory;
 using Player;
 using TMPro;
 using UnityEngine;

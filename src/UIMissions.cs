@@ -48,7 +48,7 @@ public class UIMissions : MonoBehaviour
             {
                 // Only MissionAction requests are described. Other request types still get a line
                 // break, so each request takes one line.
-                if (req.missionRequestType == Request.MissionRequestType.MissionAction)
+                if (req.missionRequestType == MissionRequestType.Action)
                 {
                     _text.text += "\\t\\t" + req.missionActionType.ToString() 
                         + " x" + req.amountRequested;
@@ -61,7 +61,7 @@ public class UIMissions : MonoBehaviour
             _text.text += "Rewards: ";
             foreach (Reward rew in dbEntry.rewards)
             {
-                if (rew.rewardType == Reward.RewardType.Skill)
+                if (rew.rewardType == RewardType.Experience)
                 {
                     _text.text += "\\t\\t" + contadorPrint.ToString() + "- " + rew.rewardType.ToString()
                         + "  Amount: " + rew.amount;

@@ -1,4 +1,3 @@
-using Inventory;
 using MyBox;
 using Player;
 using UnityEngine;

@@ -7,7 +7,6 @@ using Database;
 using Database.Scripts;
 using MyBox;
 using Player;
-using UI.HUD;
 using UnityEngine;
 using UnityEngine.AI;
 using Random = UnityEngine.Random;

@@ -305,7 +305,7 @@ namespace Player
 
         /// <summary>
         /// Order matters: the global multiplier first, then +5 from the vegetable buff, then the
-        /// class boon (not for Knight), then +10% under a Blood Moon. With 28, multiplier 1, buff
+        /// class boon (not for Default), then +10% under a Blood Moon. With 28, multiplier 1, buff
         /// on, boon 1 and a Blood Moon: (28+5)*1.1 = 36.3.
         /// </summary>
         public float GetMovementSpeed()
@@ -313,7 +313,7 @@ namespace Player
             float movementSpeedValue = movementSpeed * GameController.movementSpeedModifier;
             if (movementSpeedVegetableBuff) movementSpeedValue += 5;
 
-            if (currentClassType != ClassType.Knight)
+            if (currentClassType != ClassType.Default)
             {
                 movementSpeedValue *= GameController.GetPermanentBoonValue(BuffModifierType.Perm_ClassMovementSpeed);
             }
@@ -472,16 +472,16 @@ namespace Player
                 // The value is truncated to int after each multiplier, so small gains can round
                 // down to 0.
                 value = (int)(value * GameController.xpModifier);
-                if (currentClassType != ClassType.Knight)
+                if (currentClassType != ClassType.Default)
                 {
                     value = (int) (value * GameController.GetPermanentBoonValue(BuffModifierType
                         .Perm_ClassExperienceGained));
                 }
             }
 
-            if (currentClassType == ClassType.Knight)
+            if (currentClassType == ClassType.Default)
             {
-                // Knight gains stop at the unlocked skill level; the experience is discarded.
+                // Default gains stop at the unlocked skill level; the experience is discarded.
                 if (playerLevel >= GameController.gameControllerBehaviour.skillLevelUnlocked) return;
 
                 // A single call can cross several levels: the overflow is fed back through
@@ -616,7 +616,7 @@ namespace Player
             }
             else
             {
-                // Non-Knight classes keep their level and experience in GameController rather than
+                // Other classes keep their level and experience in GameController rather than
                 // in this record.
                 int classCurrentLevel = GameController.GetCurrentClassLevel(currentClassType);
                 if (classCurrentLevel >= GameController.gameControllerBehaviour.skillLevelUnlocked) return;
@@ -822,9 +822,9 @@ namespace Player
             }
 
             GameController.UpdateXpBar(0);
-            // Only the Knight uses the per-player skill points; other classes keep their points in
+            // Only Default uses the per-player skill points; other classes keep their points in
             // GameController.
-            if (currentClassType == ClassType.Knight)
+            if (currentClassType == ClassType.Default)
             {
                 GameController.PlayerHasSkillPointToUse(skillPoints != 0, this);
             }

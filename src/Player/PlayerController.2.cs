@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MyBox;
-using PromoLevelGameplay;
 using UnityEngine;
 using UnityEngine.InputSystem;
 using UnityEngine.InputSystem.XR;
@@ -392,7 +391,7 @@ namespace Player
                 // the invitation stays in the inventory. It is consumed only after night, the
                 // blocked day and existing portals have all been ruled out.
                 case InventoryItem.ItemType.CarnivalInvitation:
-                    if (GameController.currentTime == CurrentTime.Night)
+                    if (GameController.currentTime == (int)TimePeriod.Night)
                     {
                         if (isCoopPlayer)
                         {
@@ -405,9 +404,9 @@ namespace Player
                 
                         break;
                     }
-                    // In Story mode, every seventh day (day % 7 == 0) rejects the invitation. In
+                    // In Normal mode, every seventh day (day % 7 == 0) rejects the invitation. In
                     // BossRush, every third day does.
-                    if(GameController.currentDay % 7 == 0 && GameController.GameMode == GameMode.Story){
+                    if(GameController.currentDay % 7 == 0 && GameController.GameMode == GameMode.Normal){
                         if (isCoopPlayer)
                         {
                             GameController.HUD_Controller_Coop.EnableCarnivalInviteWrongDayText();

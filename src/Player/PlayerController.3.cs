@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Database.Scripts;
-using Exiled.UI;
 using Fields;
 using MyBox;
 using Player;
@@ -700,7 +699,7 @@ namespace Player
 
                     if (interactableSlot.GetComponent<BulkEvent>() &&
                         interactableSlot.GetComponent<BulkEvent>().eventController.stage ==
-                        BulkEventStage.OnMission)
+                        EventStage.EventOngoing)
                     {
                         isPlanting = false;
                     }
@@ -713,7 +712,7 @@ namespace Player
 
                     if (interactableSlot.GetComponent<PacifistEvent>() &&
                         interactableSlot.GetComponent<PacifistEvent>().eventController.stage ==
-                        PacifistEventStage.OnMission)
+                        EventStage.EventOngoing)
                     {
                         isPlanting = false;
                     }

@@ -5,7 +5,6 @@ using System.Linq;
 using Attacks;
 using Database.Scripts;
 using Enemies;
-using Mission;
 using UnityEngine;
 using UnityEngine.InputSystem;
 using UnityEngine.SceneManagement;
@@ -254,7 +253,7 @@ namespace Player
         private IEnumerator DashCooldown()
         {
             _canDash = false;
-            ChangeBoolOnVampireAnimator(VampireAnimations.Dash, true);
+            ChangeBoolOnVampireAnimator(Dash, true);
             if(GameController.currentTime == 0)
                 vampireSprite.sprite = playerInformation.idleDay;
             else if(_attacking)
@@ -268,7 +267,7 @@ namespace Player
 
             yield return new WaitForSeconds(dashTime);
             _canDash = true;
-            ChangeBoolOnVampireAnimator(VampireAnimations.Dash, false);
+            ChangeBoolOnVampireAnimator(Dash, false);
         }
 
         /// <summary>
@@ -289,7 +288,7 @@ namespace Player
         private IEnumerator AttackAnimation(bool primary = false)
         {
             _attacking = true;
-            ChangeBoolOnVampireAnimator(VampireAnimations.Attacking, true);
+            ChangeBoolOnVampireAnimator(Attacking, true);
             vampireSprite.sprite = playerInformation.attack1Night;
             yield return new WaitForSeconds(.06f);
             vampireSprite.sprite = playerInformation.attack2Night;
@@ -300,7 +299,7 @@ namespace Player
             yield return new WaitForSeconds(.07f);
             _attacking = false;
             vampireSprite.sprite = playerInformation.idleNight;
-            ChangeBoolOnVampireAnimator(VampireAnimations.Attacking, false);
+            ChangeBoolOnVampireAnimator(Attacking, false);
         }
 
         /// <summary>
@@ -414,18 +413,18 @@ namespace Player
             switch (state)
             {
                 case 0:
-                    ChangeBoolOnVampireAnimator(VampireAnimations.Idle, true);
-                    ChangeBoolOnVampireAnimator(VampireAnimations.Moving, false);
+                    ChangeBoolOnVampireAnimator(Idle, true);
+                    ChangeBoolOnVampireAnimator(Moving, false);
                     if (!_planting)
                         vampireSprite.sprite = GameController.currentTime == 0 ? playerInformation.idleDay : playerInformation.idleNight;
                     break;
                 case 1:
-                    ChangeBoolOnVampireAnimator(VampireAnimations.Idle, false);
-                    ChangeBoolOnVampireAnimator(VampireAnimations.Moving, true);
+                    ChangeBoolOnVampireAnimator(Idle, false);
+                    ChangeBoolOnVampireAnimator(Moving, true);
                     break;
                 case 2:
-                    ChangeBoolOnVampireAnimator(VampireAnimations.Idle, false);
-                    ChangeBoolOnVampireAnimator(VampireAnimations.Moving, false);
+                    ChangeBoolOnVampireAnimator(Idle, false);
+                    ChangeBoolOnVampireAnimator(Moving, false);
                     break;
             }
         }
@@ -529,7 +528,7 @@ namespace Player
             }
             
             vampireSprite.sprite = playerInformation.plantDay;
-            ChangeBoolOnVampireAnimator(VampireAnimations.Action, true);
+            ChangeBoolOnVampireAnimator(Action, true);
             _planting = true;
 
             if (isCoopPlayer)
@@ -546,7 +545,7 @@ namespace Player
             {
                 vampireSprite.sprite = playerInformation.idleDay;
             }
-            ChangeBoolOnVampireAnimator(VampireAnimations.Action, false);
+            ChangeBoolOnVampireAnimator(Action, false);
             _planting = false;
         }
 

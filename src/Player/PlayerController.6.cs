@@ -5,7 +5,6 @@ using System.Linq;
 using Database.Scripts;
 using Enemies;
 using MyBox;
-using Player.Scripts.MeleeAttacks;
 using UnityEngine;
 using UnityEngine.InputSystem;
 using UnityEngine.UI;
@@ -250,7 +249,7 @@ namespace Player
                 else if (_enemyLocked.GetComponent<DraculaStatue>())
                 {
                     if (_enemyLocked.GetComponent<DraculaStatue>().dracula._draculaState ==
-                        DraculaBehaviour.DraculaState.BeingCreated)
+                        DraculaState.Silhouette)
                         _enemyLocked.GetComponent<DraculaStatue>().SetAsTarget(this);
                 }
                 else if (_enemyLocked.GetComponent<DraculasBat>())
@@ -406,10 +405,10 @@ namespace Player
                 _learnClassSkillsCoroutine = null;
             }
 
-            // The Adventurer uses fixed attacks from the attack database (entries 0 and 1, and the
+            // Default uses fixed attacks from the attack database (entries 0 and 1, and the
             // one with id 4) plus the skills the player has bought; other classes take their
             // attacks from the class entry and every class skill up to the current level.
-            if (classType == ClassType.Adventurer)
+            if (classType == ClassType.Default)
             {
                 ChangePlayerCurrentAttack(GameController.databasesController.attackDatabase.attacks[0]);
                 ChangePlayerCurrentSecondaryAttack(GameController.databasesController.attackDatabase.attacks[1]);

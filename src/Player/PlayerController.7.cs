@@ -498,9 +498,9 @@ namespace Player
         
         public void ResetSkillTree()
         {
-            // Only the Gravedigger class can reset its tree; for any other class this call does
+            // Only the Default class can reset its tree; for any other class this call does
             // nothing.
-            if (playerInformation.currentClassType != ClassType.Gravedigger) return;
+            if (playerInformation.currentClassType != ClassType.Default) return;
             playerInformation.idSkills = new List<int>();
             // Every point is refunded as one per level, so a level 7 player gets 7 points whatever
             // was spent.

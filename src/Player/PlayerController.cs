@@ -329,12 +329,6 @@ namespace Player
         // Game State
         GameState _gameState;
 
-        // Animator Parameters
-        static readonly int Action = Animator.StringToHash("Action");
-        static readonly int Night = Animator.StringToHash("Night");
-        static readonly int GoToNight = Animator.StringToHash("GoToNight");
-        static readonly int Dash = Animator.StringToHash("Dash");
-
         // Character Controller Parameters
         CharacterController _characterController;
 

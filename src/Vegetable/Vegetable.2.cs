@@ -1,7 +1,3 @@
-using Combat;
-using Interactions;
-using Scripts;
-using Scripts.Constructible.World_Constructibles;
 using UnityEngine;
 using UnityEngine.PlayerLoop;
 
