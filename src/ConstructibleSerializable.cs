@@ -1,6 +1,5 @@
 using Database.Scripts;
 using UnityEngine;
-using UnityEngine.TextCore;
 using Quaternion = UnityEngine.Quaternion;
 using Random = UnityEngine.Random;
 using Vector3 = UnityEngine.Vector3;

@@ -1,6 +1,5 @@
 using Player;
 using UnityEngine;
-using UnityEngine.Tilemaps;
 
 /// <summary>
 /// Portal that, once built, toggles monster spawning. It keeps the shared archway counter in step

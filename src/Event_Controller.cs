@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using Database.Scripts;
 using System.Linq;
-using UnityEngine.SocialPlatforms.Impl;
 
 /// <summary>
 /// Spawns at most one random visitor per week at this slot and saves and restores it.

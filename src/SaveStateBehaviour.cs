@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading;
 using Database.Scripts;
 using UnityEngine;
-using UnityEngine.Diagnostics;
 using UnityEngine.InputSystem;
 using UnityEngine.Rendering.PostProcessing;
 using UnityEngine.SceneManagement;
@@ -152,9 +151,9 @@ public class SaveStateBehaviour : MonoBehaviour
             finishedTutorialDebt = false,
             finishedTutorialAfterDeath = false
         };
-        if (gameMode != GameMode.Standard)
+        if (gameMode != GameMode.Normal)
         {
-            // Modes other than Standard start in a random biome that excludes the two listed
+            // Modes other than Normal start in a random biome that excludes the two listed
             // biomes, and begin with a house HP of 32.
             gameStateSave.gameStateSerializable.currentBiomeId = DatabasesController.instance.GetRandomBiomeExcludingCastleGardensAndHellfire();
             gameStateSave.gameStateSerializable.houseHp = 32;

@@ -1,9 +1,4 @@
-using Combat;
-using Interactions;
-using Scripts;
-using Scripts.Constructible.World_Constructibles;
 using UnityEngine;
-using UnityEngine.PlayerLoop;
 
 namespace Vegetable
 {
