@@ -133,7 +133,7 @@ public class ForceField : MonoBehaviour
         }
 
         _currentHitPoints -= 1;
-        hp_Canvas.UpdateCurrentHP(_currentHitPoints, maxHitPoints, playSound: false);
+        hp_Canvas.UpdateCurrentHP(_currentHitPoints, maxHitPoints);
 
         // Breaking clears the field's force-field flag and retargets enemies. Only child 0, the
         // indicator and the HP bar are hidden; this object stays active.
@@ -182,7 +182,7 @@ public class ForceField : MonoBehaviour
         _currentHitPoints = hitPoints;
         maxHitPoints = 5 + GameController.domeHealthModifier;
         hp_Canvas.SetMaxHP(maxHitPoints);
-        hp_Canvas.UpdateCurrentHP(_currentHitPoints, maxHitPoints, playSound: true);
+        hp_Canvas.UpdateCurrentHP(_currentHitPoints, maxHitPoints);
     }
 
     public bool IsFullHp()

@@ -237,11 +237,11 @@ public class ForceFieldTower : MonoBehaviour
 
     public void StartHoldAnimation(PlayerController playerController)
     {
-        ui_info.StartHoldAnimation(triggerseIconsAnimator:false); //Disable icon animations
+        ui_info.StartHoldAnimation();
         ui_info.player = playerController;
     }
     public void CancelHoldAnimation()
     {
-        ui_info.CancelHoldAnimation(triggerseIconsAnimator:false); //Disable icon animations
+        ui_info.CancelHoldAnimation();
     }
 }

@@ -2336,7 +2336,7 @@ public static class GameController
     public static void SetCurrentCustomization(int id)
     {
         currentCustomization = id;
-        player.playerInformation.SetSpritesCustomization(databasesController.GetCustomizationById(id));
+        player.playerInformation.SetSpritesCustomization(databasesController.GetCustomizationById(id), false);
         
         CustomizationDatabaseEntry currentCustomizationDatabaseEntry = DatabasesController.instance.customizationDatabase.customizations.Find(delegate(CustomizationDatabaseEntry x)
         {

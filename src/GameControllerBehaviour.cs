@@ -1728,7 +1728,7 @@ public class GameControllerBehaviour : MonoBehaviour
         GameController.player.SetUICameraPosition(true, true);
         // A value of 999 makes the camera follow with no visible smoothing when the option is on.
         GameController.player.playerCameraFollow.smoothness = SaveStateBehaviour.instance.optionsStateSave.gameOptionsSerializable.disableSmoothCamera ? 999f : 6f;
-        playerInput.GetComponent<PlayerController>().SetUICameraPosition(true);
+        playerInput.GetComponent<PlayerController>().SetUICameraPosition(true, false);
         WeatherController.instance.TurnOffVFXWithCoop();
         // Joining and leaving re-lay out the host's UI camera and HUD for split screen. Leaving
         // restores the saved HUD scale.
@@ -2559,11 +2559,11 @@ public class GameControllerBehaviour : MonoBehaviour
             if (playerAssociated.isCoopPlayer)
             {
                 if(!gettingBackToDay)
-                    playerAssociated.ChangeTimeClicked(fainted, invokedByFunction:true);
+                    playerAssociated.ChangeTimeClicked(fainted, auto:true);
             }
             else
             {
-                playerAssociated.ChangeTimeClicked(fainted, invokedByFunction:true);
+                playerAssociated.ChangeTimeClicked(fainted, auto:true);
             }
             
             

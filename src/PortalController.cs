@@ -196,7 +196,7 @@ public class PortalController : MonoBehaviour
 		if ((bool)component)
 		{
 			component.player = playerController;
-			component.StartHoldAnimation(blockInput: false);
+			component.StartHoldAnimation();
 		}
 	}
 
@@ -204,7 +204,7 @@ public class PortalController : MonoBehaviour
 	{
 		if ((bool)hoverInteract.GetComponent<UI_ResourcesInformation>())
 		{
-			hoverInteract.GetComponent<UI_ResourcesInformation>().CancelHoldAnimation(blockInput: false);
+			hoverInteract.GetComponent<UI_ResourcesInformation>().CancelHoldAnimation();
 		}
 	}
 }

@@ -162,7 +162,7 @@ public class TicketTradeSlot : MonoBehaviour
         } 
         else if (ticketTradeItem.itemType == InventoryItem.ItemType.CarnivalTicket)
         {
-            InventoryItem itemC = GameController.GetCarnivalTicketItem();
+            InventoryItem itemC = GameController.GetCarnivalTicketItem(1);
             // SoulScrap is spent only when the ticket fits in the inventory.
             if (ticketTradeWindow.player.inventory.AddItem(itemC))
             {

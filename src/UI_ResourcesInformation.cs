@@ -1334,7 +1334,7 @@ public class UI_ResourcesInformation : MonoBehaviour
                 switch (request.item.itemType)
                 {
                     case InventoryItem.ItemType.Vegetable:
-                        InventoryItem vegetable1 = GameController.GetVegetableInventoryItem(request.item.vegetable, 1, false);
+                        InventoryItem vegetable1 = GameController.GetVegetableInventoryItem(request.item.vegetable, 1);
                         if (player.inventory.HowMuchAmountHasOfThisItem(vegetable1) < remaining)
                         {
                             interactionCost.color = noEnergyColor;
@@ -1395,9 +1395,9 @@ public class UI_ResourcesInformation : MonoBehaviour
             {
                 PacifistRequestOption request = pacifistEvent.request;
 
-                InventoryItem vegetable1 = GameController.GetVegetableInventoryItem(request.vegetable1, 1, false);
-                InventoryItem vegetable2 = GameController.GetVegetableInventoryItem(request.vegetable2, 1, false);
-                InventoryItem vegetable3 = GameController.GetVegetableInventoryItem(request.vegetable3, 1, false);
+                InventoryItem vegetable1 = GameController.GetVegetableInventoryItem(request.vegetable1, 1);
+                InventoryItem vegetable2 = GameController.GetVegetableInventoryItem(request.vegetable2, 1);
+                InventoryItem vegetable3 = GameController.GetVegetableInventoryItem(request.vegetable3, 1);
                 int vegetable1Amount = player.inventory.HowMuchAmountHasOfThisItem(vegetable1);
                 int vegetable2Amount = player.inventory.HowMuchAmountHasOfThisItem(vegetable2);
                 int vegetable3Amount = player.inventory.HowMuchAmountHasOfThisItem(vegetable3);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Enemies;
+using Database.Scripts;
 using UnityEngine.AI;
 
 /// <summary>

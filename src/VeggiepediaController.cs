@@ -1118,9 +1118,9 @@ public class VeggiepediaController : MonoBehaviour
 
         hasVegCropOver = true;
 
-        var buffVeg = GameController.databasesController.buffsVegetableDatabase;
+        var buffVegDatabase = GameController.databasesController.buffsVegetableDatabase;
         var buffVegList = new List<BuffVegetableDatabaseEntry>();
-        foreach (var buff in buffVeg.buffVegetables)
+        foreach (var buff in buffVegDatabase.buffVegetables)
         {
             if (buff.vegetable == vegetable)
             {

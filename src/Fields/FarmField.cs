@@ -265,8 +265,8 @@ namespace Fields
 
             foreach(Vegetable.Vegetable vegetable in vegetablesAffected)
             {
-                // Each neighbour rechecks with vegetableDestroyed set, after 0.09 s.
-                vegetable._vegetableStateManager.StartCoroutineCheckIfBuffs(vegetableDestroyed: true, waitTime: 0.09f);
+                // Each neighbour rechecks with isCloseVeg set, after 0.09 s.
+                vegetable._vegetableStateManager.StartCoroutineCheckIfBuffs(isCloseVeg: true, time: 0.09f);
             }           
         }
 

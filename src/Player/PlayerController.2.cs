@@ -459,7 +459,7 @@ namespace Player
                     // slot the ticket needs.
                     inventory.RemoveItem(item);
                     
-                    var ticket = GameController.GetCarnivalTicketItem();
+                    var ticket = GameController.GetCarnivalTicketItem(1);
                     
                     if (inventory.AddItem(ticket))
                     {

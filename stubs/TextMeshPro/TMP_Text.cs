@@ -24,6 +24,9 @@ namespace TMPro
         public TMP_TextInfo textInfo => m_textInfo ??= TMP_TextInfo.Parse(m_text);
 
         public void ForceMeshUpdate() => m_textInfo = TMP_TextInfo.Parse(m_text);
+
+        // Hands the moved vertices to the renderer; nothing is drawn.
+        public void UpdateVertexData() { }
     }
 
     public class TextMeshProUGUI : TMP_Text { }

@@ -1,5 +1,6 @@
-// Stands in for TextMeshPro's TMP_TextInfo and TMP_CharacterInfo: the characters a text shows, computed from the text.
+// Stands in for TextMeshPro's TMP_TextInfo, TMP_CharacterInfo and TMP_MeshInfo: the characters a text shows, computed from the text.
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace TMPro
 {
@@ -8,12 +9,21 @@ namespace TMPro
         public char character;
         public int index;
         public bool isVisible;
+        public int vertexIndex;
+        public int materialReferenceIndex;
+    }
+
+    // The mesh of one material: four vertices a character, all at the origin, as nothing is laid out.
+    public struct TMP_MeshInfo
+    {
+        public Vector3[] vertices;
     }
 
     public class TMP_TextInfo
     {
         public int characterCount;
         public TMP_CharacterInfo[] characterInfo;
+        public TMP_MeshInfo[] meshInfo;
 
         // A tag <...> shows nothing, except <sprite ...> (one visible character) and <br> (a line break).
         internal static TMP_TextInfo Parse(string text)
@@ -35,7 +45,10 @@ namespace TMPro
                 }
                 chars.Add(new TMP_CharacterInfo { character = text[i], index = i, isVisible = !char.IsWhiteSpace(text[i]) });
             }
-            return new TMP_TextInfo { characterCount = chars.Count, characterInfo = chars.ToArray() };
+            TMP_CharacterInfo[] info = chars.ToArray();
+            for (int c = 0; c < info.Length; c++) info[c].vertexIndex = 4 * c;
+            var mesh = new TMP_MeshInfo { vertices = new Vector3[4 * info.Length] };
+            return new TMP_TextInfo { characterCount = info.Length, characterInfo = info, meshInfo = new[] { mesh } };
         }
     }
 }
