@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Vector2, Vector2Int, Vector3Int and Vector4: small vectors, computed for real.
+// Stand-in for UnityEngine.Vector2 and Vector2Int: small vectors, computed for real.
 using System;
 
 namespace UnityEngine
