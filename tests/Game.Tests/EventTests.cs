@@ -1,0 +1,90 @@
+using System.Collections.Generic;
+using System.Linq;
+using Database.Scripts;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class EventTests : EngineTest
+    {
+        Event_Controller slot;
+
+        // An event slot on the farm, and a one-day seller in the event database whose prefab is the merchant.
+        void MakeSlot()
+        {
+            DatabasesController db = new GameObject("Databases").AddComponent<DatabasesController>();
+            db.eventDatabase = ScriptableObject.CreateInstance<EventDatabase>();
+
+            GameObject prefab = EngineLoop.MakePrefab(new GameObject("Merchant"));
+            MerchantEvent merchant = prefab.AddComponent<MerchantEvent>();
+            merchant.gameObject.AddComponent<Animator>();
+            var talk = new GameObject("Talk");
+            talk.SetActive(false);
+            talk.transform.SetParent(prefab.transform);
+            merchant.ui_Talk = talk.AddComponent<UI_ResourcesInformation>();
+            merchant.ui_popup = new GameObject("Popup");
+            merchant.ui_popup.transform.SetParent(prefab.transform);
+            merchant.ui_popup.SetActive(false);
+
+            var seller = ScriptableObject.CreateInstance<EventDatabaseEntry>();
+            seller.type = RandomEventType.ItemSeller;
+            seller.daysToVisit = 1;
+            seller.eventObject = prefab;
+            seller.merchantRequests.merchantRequests = new List<MerchantRequestOption>
+            {
+                new MerchantRequestOption
+                {
+                    id = 9,
+                    merchantItems = Enumerable.Range(1, 4).Select(i => new MerchantItem { id = i, minAmount = 2, maxAmount = 2 }).ToList()
+                }
+            };
+            Resources.Add("Events", seller);
+            db.eventDatabase.AddEventsToDatabaseAndSetIds();
+
+            slot = new GameObject("EventSlot").AddComponent<Event_Controller>();
+            GameController.DAYS_OF_THE_WEEK = 7;
+        }
+
+        [Fact]
+        public void OnTheLastDayOfAWeekWithoutAnEventAMerchantComesAndCallsOutAfterFourSeconds()
+        {
+            MakeSlot();
+            GameController.currentDay = 14;
+
+            GameController.OnOnDaytimeChanged(0);
+
+            var merchant = (MerchantEvent)slot.currentEvent;
+            Assert.True(slot.eventIsActive && slot.hadEventOnThisWeek);
+            Assert.Equal(9, merchant.id);
+            Assert.Equal(3, merchant.merchantItems.Count);
+            Assert.All(merchant.merchantItems, x => Assert.Equal(2, x.amountLeft));
+            Assert.Equal(3, merchant.merchantItems.Select(x => x.id).Distinct().Count());
+            Assert.Equal(0, merchant.daysUntilItsGone);
+
+            EngineLoop.Run(3.9f);
+            Assert.False(merchant.ui_popup.activeSelf);
+            EngineLoop.Run(0.2f);
+            Assert.True(merchant.ui_popup.activeSelf);
+        }
+
+        [Fact]
+        public void TheFirstDayOfAWeekResetsTheSlotAndNightOrAWeekThatHadOneBringsNoEvent()
+        {
+            MakeSlot();
+            slot.hadEventOnThisWeek = true;
+            slot.stage = EventStage.EventCompleted;
+            GameController.currentDay = 14;
+
+            GameController.OnOnDaytimeChanged(0);
+            GameController.OnOnDaytimeChanged(1);
+            Assert.Null(slot.currentEvent);
+
+            GameController.currentDay = 15;
+            GameController.OnOnDaytimeChanged(0);
+            Assert.False(slot.hadEventOnThisWeek);
+            Assert.Equal(EventStage.EventStart, slot.stage);
+            Assert.Null(slot.currentEvent);
+        }
+    }
+}
