@@ -55,6 +55,8 @@ namespace Game.Tests
             hud.playerAssociated = player;
             hud.holderThirstGO = hud.holderSeedsGO = hud.holderLevelGO = hud.holderDayWeekGO =
                 hud.holderIconsCooldownsGO = hud.holderTipsGO = hud.holderQuestsGO = new GameObject("Holder");
+            hud.Quest01GO = hud.Quest02GO = hud.Quest03GO = hud.Quest04GO = hud.Quest05GO = hud.holderQuestsGO;
+            hud.NoQuestsText = Text(hud.holderQuestsGO.transform);
             return hud;
         }
 
