@@ -46,7 +46,10 @@ namespace Game.Tests
         {
             var go = Inactive("Player");
             go.AddComponent<PlayerInput>().actions = new PlayerControls().asset;
-            return go.AddComponent<PlayerController>();
+            var player = go.AddComponent<PlayerController>();
+            player.inventoryUI = Inactive("InventoryUI").AddComponent<UI_Inventory>();
+            player.skillTreeUI = Inactive("SkillTree");
+            return player;
         }
 
         public static HUD_Controller Hud(PlayerController player)
@@ -57,6 +60,7 @@ namespace Game.Tests
                 hud.holderIconsCooldownsGO = hud.holderTipsGO = hud.holderQuestsGO = new GameObject("Holder");
             hud.Quest01GO = hud.Quest02GO = hud.Quest03GO = hud.Quest04GO = hud.Quest05GO = hud.holderQuestsGO;
             hud.NoQuestsText = Text(hud.holderQuestsGO.transform);
+            hud.fishingHud = hud.alchemyWindow = hud.boonsWindow = hud.wardrobeWindow = Inactive("Window");
             return hud;
         }
 
