@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using Database.Scripts;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using W = Game.Tests.MerchantWorld;
 
 namespace Game.Tests
 {
@@ -21,23 +21,18 @@ namespace Game.Tests
 
         static BiomeSelector Selector(Transform popup)
         {
-            var go = new GameObject("Biome");
-            go.transform.SetParent(popup);
-            var selector = go.AddComponent<BiomeSelector>();
-            selector.biomeName = MerchantWorld.Text(go.transform);
-            selector.biomeWeather = MerchantWorld.Text(go.transform);
-            selector.overWeatherTitle = MerchantWorld.Text(go.transform);
-            selector.overWeatherDesc = MerchantWorld.Text(go.transform);
-            selector.biomeImage = go.AddComponent<Image>();
-            selector.frame = MerchantWorld.Text(go.transform).gameObject.AddComponent<Image>();
+            var selector = W.Add<BiomeSelector>(popup);
+            selector.biomeName = W.Text(selector);
+            selector.biomeWeather = W.Text(selector);
+            selector.overWeatherTitle = selector.overWeatherDesc = W.Text(selector);
+            selector.biomeImage = selector.frame = selector.gameObject.AddComponent<Image>();
             return selector;
         }
 
         [Fact]
         public void ThePortalPopupOffersTwoOtherBiomesWithTheirWeatherAndStopsTime()
         {
-            MerchantWorld.Save();
-            DatabasesController db = MerchantWorld.Databases();
+            var db = W.Databases();
             db.biomeDatabase = ScriptableObject.CreateInstance<BiomeDatabase>();
             BiomeDatabaseEntry grove = Biome(BiomeType.HuntsmanGrove, WeatherType.ClearSkies);
             db.biomeDatabase.biomes = new List<BiomeDatabaseEntry>
@@ -45,18 +40,17 @@ namespace Game.Tests
                 grove, Biome(BiomeType.GlowbugForest, WeatherType.Rainstorm), Biome(BiomeType.SilverbaneBay, WeatherType.FoggyPatch)
             };
             GameController.currentBiome = grove;
-            GameController.player = MerchantWorld.Player();
-            GameController.HUD_Controller_Player = MerchantWorld.Hud(GameController.player);
+            W.Hud();
             GameController.dialogIsActive = false;
             GameController.playerIsPlayingWithGamepad = false;
             GameController.playerControlRemoved = false;
 
-            GameObject popupGo = MerchantWorld.Inactive("ChangeBiomePopup");
-            var popup = popupGo.AddComponent<ChangeBiomePopup>();
+            var popup = W.Add<ChangeBiomePopup>(null, false);
+            GameObject popupGo = popup.gameObject;
             popup.biome1 = Selector(popupGo.transform);
             popup.biome2 = Selector(popupGo.transform);
             popup.biome3 = Selector(popupGo.transform);
-            popup.buttonAOptionOne = popup.buttonAOptionTwo = popup.buttonAOptionThree = new GameObject("ButtonA");
+            popup.buttonAOptionOne = popup.buttonAOptionTwo = popup.buttonAOptionThree = W.Go();
             popupGo.SetActive(true);
 
             var shown = new[] { popup.biome1, popup.biome2 }.Select(b => b.biomeName.text + "/" + b.biomeWeather.text).OrderBy(x => x);
@@ -74,14 +68,12 @@ namespace Game.Tests
         [Fact]
         public void TheSpawnerScattersItsSourcesAndLeavesResourcesOnExactlyNumWithResources()
         {
-            GameObject prefab = EngineLoop.MakePrefab(new GameObject("Bush"));
-            var child = new GameObject("Sprite");
-            child.transform.SetParent(prefab.transform);
-            new GameObject("Leaves").transform.SetParent(child.transform);
+            GameObject prefab = EngineLoop.MakePrefab(W.Go());
+            W.Go(W.Go(prefab.transform).transform);
             prefab.AddComponent<Animator>();
             prefab.AddComponent<ResourceSource>().maxDrops = 2;
 
-            var area = new GameObject("Area");
+            var area = W.Go();
             area.AddComponent<BoxCollider>().size = new Vector3(10, 1, 10);
             var spawner = area.AddComponent<ResourceSource_Spawner>();
             spawner.objResourceSource = prefab;

@@ -1,49 +1,38 @@
-using System.Collections.Generic;
 using System.Linq;
 using Database.Scripts;
-using Player;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using W = Game.Tests.MerchantWorld;
 
 namespace Game.Tests
 {
     public class ConstructionTests : EngineTest
     {
-        ConstructiblesDatabaseEntry well, shrine, collectorEntry;
+        ConstructiblesDatabaseEntry shrine, collector;
         ResourceDatabaseEntry wood, stone;
-        PlayerController player;
         HUD_Controller hud;
 
         void MakeFarm()
         {
-            MerchantWorld.Save();
+            DatabasesController db = W.Databases();
             SaveStateBehaviour.instance.gameStateSave.skipTutorials = true;
-            DatabasesController db = MerchantWorld.Databases();
-            wood = MerchantWorld.Resource(InventoryItem.ResourceType.Wood, "WoodItem");
-            stone = MerchantWorld.Resource(InventoryItem.ResourceType.Stone, "StoneItem");
-            db.resourcesDatabase.AddResourcesToDatabaseAndSetIds();
+            wood = W.Resource(InventoryItem.ResourceType.Wood, "WoodItem");
+            stone = W.Resource(InventoryItem.ResourceType.Stone, "StoneItem");
             db.constructiblesDatabase = ScriptableObject.CreateInstance<ConstructiblesDatabase>();
-            well = Blueprint(ConstructibleType.Well, "Constructible_Well", 5, 4);
-            shrine = Blueprint(ConstructibleType.Shrine, "Constructible_BatShrine", 20, 2, 3);
-            collectorEntry = Blueprint(ConstructibleType.SoulsCollector, "Constructible_SoulCollector", 30, 6);
+            Blueprint("Constructible_Well", 5, 4);
+            shrine = Blueprint("Constructible_BatShrine", 20, 2, 3);
+            collector = Blueprint("Constructible_SoulCollector", 30, 6);
             db.constructiblesDatabase.AddConstructionsToDatabaseAndSetIds();
-
-            GameController.gameControllerBehaviour = MerchantWorld.Inactive("GameController").AddComponent<GameControllerBehaviour>();
-            player = MerchantWorld.Player();
-            player.gameObject.tag = "Player";
-            player.inventory = player.gameObject.AddComponent<Inventory>();
-            player.inventory.playerAssociated = player;
-            GameController.player = player;
-            hud = MerchantWorld.Hud(player);
-            GameController.HUD_Controller_Player = hud;
+            GameController.gameControllerBehaviour = W.Add<GameControllerBehaviour>(null, false);
+            GameController.currentTime = 0;
+            hud = W.Hud();
         }
 
-        ConstructiblesDatabaseEntry Blueprint(ConstructibleType type, string name, int unlockCost, params int[] costs)
+        ConstructiblesDatabaseEntry Blueprint(string name, int unlockCost, params int[] costs)
         {
             var entry = ScriptableObject.CreateInstance<ConstructiblesDatabaseEntry>();
-            entry.constructibleType = type;
             entry.constructionName = name;
             entry.unlockCost = unlockCost;
             entry.resourcesCost = costs.Select((c, i) => new ResourceCost { amount = c, resource = i == 0 ? wood : stone }).ToList();
@@ -51,41 +40,27 @@ namespace Game.Tests
             return entry;
         }
 
-        static GameObject Child(GameObject parent, bool active = true)
-        {
-            var go = new GameObject("Child");
-            go.transform.SetParent(parent.transform);
-            go.SetActive(active);
-            return go;
-        }
-
-        static T Child<T>(GameObject parent, bool active = true) where T : Component => Child(parent, active).AddComponent<T>();
-
         ConstructibleWindow_Controller MakeWindow()
         {
-            GameObject slotGo = EngineLoop.MakePrefab(new GameObject("ConstructibleSlot"));
-            ConstructibleSlot slot = slotGo.AddComponent<ConstructibleSlot>();
-            slot.slotImage = slotGo.AddComponent<Image>();
-            slot.lockedGOs = Child(slotGo, false);
-            slot.costsGOs = Child(slotGo, false);
-            slot.costCurrencyText = Child<TextMeshProUGUI>(slot.lockedGOs);
-            slot.nameText = Child<TextMeshProUGUI>(slotGo);
-            slot.cost1Text = Child<TextMeshProUGUI>(slot.costsGOs);
-            slot.cost1Image = Child<Image>(slot.costsGOs);
-            slot.cost2Text = Child<TextMeshProUGUI>(slot.costsGOs);
-            slot.cost2Image = Child<Image>(slot.costsGOs);
+            ConstructibleSlot slot = EngineLoop.MakePrefab(W.Go()).AddComponent<ConstructibleSlot>();
+            slot.slotImage = slot.gameObject.AddComponent<Image>();
+            slot.lockedGOs = W.Go(slot.transform, false);
+            slot.costsGOs = W.Go(slot.transform, false);
+            slot.cost1Image = W.Add<Image>(slot.costsGOs.transform);
+            slot.cost2Image = W.Add<Image>(slot.costsGOs.transform);
+            slot.costCurrencyText = W.Text(slot.lockedGOs.transform);
+            slot.nameText = W.Text(slot);
+            slot.cost1Text = W.Text(slot.costsGOs.transform);
+            slot.cost2Text = W.Text(slot.costsGOs.transform);
 
-            GameObject windowGo = MerchantWorld.Inactive("ConstructiblesWindow");
-            var window = windowGo.AddComponent<ConstructibleWindow_Controller>();
+            var window = hud.constructiblesWindow = W.Add<ConstructibleWindow_Controller>(null, false);
             window.prefabSlot = slot;
-            window.slotsContainer = Child(windowGo).transform;
-            window.currencyText = Child<TextMeshProUGUI>(windowGo);
-            window.overGO = Child(windowGo);
-            window.over_unlockText = Child<TextMeshProUGUI>(windowGo);
+            window.slotsContainer = W.Go(window.transform).transform;
+            window.currencyText = window.over_unlockText = W.Text(window);
+            window.overGO = W.Go(window.transform);
             window.hud_Controller = hud;
-            window.holdButton = windowGo.AddComponent<Animator>();
+            window.holdButton = window.gameObject.AddComponent<Animator>();
             window.noCurrencyColor = Color.red;
-            hud.constructiblesWindow = window;
             return window;
         }
 
@@ -93,17 +68,17 @@ namespace Game.Tests
         public void AtAnEmptyPlotTheInteractionOpensTheBlueprintsWindowWithTheUnlockedOnesFirst()
         {
             MakeFarm();
-            SaveStateBehaviour.instance.gameStateSave.gameStateSerializable.unlockedConstructibles.Add(collectorEntry.id);
+            SaveStateBehaviour.instance.gameStateSave.gameStateSerializable.unlockedConstructibles.Add(collector.id);
             GameController.currentCurrency = 3;
-            GameController.currentTime = 0;
             ConstructibleWindow_Controller window = MakeWindow();
-            player.playerCameraFollow = MerchantWorld.Inactive("CameraFollow").AddComponent<CameraFollow>();
+            var player = GameController.player;
+            player.playerCameraFollow = W.Add<CameraFollow>(null, false);
             player.playerCameraFollow.realCamera = player.playerCamera = player.playerCameraFollow.gameObject.AddComponent<Camera>();
 
-            var plot = new GameObject("Plot").AddComponent<ConstructibleController>();
-            plot.interactCanvas = Child<UI_ResourcesInformation>(plot.gameObject, false).gameObject;
-            plot.spriteRendererPreview = Child<SpriteRenderer>(plot.gameObject);
-            plot.spriteRendererNoConstruction = Child<SpriteRenderer>(plot.gameObject);
+            var plot = W.Add<ConstructibleController>();
+            plot.interactCanvas = W.Add<UI_ResourcesInformation>(plot.transform, false).gameObject;
+            plot.spriteRendererPreview = W.Add<SpriteRenderer>(plot.transform);
+            plot.spriteRendererNoConstruction = W.Add<SpriteRenderer>(plot.transform);
             plot.SendMessage("OnTriggerEnter", player.gameObject.AddComponent<BoxCollider>());
             Assert.True(plot.interactCanvas.activeSelf);
 
@@ -125,12 +100,11 @@ namespace Game.Tests
         [Fact]
         public void ADestroyedShrineNoLongerAddsTheStatuesXpBoonToTheXpModifier()
         {
-            MakeFarm();
             GameController.xpModifier = 1f;
             GameController.increaseXpStatuesModifier = 0f;
-            var built = new GameObject("Shrine").AddComponent<ShrineConstructible>();
+            var built = W.Add<ShrineConstructible>();
             built.percentage = 0.1f;
-            built.ui_info = Child<UI_ResourcesInformation>(built.gameObject, false);
+            built.ui_info = W.Add<UI_ResourcesInformation>(built.transform, false);
             EngineLoop.Step();
             Assert.Equal(1.1f, GameController.xpModifier, 4);
 
@@ -153,37 +127,24 @@ namespace Game.Tests
         public void TheSoulCollectorTurnsEachTenKillsIntoScrapAndTheRestIntoDust(int kills, int dust, int scrap)
         {
             MakeFarm();
-            GameController.currentTime = 0;
-            MerchantWorld.Resource(InventoryItem.ResourceType.SoulDust, "SoulDustItem");
-            MerchantWorld.Resource(InventoryItem.ResourceType.SoulScrap, "SoulScrapItem");
-            GameController.databasesController.resourcesDatabase.AddResourcesToDatabaseAndSetIds();
-            var collector = new GameObject("SoulCollector").AddComponent<SoulCollectorConstructible>();
-            collector.worldConstruction = collectorEntry;
-            collector.unlocked = true;
-            collector.canInteractOnThisDay = true;
-            collector.spriteRenderer = collector.gameObject.AddComponent<SpriteRenderer>();
-            collector.ui_ready = Child(collector.gameObject);
-            var panel = Child(collector.gameObject, false);
-            collector.ui_info = Child<UI_ResourcesInformation>(panel);
-            GameObject toast = EngineLoop.MakePrefab(new GameObject("Toast"));
-            var note = toast.AddComponent<ItemNotification>();
-            note.itemImage = toast.AddComponent<Image>();
-            note.nameText = Child<TextMeshProUGUI>(toast);
-            note.amountText = Child<TextMeshProUGUI>(toast);
-            note.animatorAmount = toast.AddComponent<Animator>();
-            hud.itemCollectedNotificationPrefab = toast;
-            hud.itemCollectedNotificationContainer = new GameObject("Toasts");
+            W.Resource(InventoryItem.ResourceType.SoulDust, "SoulDustItem");
+            W.Resource(InventoryItem.ResourceType.SoulScrap, "SoulScrapItem");
+            var built = W.Add<SoulCollectorConstructible>();
+            built.worldConstruction = collector;
+            built.unlocked = built.canInteractOnThisDay = true;
+            built.spriteRenderer = built.gameObject.AddComponent<SpriteRenderer>();
+            built.ui_ready = W.Go(built.transform);
+            built.ui_info = W.Add<UI_ResourcesInformation>(W.Go(built.transform, false).transform);
             EngineLoop.Step();
-            collector.SetNumberKillsSoulsCollector(kills);
+            built.SetNumberKillsSoulsCollector(kills);
 
-            collector.Interact(player);
+            built.Interact(GameController.player);
 
-            int Held(InventoryItem.ResourceType type) => player.inventory.itemList.Where(x => x.resourceType == type).Sum(x => x.amount);
-            Assert.Equal(dust, Held(InventoryItem.ResourceType.SoulDust));
-            Assert.Equal(scrap, Held(InventoryItem.ResourceType.SoulScrap));
-            Assert.Equal(0, collector.numberOfKills);
-            Assert.False(collector.canInteractOnThisDay);
-            Object.Destroy(collector.gameObject);
+            Assert.Equal(dust, W.Held(InventoryItem.ResourceType.SoulDust));
+            Assert.Equal(scrap, W.Held(InventoryItem.ResourceType.SoulScrap));
+            Assert.Equal(0, built.numberOfKills);
+            Assert.False(built.canInteractOnThisDay || built.ui_ready.activeSelf);
+            Object.Destroy(built.gameObject);
             EngineLoop.Step();
         }
     }

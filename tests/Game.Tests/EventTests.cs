@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using Database.Scripts;
 using UnityEngine;
 using Xunit;
+using W = Game.Tests.MerchantWorld;
 
 namespace Game.Tests
 {
@@ -13,19 +13,12 @@ namespace Game.Tests
         // An event slot on the farm, and a one-day seller in the event database whose prefab is the merchant.
         void MakeSlot()
         {
-            DatabasesController db = new GameObject("Databases").AddComponent<DatabasesController>();
-            db.eventDatabase = ScriptableObject.CreateInstance<EventDatabase>();
-
-            GameObject prefab = EngineLoop.MakePrefab(new GameObject("Merchant"));
+            var db = W.Databases();
+            GameObject prefab = EngineLoop.MakePrefab(W.Go());
             MerchantEvent merchant = prefab.AddComponent<MerchantEvent>();
-            merchant.gameObject.AddComponent<Animator>();
-            var talk = new GameObject("Talk");
-            talk.SetActive(false);
-            talk.transform.SetParent(prefab.transform);
-            merchant.ui_Talk = talk.AddComponent<UI_ResourcesInformation>();
-            merchant.ui_popup = new GameObject("Popup");
-            merchant.ui_popup.transform.SetParent(prefab.transform);
-            merchant.ui_popup.SetActive(false);
+            prefab.AddComponent<Animator>();
+            merchant.ui_Talk = W.Add<UI_ResourcesInformation>(prefab.transform, false);
+            merchant.ui_popup = W.Go(prefab.transform, false);
 
             var seller = ScriptableObject.CreateInstance<EventDatabaseEntry>();
             seller.type = RandomEventType.ItemSeller;
@@ -42,7 +35,7 @@ namespace Game.Tests
             Resources.Add("Events", seller);
             db.eventDatabase.AddEventsToDatabaseAndSetIds();
 
-            slot = new GameObject("EventSlot").AddComponent<Event_Controller>();
+            slot = W.Add<Event_Controller>();
             GameController.DAYS_OF_THE_WEEK = 7;
         }
 

@@ -1,9 +1,8 @@
 using System.Collections.Generic;
-using Database.Scripts;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using W = Game.Tests.MerchantWorld;
 
 namespace Game.Tests
 {
@@ -12,8 +11,7 @@ namespace Game.Tests
         [Fact]
         public void TheMailboxDeliversTheMonasteryGraveyardNewsAsItsBiomeDialog()
         {
-            MerchantWorld.Save();
-            DatabasesController db = MerchantWorld.Databases();
+            var db = W.Databases();
             db.dialogsDatabase = ScriptableObject.CreateInstance<DialogsDatabase>();
             var frank = ScriptableObject.CreateInstance<CharactersDatabaseEntry>();
             frank.nameIdentifier = "FrankName";
@@ -23,26 +21,24 @@ namespace Game.Tests
             news.listOfSentences = new List<Sentence> { new Sentence { sentenceIdentifier = "DialogTutorial01_02_V", speakingCharacter = frank } };
             Resources.Add("Dialogs", news);
             db.dialogsDatabase.AddDialogsToDatabaseAndSetIds();
-            GameController.HUD_Controller_Player = MerchantWorld.Hud(MerchantWorld.Player());
+            W.Hud();
             GameController.currentTime = 0;
             GameController.dialogIsActive = false;
             GameController.missionsCompletedList.Clear();
 
-            GameObject dialogGo = MerchantWorld.Inactive("Dialog");
-            var dialog = dialogGo.AddComponent<DialogController>();
-            dialog.sentenceText = MerchantWorld.Text(dialogGo.transform);
-            dialog.characterNameText = MerchantWorld.Text(dialogGo.transform);
-            dialog.faceImage = dialogGo.AddComponent<Image>();
-            dialog.dialogArea = new GameObject("DialogArea");
-            dialog.dialogArea.SetActive(false);
-            dialog.audioSourceGroup = dialogGo.AddComponent<AudioSourceGroup>();
-            dialog.audioSourceGroup.typingSources = new[] { dialogGo.AddComponent<AudioSource>() };
-            dialogGo.SetActive(true);
+            var dialog = W.Add<DialogController>(null, false);
+            dialog.sentenceText = W.Text(dialog);
+            dialog.characterNameText = W.Text(dialog);
+            dialog.faceImage = dialog.gameObject.AddComponent<Image>();
+            dialog.dialogArea = W.Go(null, false);
+            dialog.audioSourceGroup = dialog.gameObject.AddComponent<AudioSourceGroup>();
+            dialog.audioSourceGroup.typingSources = new[] { dialog.gameObject.AddComponent<AudioSource>() };
+            dialog.gameObject.SetActive(true);
 
-            var mailbox = new GameObject("Mailbox").AddComponent<Mailbox>();
-            mailbox.notificationMark = new GameObject("Mark");
+            var mailbox = W.Add<Mailbox>();
+            mailbox.notificationMark = W.Go();
             mailbox.notificationMark.AddComponent<Animator>();
-            mailbox.hoverInteract = new GameObject("Hover");
+            mailbox.hoverInteract = W.Go();
             mailbox.messageAboutBiome = true;
             mailbox.biomeType = BiomeType.MonasteryGraveyard;
 
@@ -50,8 +46,7 @@ namespace Game.Tests
             EngineLoop.Run(1f);
 
             Assert.False(mailbox.messageAboutBiome);
-            Assert.True(dialog.dialogArea.activeSelf);
-            Assert.True(GameController.dialogIsActive);
+            Assert.True(dialog.dialogArea.activeSelf && GameController.dialogIsActive);
             Assert.Equal("Úgy néz ki, mint egy levél Frank és Stein bácsitól.", dialog.sentenceText.text);
             Assert.Equal("Uncle Frank", dialog.characterNameText.text);
             Assert.False(mailbox.notificationMark.activeSelf);

@@ -7,69 +7,71 @@ using UnityEngine;
 using UnityEngine.InputSystem;
 using UnityEngine.UI;
 using Xunit;
+using RT = InventoryItem.ResourceType;
 
 namespace Game.Tests
 {
-    // The scene pieces the merchant window reads: the save holder, the databases, the player and its HUD.
+    // The scene pieces the merchant window and its neighbours read: the save, the databases, the player, its HUD.
     internal static class MerchantWorld
     {
-        public static GameObject Inactive(string name)
+        public static GameObject Go(Transform parent = null, bool active = true)
         {
-            var go = new GameObject(name);
-            go.SetActive(false);
+            var go = new GameObject("Go");
+            go.transform.SetParent(parent);
+            go.SetActive(active);
             return go;
         }
 
-        public static void Save()
-        {
-            SaveStateBehaviour.instance = Inactive("Save").AddComponent<SaveStateBehaviour>();
-        }
+        public static T Add<T>(Transform parent = null, bool active = true) where T : Component => Go(parent, active).AddComponent<T>();
+        public static TextMeshProUGUI Text(Component parent) => Add<TextMeshProUGUI>(parent.transform);
 
         public static DatabasesController Databases()
         {
-            var db = new GameObject("Databases").AddComponent<DatabasesController>();
+            SaveStateBehaviour.instance = Add<SaveStateBehaviour>(null, false);
+            var db = Add<DatabasesController>();
             db.resourcesDatabase = ScriptableObject.CreateInstance<ResourceDatabase>();
             db.eventDatabase = ScriptableObject.CreateInstance<EventDatabase>();
             return db;
         }
 
-        public static ResourceDatabaseEntry Resource(InventoryItem.ResourceType type, string name)
+        public static ResourceDatabaseEntry Resource(RT type, string name)
         {
             var entry = ScriptableObject.CreateInstance<ResourceDatabaseEntry>();
             entry.resourceType = type;
             entry.nameIdentifier = name;
             Resources.Add("Resource", entry);
+            GameController.databasesController.resourcesDatabase.AddResourcesToDatabaseAndSetIds();
             return entry;
         }
 
-        public static PlayerController Player()
+        // The player with its inventory and a HUD that shows toasts and hides its holders for windows.
+        public static HUD_Controller Hud()
         {
-            var go = Inactive("Player");
-            go.AddComponent<PlayerInput>().actions = new PlayerControls().asset;
-            var player = go.AddComponent<PlayerController>();
-            player.inventoryUI = Inactive("InventoryUI").AddComponent<UI_Inventory>();
-            player.skillTreeUI = Inactive("SkillTree");
-            return player;
-        }
-
-        public static HUD_Controller Hud(PlayerController player)
-        {
-            var hud = Inactive("HUD").AddComponent<HUD_Controller>();
+            var player = Add<PlayerController>(null, false);
+            player.gameObject.AddComponent<PlayerInput>().actions = new PlayerControls().asset;
+            player.gameObject.tag = "Player";
+            player.inventory = player.gameObject.AddComponent<Inventory>();
+            player.inventory.playerAssociated = GameController.player = player;
+            player.inventoryUI = Add<UI_Inventory>(null, false);
+            player.skillTreeUI = Go(null, false);
+            var hud = GameController.HUD_Controller_Player = Add<HUD_Controller>(null, false);
             hud.playerAssociated = player;
-            hud.holderThirstGO = hud.holderSeedsGO = hud.holderLevelGO = hud.holderDayWeekGO =
-                hud.holderIconsCooldownsGO = hud.holderTipsGO = hud.holderQuestsGO = new GameObject("Holder");
-            hud.Quest01GO = hud.Quest02GO = hud.Quest03GO = hud.Quest04GO = hud.Quest05GO = hud.holderQuestsGO;
+            hud.holderThirstGO = hud.holderSeedsGO = hud.holderLevelGO = hud.holderDayWeekGO = hud.holderIconsCooldownsGO =
+                hud.holderTipsGO = hud.holderQuestsGO = hud.Quest01GO = hud.Quest02GO = hud.Quest03GO = hud.Quest04GO = hud.Quest05GO = Go();
             hud.NoQuestsText = Text(hud.holderQuestsGO.transform);
-            hud.fishingHud = hud.alchemyWindow = hud.boonsWindow = hud.wardrobeWindow = Inactive("Window");
+            hud.fishingHud = hud.alchemyWindow = hud.boonsWindow = hud.wardrobeWindow = Go(null, false);
+            GameObject toast = EngineLoop.MakePrefab(Go());
+            var note = toast.AddComponent<ItemNotification>();
+            note.itemImage = toast.AddComponent<Image>();
+            note.nameText = Text(toast.transform);
+            note.amountText = Text(toast.transform);
+            note.animatorAmount = toast.AddComponent<Animator>();
+            hud.itemCollectedNotificationPrefab = toast;
+            hud.itemCollectedNotificationContainer = Go();
             return hud;
         }
 
-        public static TextMeshProUGUI Text(Transform parent)
-        {
-            var go = new GameObject("Text");
-            go.transform.SetParent(parent);
-            return go.AddComponent<TextMeshProUGUI>();
-        }
+        public static int Held(RT type) => GameController.player.inventory.itemList.Where(x => x.resourceType == type).Sum(x => x.amount);
     }
 
     public class MerchantTests : EngineTest
@@ -77,74 +79,46 @@ namespace Game.Tests
         MerchantWindowController window;
         MerchantEvent merchant;
 
-        // A seller event in the database with two resource wares; the window is built as the scene holds it.
+        // A seller event in the database with resource wares, one sold out; the window as the scene holds it.
         void MakeMerchant()
         {
-            MerchantWorld.Save();
             DatabasesController db = MerchantWorld.Databases();
-            var wood = MerchantWorld.Resource(InventoryItem.ResourceType.Wood, "WoodItem");
-            var stone = MerchantWorld.Resource(InventoryItem.ResourceType.Stone, "StoneItem");
-            db.resourcesDatabase.AddResourcesToDatabaseAndSetIds();
-
+            MerchantWorld.Resource(RT.Wood, "WoodItem");
+            MerchantWorld.Resource(RT.Stone, "StoneItem");
             var seller = ScriptableObject.CreateInstance<EventDatabaseEntry>();
             seller.type = RandomEventType.ItemSeller;
             seller.merchantRequests.merchantRequests = new List<MerchantRequestOption>
             {
-                new MerchantRequestOption
-                {
-                    id = 4,
-                    merchantItems = new List<MerchantItem>
-                    {
-                        Ware(1, InventoryItem.ResourceType.Wood, 3),
-                        Ware(2, InventoryItem.ResourceType.Stone, 8),
-                        Ware(3, InventoryItem.ResourceType.Wood, 1)
-                    }
-                }
+                new MerchantRequestOption { id = 4, merchantItems = new List<MerchantItem> { Ware(1, RT.Wood, 3), Ware(2, RT.Stone, 8), Ware(3, RT.Wood, 1) } }
             };
             Resources.Add("Events", seller);
             db.eventDatabase.AddEventsToDatabaseAndSetIds();
+            HUD_Controller hud = MerchantWorld.Hud();
 
-            PlayerController player = MerchantWorld.Player();
-            HUD_Controller hud = MerchantWorld.Hud(player);
-
-            merchant = MerchantWorld.Inactive("Merchant").AddComponent<MerchantEvent>();
+            merchant = MerchantWorld.Add<MerchantEvent>(null, false);
             merchant.DeserializeEvent(new MerchantItemListSerializable
             {
                 id = 4,
-                merchantItems = new List<MerchantItemSerializable>
-                {
-                    new MerchantItemSerializable { id = 1, amountLeft = 2 },
-                    new MerchantItemSerializable { id = 2, amountLeft = 1 },
-                    new MerchantItemSerializable { id = 3, amountLeft = 0 }
-                }
+                merchantItems = new[] { 2, 1, 0 }.Select((left, i) => new MerchantItemSerializable { id = i + 1, amountLeft = left }).ToList()
             });
 
-            GameObject slotGo = EngineLoop.MakePrefab(new GameObject("MerchantSlot"));
-            MerchantSlot slot = slotGo.AddComponent<MerchantSlot>();
-            slot.slotImage = slotGo.AddComponent<Image>();
-            slot.costCurrencyText = MerchantWorld.Text(slotGo.transform);
-            slot.nameText = MerchantWorld.Text(slotGo.transform);
-            slot.amountLeftText = MerchantWorld.Text(slotGo.transform);
+            MerchantSlot slot = EngineLoop.MakePrefab(MerchantWorld.Go()).AddComponent<MerchantSlot>();
+            slot.slotImage = slot.gameObject.AddComponent<Image>();
+            slot.costCurrencyText = MerchantWorld.Text(slot);
+            slot.nameText = MerchantWorld.Text(slot);
+            slot.amountLeftText = MerchantWorld.Text(slot);
 
-            GameObject windowGo = MerchantWorld.Inactive("MerchantWindow");
-            window = windowGo.AddComponent<MerchantWindowController>();
+            window = hud.merchantWindow = MerchantWorld.Add<MerchantWindowController>(null, false);
             window.prefabSlot = slot;
-            window.slotsContainer = new GameObject("Slots").transform;
-            window.slotsContainer.SetParent(windowGo.transform);
-            window.currencyText = MerchantWorld.Text(windowGo.transform);
+            window.slotsContainer = MerchantWorld.Go(window.transform).transform;
+            window.currencyText = window.over_buyText = window.daysText = window.restoresText = MerchantWorld.Text(window);
             window.hud_Controller = hud;
-            window.overGO = new GameObject("Over");
-            window.over_buyText = MerchantWorld.Text(windowGo.transform);
-            window.vegetableContainerOver = new GameObject("Veg");
-            window.defaultInfoContainerOver = new GameObject("Info");
-            window.daysText = MerchantWorld.Text(windowGo.transform);
-            window.restoresText = MerchantWorld.Text(windowGo.transform);
-            window.holdButton = windowGo.AddComponent<Animator>();
+            window.overGO = window.vegetableContainerOver = window.defaultInfoContainerOver = MerchantWorld.Go();
+            window.holdButton = window.gameObject.AddComponent<Animator>();
             window.noCurrencyColor = Color.red;
-            hud.merchantWindow = window;
         }
 
-        static MerchantItem Ware(int id, InventoryItem.ResourceType type, int cost) => new MerchantItem
+        static MerchantItem Ware(int id, RT type, int cost) => new MerchantItem
         {
             id = id,
             item = new InventoryItem { itemType = InventoryItem.ItemType.Resource, resourceType = type },
@@ -161,10 +135,7 @@ namespace Game.Tests
 
             window.hud_Controller.OpenMerchantWindow(merchant);
 
-            MerchantSlot[] slots = Slots();
-            Assert.Equal(new[] { "Fa", "Kő" }, slots.Select(s => s.nameText.text));
-            Assert.Equal(new[] { "3", "8" }, slots.Select(s => s.costCurrencyText.text));
-            Assert.Equal(new[] { "2", "1" }, slots.Select(s => s.amountLeftText.text));
+            Assert.Equal(new[] { "Fa/3/2", "Kő/8/1" }, Slots().Select(s => s.nameText.text + "/" + s.costCurrencyText.text + "/" + s.amountLeftText.text));
             Assert.Equal("5", window.currencyText.text);
             Assert.True(GameController.playerControlRemoved);
         }
