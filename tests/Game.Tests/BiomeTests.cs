@@ -86,5 +86,38 @@ namespace Game.Tests
             Assert.Equal(2, sources.Count(s => s.maxDrops > 0));
             Assert.All(sources, s => Assert.InRange(s.transform.position.x, -5f, 5f));
         }
+
+        [Fact]
+        public void ANewWeatherSwitchesTheGroveEffectsAndARainyNightBringsThunder()
+        {
+            var db = W.Databases();
+            db.weatherDatabase = ScriptableObject.CreateInstance<WeatherDatabase>();
+            foreach (WeatherType type in new[] { WeatherType.ClearSkies, WeatherType.Rainstorm, WeatherType.DryWinds })
+            {
+                Resources.Add("Weather", Biome(BiomeType.HuntsmanGrove, type).weather);
+            }
+            db.weatherDatabase.AddWeatherToDatabaseAndSetIds();
+            GameController.currentBiome = Biome(BiomeType.HuntsmanGrove, WeatherType.Rainstorm);
+            GameController.currentWeather = -1;
+            GameController.currentTime = 0;
+            var weather = W.Add<WeatherController>();
+            WeatherController.instance = weather;
+            GameObject[] fx = Enumerable.Range(0, 7).Select(_ => W.Go(null, false)).ToArray();
+            weather.playerLeaves = fx[0];
+            weather.playerDust = fx[1];
+            weather.playerWindLines = fx[2];
+            weather.playerRainstorm = fx[3];
+            weather.thunderstorm = fx[4];
+            weather.playerDryWind = fx[5];
+            weather.playerDustGlowBugForest = fx[6];
+
+            GameController.ChangeCurrentWeatherWithType(WeatherType.Rainstorm);
+            Assert.Equal(new[] { true, true, true, true, false, false, false }, fx.Select(x => x.activeSelf));
+            weather.ActivateExtrasAtNight();
+            Assert.True(weather.thunderstorm.activeSelf);
+
+            GameController.ChangeCurrentWeatherWithType(WeatherType.DryWinds);
+            Assert.Equal(new[] { true, true, true, false, false, true, false }, fx.Select(x => x.activeSelf));
+        }
     }
 }
