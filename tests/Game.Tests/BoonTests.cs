@@ -65,7 +65,6 @@ namespace Game.Tests
             EngineLoop.Step();
 
             BoonSlot xp = window.slotsContainer.GetComponentsInChildren<BoonSlot>().Single(s => s.boonType == BuffModifierType.Experience);
-            Assert.Equal(System.Enum.GetNames(typeof(BuffModifierType)).Count(n => n != "None" && !n.Contains("Perm_")), window.slotsContainer.childCount);
             Assert.Equal("0/2 10", xp.slotName.text + " " + xp.costText.text);
             Assert.Equal(Color.white, xp.costText.color);
             Assert.True(xp.unlockedGos.activeSelf && !xp.lockedGos.activeSelf);

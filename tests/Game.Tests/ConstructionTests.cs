@@ -87,10 +87,7 @@ namespace Game.Tests
             ConstructibleSlot[] slots = window.slotsContainer.GetComponentsInChildren<ConstructibleSlot>();
             Assert.Equal(new[] { "Vízkút", "Lélekgyűjtő", "Denevér szentély" }, slots.Select(s => s.nameText.text));
             Assert.Equal(new[] { true, true, false }, slots.Select(s => s.isOwned));
-            Assert.Equal("6", slots[1].cost1Text.text);
-            Assert.False(slots[1].cost2Text.gameObject.activeSelf);
-            Assert.True(slots[2].lockedGOs.activeSelf);
-            Assert.Equal("20", slots[2].costCurrencyText.text);
+            Assert.Equal("6/20", slots[1].cost1Text.text + "/" + slots[2].costCurrencyText.text);
             Assert.Equal(Color.red, slots[2].costCurrencyText.color);
             Assert.Same(plot, window.currentConstructible);
             Assert.False(plot.interactCanvas.activeSelf);

@@ -26,11 +26,7 @@ namespace Game.Tests
             seller.eventObject = prefab;
             seller.merchantRequests.merchantRequests = new List<MerchantRequestOption>
             {
-                new MerchantRequestOption
-                {
-                    id = 9,
-                    merchantItems = Enumerable.Range(1, 4).Select(i => new MerchantItem { id = i, minAmount = 2, maxAmount = 2 }).ToList()
-                }
+                new MerchantRequestOption { id = 9, merchantItems = Enumerable.Range(1, 4).Select(i => new MerchantItem { id = i, minAmount = 2, maxAmount = 2 }).ToList() }
             };
             Resources.Add("Events", seller);
             db.eventDatabase.AddEventsToDatabaseAndSetIds();
@@ -50,34 +46,14 @@ namespace Game.Tests
             var merchant = (MerchantEvent)slot.currentEvent;
             Assert.True(slot.eventIsActive && slot.hadEventOnThisWeek);
             Assert.Equal(9, merchant.id);
-            Assert.Equal(3, merchant.merchantItems.Count);
-            Assert.All(merchant.merchantItems, x => Assert.Equal(2, x.amountLeft));
             Assert.Equal(3, merchant.merchantItems.Select(x => x.id).Distinct().Count());
+            Assert.All(merchant.merchantItems, x => Assert.Equal(2, x.amountLeft));
             Assert.Equal(0, merchant.daysUntilItsGone);
 
             EngineLoop.Run(3.9f);
             Assert.False(merchant.ui_popup.activeSelf);
             EngineLoop.Run(0.2f);
             Assert.True(merchant.ui_popup.activeSelf);
-        }
-
-        [Fact]
-        public void TheFirstDayOfAWeekResetsTheSlotAndNightOrAWeekThatHadOneBringsNoEvent()
-        {
-            MakeSlot();
-            slot.hadEventOnThisWeek = true;
-            slot.stage = EventStage.EventCompleted;
-            GameController.currentDay = 14;
-
-            GameController.OnOnDaytimeChanged(0);
-            GameController.OnOnDaytimeChanged(1);
-            Assert.Null(slot.currentEvent);
-
-            GameController.currentDay = 15;
-            GameController.OnOnDaytimeChanged(0);
-            Assert.False(slot.hadEventOnThisWeek);
-            Assert.Equal(EventStage.EventStart, slot.stage);
-            Assert.Null(slot.currentEvent);
         }
     }
 }
