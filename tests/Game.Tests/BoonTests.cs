@@ -78,7 +78,6 @@ namespace Game.Tests
             Assert.Equal(Color.red, xp.costText.color);
             Assert.True(xp.lockedGos.activeSelf && !xp.unlockedGos.activeSelf);
             Assert.Equal(1.1f, GameController.xpModifier, 4);
-            hud.boonsWindow.SetActive(false);
         }
     }
 }

@@ -141,8 +141,6 @@ namespace Game.Tests
             Assert.Equal(scrap, W.Held(InventoryItem.ResourceType.SoulScrap));
             Assert.Equal(0, built.numberOfKills);
             Assert.False(built.canInteractOnThisDay || built.ui_ready.activeSelf);
-            Object.Destroy(built.gameObject);
-            EngineLoop.Step();
         }
     }
 }

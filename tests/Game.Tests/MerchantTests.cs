@@ -153,7 +153,6 @@ namespace Game.Tests
 
             Assert.Equal(new[] { Color.red, Color.red }, Slots().Select(s => s.costCurrencyText.color));
             Assert.Equal("2", window.currencyText.text);
-            window.gameObject.SetActive(false);
         }
     }
 }
