@@ -30,6 +30,7 @@ namespace UnityEngine
             foreach (GameObject go in gameObjects.ToArray()) if (go.transform.parent == null) go.DestroyNow();
             gameObjects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroys.Clear(); assets.Clear();
             Time.ResetClock();
+            Application.quitRequested = false;
             SceneManager.ResetScenes();
             Resources.Clear();
             Input.ResetState();

@@ -59,7 +59,7 @@ namespace UnityEngine
         public static string version { get; set; } = "1.0";
 
         /// <summary>True once the game asked to quit; the host decides what to do with it.</summary>
-        public static bool quitRequested { get; private set; }
+        public static bool quitRequested { get; internal set; }
         public static void Quit() { quitRequested = true; }
 
         /// <summary>The last address that the game asked to open; nothing is opened.</summary>
