@@ -31,8 +31,6 @@ namespace Game.Tests
             db.buffModifiersDatabase.AddbuffModifiersToDatabaseAndSetIds();
             HUD_Controller hud = W.Hud();
             hud.playerAssociated.playerInformation.playerLevel = 3;
-            hud.playerAssociated.playerCameraFollow = W.Add<CameraFollow>(null, false);
-            hud.playerAssociated.playerCameraFollow.realCamera = W.Add<Camera>();
             GameController.currentXpBoonUnlocked = -1;
             GameController.xpModifier = 1f;
             GameController.currentCurrency = 25;

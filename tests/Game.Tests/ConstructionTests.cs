@@ -72,8 +72,6 @@ namespace Game.Tests
             GameController.currentCurrency = 3;
             ConstructibleWindow_Controller window = MakeWindow();
             var player = GameController.player;
-            player.playerCameraFollow = W.Add<CameraFollow>(null, false);
-            player.playerCameraFollow.realCamera = player.playerCamera = player.playerCameraFollow.gameObject.AddComponent<Camera>();
 
             var plot = W.Add<ConstructibleController>();
             plot.interactCanvas = W.Add<UI_ResourcesInformation>(plot.transform, false).gameObject;

@@ -54,6 +54,8 @@ namespace Game.Tests
             player.inventory.playerAssociated = GameController.player = player;
             player.inventoryUI = Add<UI_Inventory>(null, false);
             player.skillTreeUI = Go(null, false);
+            player.playerCameraFollow = Add<CameraFollow>(null, false);
+            player.playerCameraFollow.realCamera = player.playerCamera = player.playerCameraFollow.gameObject.AddComponent<Camera>();
             var hud = GameController.HUD_Controller_Player = Add<HUD_Controller>(null, false);
             hud.playerAssociated = player;
             hud.holderThirstGO = hud.holderSeedsGO = hud.holderLevelGO = hud.holderDayWeekGO = hud.holderIconsCooldownsGO =
