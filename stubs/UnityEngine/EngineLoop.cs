@@ -147,7 +147,7 @@ namespace UnityEngine
             catch (TargetInvocationException e)
             {
                 Debug.LogException(e.InnerException);
-                if (ThrowExceptions) throw e.InnerException;
+                if (ThrowExceptions) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
             }
         }
 
