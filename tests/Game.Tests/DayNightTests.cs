@@ -1,0 +1,191 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using Database.Scripts;
+using Enemies;
+using Player;
+using TMPro;
+using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.Rendering.PostProcessing;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The night's world as the game scene holds it: the game controller, the databases, the biome with
+    /// its portals, the house, the player and the HUD (objects whose own jobs are tested elsewhere are
+    /// left inactive and hold only what the night reads from them).
+    /// </summary>
+    internal static class NightWorld
+    {
+        public static GameControllerBehaviour Gcb;
+        public static EnemyDatabase Enemies;
+        public static Biome Biome;
+        public static HUD_Controller Hud;
+
+        public static GameControllerBehaviour Build(GameMode mode, params EnemyDatabaseEntry[] enemies)
+        {
+            GameController.GameMode = mode;
+            GameController.currentTime = 1;
+            GameController.currentWeek = 1;
+            GameController.currentDayForSpawnMath = 1;
+            GameController.coopPlayer = null;
+            GameController.dialogIsActive = false;
+            GameController.canGoToDay = false;
+            GameController.vegetablesPlanted = new();
+            WeatherController.instance = null;
+            SaveStateBehaviour.instance = null;
+
+            var save = Inactive("Save").AddComponent<SaveStateBehaviour>();
+            save.optionsStateSave.gameOptionsSerializable.countryIdentifier = "EN";
+            SteamScript.instanceSteamScript = Inactive("Steam").AddComponent<SteamScript>();
+            new GameObject("Weather").AddComponent<WeatherController>();
+            GameController.mailbox = Inactive("Mailbox").AddComponent<Mailbox>();
+
+            Enemies = ScriptableObject.CreateInstance<EnemyDatabase>();
+            Enemies.enemies = enemies.ToList();
+            var archway = ScriptableObject.CreateInstance<ConstructiblesDatabaseEntry>();
+            archway.constructibleType = ConstructibleType.DemonicArchway;
+            archway.demonicEnemy = Enemy(90);
+            var dbGo = Inactive("Databases");
+            var db = dbGo.AddComponent<DatabasesController>();
+            db.enemyDatabase = Enemies;
+            db.constructiblesDatabase = ScriptableObject.CreateInstance<ConstructiblesDatabase>();
+            db.constructiblesDatabase.constructions.Add(archway);
+            dbGo.SetActive(true);
+
+            var weather = ScriptableObject.CreateInstance<WeatherDatabaseEntry>();
+            weather.type = WeatherType.FoggyPatch;
+            GameController.currentBiome = ScriptableObject.CreateInstance<BiomeDatabaseEntry>();
+            GameController.currentBiome.type = BiomeType.SouthernBarrens;
+            GameController.currentBiome.weather = weather;
+            Biome = new GameObject("Biome").AddComponent<Biome>();
+            Biome.biomeType = BiomeType.SouthernBarrens;
+            Biome.portal = new GameObject("Portal");
+            Biome.carnivalPortal = new GameObject("CarnivalPortal");
+            GameController.currentBiomePrefab = Biome;
+
+            var house = Inactive("House").AddComponent<House>();
+            house.hp = house.maxHP = 10;
+            GameController.house = house;
+            GameController.houseTarget = new GameObject("HouseTarget");
+            GameController.houseTarget.transform.position = new Vector3(0, 0, 40);
+
+            var player = Inactive("Player").AddComponent<PlayerController>();
+            player.playerCamera = new GameObject("Camera", typeof(Animator)).AddComponent<Camera>();
+            player.playerUICamera = new GameObject("UICamera").AddComponent<Camera>();
+            player.inventoryUI = Inactive("Inventory").AddComponent<UI_Inventory>();
+            player.skillTreeUI = Inactive("SkillTree");
+            GameController.player = player;
+
+            Hud = Inactive("HUD").AddComponent<HUD_Controller>();
+            Fill(Hud);
+            Hud.playerAssociated = player;
+            GameController.HUD_Controller_Player = Hud;
+
+            var go = Inactive("GameController");
+            Gcb = go.AddComponent<GameControllerBehaviour>();
+            Gcb.pauseMenu = new GameObject("PauseMenu");
+            Gcb.currentBiomePrefab = Biome;
+            Gcb.spawnPoints = new() { new GameObject("SpawnPoint") };
+            Gcb.firstBossPathPoints = new GameObject("BossPath");
+            new GameObject("BossPoint").transform.SetParent(Gcb.firstBossPathPoints.transform);
+            Gcb.PP_Volume = new GameObject("PP", typeof(Animator)).AddComponent<PostProcessVolume>();
+            Gcb.soundController = Inactive("Sounds").AddComponent<SoundsController>();
+            Gcb.soundController.MyAudioSource = Gcb.soundController.gameObject.AddComponent<AudioSource>();
+            Gcb.MusicOBJ = Inactive("Music", typeof(PlayRandomClip));
+            Gcb.gluttonAnimation = new GameObject("GluttonAnimation");
+            go.SetActive(true);
+            // The save is loaded by the game's own start (DeserializeGameState, 0.01 s in): that is the save's job.
+            EngineLoop.Step();
+            SaveStateBehaviour.instance = save;
+            GameController.currentDayForSpawnMath = 1;
+            GameController.currentWeek = 1;
+            return Gcb;
+        }
+
+        public static GameObject Inactive(string name, params Type[] components)
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            foreach (var t in components) go.AddComponent(t);
+            return go;
+        }
+
+        /// <summary>Gives each unset UI reference of a component an object of its own, as the scene wires them.</summary>
+        public static void Fill(Component c)
+        {
+            foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+            {
+                var t = f.FieldType;
+                if (f.GetValue(c) != null || t.Assembly == typeof(GameController).Assembly || t.IsAbstract) continue;
+                if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) continue;
+                var child = new GameObject(f.Name);
+                child.transform.SetParent(c.transform);
+                f.SetValue(c, t == typeof(GameObject) ? child : t == typeof(Transform) ? child.transform : child.AddComponent(t));
+            }
+        }
+
+        /// <summary>An enemy's database entry with a prefab built as the game's enemy prefabs are.</summary>
+        public static EnemyDatabaseEntry Enemy(int id, bool boss = false)
+        {
+            var e = ScriptableObject.CreateInstance<EnemyDatabaseEntry>();
+            e.id = id;
+            e.boss = boss;
+            e.attackRandomVeggie = !boss;
+            e.baseHealth = 4;
+            e.attackDistance = 2;
+            e.attackPerSecond = 1;
+            e.movementSpeed = 20;
+            e.dontShowOnVeggiepedia = true;
+            var go = EngineLoop.MakePrefab(new GameObject("Enemy" + id, typeof(Animator), typeof(Rigidbody), typeof(NavMeshAgent)));
+            var sprite = new GameObject("Sprite", typeof(SpriteRenderer));
+            sprite.transform.SetParent(go.transform);
+            var hp = new GameObject("HP");
+            hp.transform.SetParent(go.transform);
+            var enemy = go.AddComponent<Enemies.Enemy>();
+            enemy.enemySprite = sprite;
+            enemy.shootPoint = sprite;
+            enemy.hpCanvas = hp.AddComponent<HP_Canvas>();
+            Fill(enemy.hpCanvas);
+            enemy.HitMarkerPrefab = enemy.DeathPrefab = EngineLoop.MakePrefab(new GameObject("Marker"));
+            e.prefabEnemy = go;
+            var attack = EngineLoop.MakePrefab(new GameObject("Attack" + id));
+            attack.AddComponent<EnemyAttack>();
+            e.attack = attack;
+            return e;
+        }
+
+        public static void KillAll()
+        {
+            foreach (var enemy in GameController.enemiesSpawned.ToArray()) enemy.TakeDamage(1000);
+        }
+    }
+
+    public class DayNightTests : EngineTest
+    {
+        [Fact]
+        public void TheNightsWaveSpawnsTheDatabasesEnemiesAndKillingThemAllBringsTheDayBack()
+        {
+            var grunt = NightWorld.Enemy(1);
+            var gcb = NightWorld.Build(GameMode.Normal, NightWorld.Enemy(0, boss: true), grunt);
+
+            gcb.CanStartSpawn();
+            Assert.True(EngineLoop.RunUntil(() => GameController.allEnemiesWereSpawned, 30));
+
+            Assert.Equal(6, GameController.enemiesSpawned.Count);
+            Assert.All(GameController.enemiesSpawned, e => Assert.Same(grunt, e.enemyInformation));
+            Assert.EndsWith(": 6", NightWorld.Hud.enemiesRemainingText.text);
+            Assert.False(GameController.canGoToDay);
+
+            NightWorld.KillAll();
+            Assert.True(GameController.canGoToDay);
+            Assert.Equal(6, gcb.enemiesKilledThisNight);
+            Assert.True(EngineLoop.RunUntil(() => GameController.currentTime == 0, 10));
+            Assert.Equal(2, GameController.currentDay);
+            Assert.False(NightWorld.Biome.portal.activeSelf);
+        }
+    }
+}

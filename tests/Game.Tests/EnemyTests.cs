@@ -1,0 +1,76 @@
+using System.Linq;
+using Database.Scripts;
+using Enemies;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class EnemyTests : EngineTest
+    {
+        static void Bonk(EnemyBehaviour enemy)
+        {
+            var hit = NightWorld.Inactive("Bonk", typeof(VegetableAttackBehaviour));
+            hit.tag = "PlayerAttack";
+            enemy.SendMessage("OnTriggerEnter", hit.AddComponent<BoxCollider>());
+        }
+
+        static float FlatDistance(Vector3 a, Vector3 b) => Vector2.Distance(new Vector2(a.x, a.z), new Vector2(b.x, b.z));
+
+        [Fact]
+        public void AnEnemyWalksToTheHouseAttacksItThenDiesFromThePlantsHits()
+        {
+            NightWorld.Build(GameMode.Normal, NightWorld.Enemy(1)).CanStartSpawn();
+            EngineLoop.RunUntil(() => GameController.enemiesSpawned.Count == 1, 1);
+            var enemy = GameController.enemiesSpawned[0];
+            var house = GameController.houseTarget.transform.position;
+
+            Assert.True(EngineLoop.RunUntil(() => enemy.GetCurrentState() == EnemyState.Attacking, 10));
+            Assert.InRange(FlatDistance(enemy.transform.position, house), 6.85f, 7.15f); // attackDistance + 5 from the house
+            var attack = Object.FindObjectOfType<EnemyAttack>();
+            Assert.True(attack.targetIsHouse);
+            Assert.True(EngineLoop.RunUntil(() => attack.transform.position == house, 1));
+
+            for (int i = 0; i < 3; i++) Bonk(enemy);
+            Assert.Equal(1f, enemy.hpCanvas.sliderHP.value);
+            Bonk(enemy);
+            EngineLoop.Step();
+            Assert.True(enemy == null);
+            Assert.Equal(1, GameController.gameControllerBehaviour.enemiesKilledThisNight);
+        }
+
+        [Fact]
+        public void TheMatriarchSplitsIntoTwoQuarterHalvesAtHerOwnPosition()
+        {
+            var matriarch = NightWorld.Enemy(5, boss: true);
+            matriarch.bossName = Boss.Matriarch;
+            matriarch.baseHealth = 40;
+            matriarch.prefabEnemy.GetComponent<Enemy>().objectHelpRotation = new GameObject("Orbit");
+            matriarch.prefabEnemy.GetComponent<Enemy>().objectHelpRotation.transform.SetParent(matriarch.prefabEnemy.transform);
+            var gcb = NightWorld.Build(GameMode.Normal, NightWorld.Enemy(1), matriarch);
+            GameController.currentBiome.boss = matriarch;
+            GameController.SetCurrentDay(7);
+            gcb.firstBossPathPoints.transform.GetChild(0).position = new Vector3(60, 0, 60);
+
+            gcb.CanStartSpawn();
+            EngineLoop.Run(0.5f);
+            var boss = GameController.enemiesSpawned.First(e => e.enemyInformation.boss);
+            Assert.Equal(40, GameController.matriarchBaseHp);
+            var at = boss.transform.position;
+            boss.TakeDamage(20);
+
+            var halves = GameController.enemiesSpawned.Where(e => e.enemyInformation.boss).ToList();
+            Assert.Single(halves);
+            Assert.Equal(at, halves[0].transform.position);
+            Assert.True(EngineLoop.RunUntil(() => GameController.enemiesSpawned.Count(e => e.enemyInformation.boss) == 2, 2));
+            var second = GameController.enemiesSpawned.Last(e => e.enemyInformation.boss);
+            Assert.Equal(at + new Vector3(-10, 0, -10), second.transform.position);
+            Assert.All(new[] { halves[0], second }, h =>
+            {
+                Assert.Equal(10 / 4, h.hpCanvas.maxHP); // a boss's bar shows a quarter of its hit points: a quarter of 40
+                Assert.False(h.matriarchCanSpawnTwoMore);
+                Assert.True(h.matriarch_RageMode);
+            });
+        }
+    }
+}
