@@ -28,6 +28,7 @@ namespace Game.Tests
         public static GameControllerBehaviour Build(GameMode mode, params EnemyDatabaseEntry[] enemies)
         {
             GameController.GameMode = mode;
+            GameController.DAYS_OF_THE_WEEK = 7;
             GameController.currentTime = 1;
             GameController.currentWeek = 1;
             GameController.currentDayForSpawnMath = 1;
@@ -158,6 +159,17 @@ namespace Game.Tests
             return e;
         }
 
+        public static EnemyDatabaseEntry Matriarch(int id)
+        {
+            var matriarch = Enemy(id, boss: true);
+            matriarch.bossName = Boss.Matriarch;
+            matriarch.baseHealth = 40;
+            var orbit = new GameObject("Orbit");
+            orbit.transform.SetParent(matriarch.prefabEnemy.transform);
+            matriarch.prefabEnemy.GetComponent<Enemies.Enemy>().objectHelpRotation = orbit;
+            return matriarch;
+        }
+
         public static void KillAll()
         {
             foreach (var enemy in GameController.enemiesSpawned.ToArray()) enemy.TakeDamage(1000);
@@ -186,6 +198,87 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => GameController.currentTime == 0, 10));
             Assert.Equal(2, GameController.currentDay);
             Assert.False(NightWorld.Biome.portal.activeSelf);
+        }
+
+        static EnemyDatabaseEntry BiomeMinion(int id)
+        {
+            var minion = NightWorld.Enemy(id);
+            minion.biomeMinion = true;
+            minion.biomeType = BiomeType.SouthernBarrens;
+            return minion;
+        }
+
+        [Theory]
+        [InlineData(GameMode.Normal, 1, 24)]
+        [InlineData(GameMode.Normal, 2, 30)]
+        [InlineData(GameMode.Pacifist, 2, 18)]
+        [InlineData(GameMode.BossRush, 13, 36)]
+        public void TheNightGrowsWithTheDayByAStepThatTheModeAndWeekSet(GameMode mode, int week, int enemies)
+        {
+            var gcb = NightWorld.Build(mode, NightWorld.Enemy(1), BiomeMinion(2));
+            GameController.currentWeek = week;
+            GameController.currentDayForSpawnMath = 4;
+            GameController.SetCurrentDay(4);
+
+            gcb.CanStartSpawn();
+
+            Assert.Equal(enemies, gcb.enemiesForThisNight.Count);
+            Assert.Equal(enemies / 2, gcb.enemiesForThisNight.Count(e => e.biomeMinion));
+        }
+
+        [Fact]
+        public void APlayerInDebtBringsTheDebtMinionsInsteadOfTheNightsEnemies()
+        {
+            var debt = NightWorld.Enemy(3);
+            debt.attackRandomVeggie = false;
+            debt.debtMinionEnemy = true;
+            var gcb = NightWorld.Build(GameMode.Normal, NightWorld.Enemy(1), debt);
+            gcb.playerOnDebt = true;
+
+            gcb.CanStartSpawn();
+
+            Assert.Equal(6, gcb.enemiesForThisNight.Count);
+            Assert.All(gcb.enemiesForThisNight, e => Assert.Same(debt, e));
+        }
+
+        [Fact]
+        public void KillingTheEnemiesWhileTheWaveStillSpawnsDoesNotEndTheNight()
+        {
+            var gcb = NightWorld.Build(GameMode.Normal, NightWorld.Enemy(1));
+            gcb.CanStartSpawn();
+            NightWorld.KillAll();
+            EngineLoop.Run(3);
+            NightWorld.KillAll();
+
+            Assert.Empty(GameController.enemiesSpawned);
+            Assert.False(GameController.canGoToDay);
+            Assert.Equal(1, GameController.currentTime);
+        }
+
+        [Fact]
+        public void OnTheLastDayOfTheWeekTheBiomeBossComesAfterItsIntroAtTheStartOfItsPath()
+        {
+            var boss = NightWorld.Matriarch(9);
+            var gcb = NightWorld.Build(GameMode.Normal, NightWorld.Enemy(1), boss);
+            GameController.currentBiome.boss = boss;
+            GameController.SetCurrentDay(14);
+            NightWorld.Biome.bossFakeHolder = new GameObject("BossIntro");
+            NightWorld.Biome.bossFakeHolder.SetActive(false);
+            gcb.firstBossPathPoints.transform.GetChild(0).position = new Vector3(5, 0, 50);
+
+            gcb.CanStartSpawn();
+            Assert.True(NightWorld.Biome.bossFakeHolder.activeSelf);
+            Assert.True(GameController.playerControlRemoved);
+            EngineLoop.Run(3);
+            gcb.SkipBossAnimation();
+            Assert.True(EngineLoop.RunUntil(() => gcb.bossPrefab != null, 1.1f));
+
+            Assert.False(NightWorld.Biome.bossFakeHolder.activeSelf);
+            Assert.False(GameController.playerControlRemoved);
+            Assert.Equal(new Vector3(5, 0, 50), gcb.bossPrefab.transform.position);
+            Assert.Same(boss, gcb.bossPrefab.GetComponent<Enemy>().enemyInformation);
+            Assert.Equal(15, gcb.bossAnimationTime);
+            Assert.EndsWith(": 7", NightWorld.Hud.enemiesRemainingText.text);
         }
     }
 }

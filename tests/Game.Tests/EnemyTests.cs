@@ -42,11 +42,7 @@ namespace Game.Tests
         [Fact]
         public void TheMatriarchSplitsIntoTwoQuarterHalvesAtHerOwnPosition()
         {
-            var matriarch = NightWorld.Enemy(5, boss: true);
-            matriarch.bossName = Boss.Matriarch;
-            matriarch.baseHealth = 40;
-            matriarch.prefabEnemy.GetComponent<Enemy>().objectHelpRotation = new GameObject("Orbit");
-            matriarch.prefabEnemy.GetComponent<Enemy>().objectHelpRotation.transform.SetParent(matriarch.prefabEnemy.transform);
+            var matriarch = NightWorld.Matriarch(5);
             var gcb = NightWorld.Build(GameMode.Normal, NightWorld.Enemy(1), matriarch);
             GameController.currentBiome.boss = matriarch;
             GameController.SetCurrentDay(7);
