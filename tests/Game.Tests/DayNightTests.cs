@@ -159,6 +159,21 @@ namespace Game.Tests
             return e;
         }
 
+        public static HUD_Controller AddCoop()
+        {
+            var coop = Inactive("Coop").AddComponent<PlayerController>();
+            coop.isCoopPlayer = true;
+            coop.playerCamera = new GameObject("CoopCamera", typeof(Animator), typeof(PostProcessVolume)).AddComponent<Camera>();
+            coop.playerUICamera = new GameObject("CoopUICamera").AddComponent<Camera>();
+            coop.inventoryUI = Inactive("CoopInventory").AddComponent<UI_Inventory>();
+            coop.skillTreeUI = Inactive("CoopSkillTree");
+            GameController.coopPlayer = coop;
+            var hud = Inactive("CoopHUD").AddComponent<HUD_Controller>();
+            Fill(hud);
+            hud.playerAssociated = coop;
+            return GameController.HUD_Controller_Coop = hud;
+        }
+
         public static EnemyDatabaseEntry Matriarch(int id)
         {
             var matriarch = Enemy(id, boss: true);

@@ -1,0 +1,70 @@
+using System.Linq;
+using Database.Scripts;
+using Enemies;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class BossRushPacifistTests : EngineTest
+    {
+        [Fact]
+        public void ABossRushBossNightInWeekFourBringsThreeMoreBossesFromTheDatabase()
+        {
+            var biomeBoss = NightWorld.Enemy(10, boss: true);
+            var others = new[] { NightWorld.Enemy(11, boss: true), NightWorld.Enemy(12, boss: true), NightWorld.Enemy(13, boss: true) };
+            var gcb = NightWorld.Build(GameMode.BossRush, new[] { NightWorld.Enemy(1), biomeBoss }.Concat(others).ToArray());
+            GameController.currentBiome.boss = biomeBoss;
+            GameController.currentWeek = 4;
+            GameController.SetCurrentDay(28);
+
+            gcb.CanStartSpawn();
+
+            Assert.Equal(3, gcb.bossRushExtraBosses);
+            var extras = new[] { gcb.secondExtraBossPrefab, gcb.thirdExtraBossPrefab, gcb.fourthExtraBossPrefab }.Select(b => b.GetComponent<Enemy>()).ToList();
+            Assert.Equal(new[] { 2, 3, 4 }, extras.Select(e => e.bossRushExtraBossNumber));
+            Assert.Equal(others.ToHashSet(), extras.Select(e => e.enemyInformation).ToHashSet());
+            Assert.All(extras, e => Assert.True(e.bossRushExtraBoss));
+            Assert.Equal(4, GameController.enemiesSpawned.Count(e => e.enemyInformation.boss));
+            Assert.Equal(4, gcb.numberBossMinions);
+        }
+
+        [Fact]
+        public void InCoopTheSandrhinosBossRushBarGoesDownOnBothPlayersHuds()
+        {
+            var sandrhino = NightWorld.Enemy(10, boss: true);
+            sandrhino.bossName = Boss.Sandrhino;
+            sandrhino.baseHealth = 40;
+            var gcb = NightWorld.Build(GameMode.BossRush, NightWorld.Enemy(1), sandrhino, NightWorld.Matriarch(11));
+            var coopHud = NightWorld.AddCoop();
+            GameController.currentBiome.boss = sandrhino;
+            GameController.currentWeek = 2;
+            GameController.SetCurrentDay(14);
+            gcb.CanStartSpawn();
+            EngineLoop.Step();
+            var boss = gcb.bossPrefab.GetComponent<Enemy>();
+            Assert.Equal(48, GameController.sandrhinoCurrentHp);
+            float coopSingleBar = coopHud.bossHPbarSlider.value;
+
+            boss.TakeDamage(4);
+
+            Assert.Equal(44, NightWorld.Hud.bossRush_bar1_bossHPbarSlider.value);
+            Assert.Equal(44, coopHud.bossRush_bar1_bossHPbarSlider.value);
+            Assert.Equal(coopSingleBar, coopHud.bossHPbarSlider.value);
+        }
+
+        [Fact]
+        public void PacifistNightsHaveNoBossEvenOnTheLastDayOfTheWeek()
+        {
+            var boss = NightWorld.Enemy(10, boss: true);
+            var gcb = NightWorld.Build(GameMode.Pacifist, NightWorld.Enemy(1), boss);
+            GameController.currentBiome.boss = boss;
+            GameController.SetCurrentDay(7);
+
+            gcb.CanStartSpawn();
+
+            Assert.DoesNotContain(boss, gcb.enemiesForThisNight);
+            Assert.Null(gcb.bossPrefab);
+        }
+    }
+}
