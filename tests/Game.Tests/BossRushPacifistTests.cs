@@ -1,7 +1,10 @@
 using System.Linq;
+using System.Reflection;
 using Database.Scripts;
 using Enemies;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.InputSystem;
 using Xunit;
 
 namespace Game.Tests
@@ -65,6 +68,39 @@ namespace Game.Tests
 
             Assert.DoesNotContain(boss, gcb.enemiesForThisNight);
             Assert.Null(gcb.bossPrefab);
+        }
+
+        [Fact]
+        public void AfterTheLastBossTheBossRushVictoryScreenTakesTheSelectButtonOnlyAfterThirteenSeconds()
+        {
+            var gcb = NightWorld.Build(GameMode.BossRush, NightWorld.Enemy(1));
+            var screen = NightWorld.Inactive("YouWon").AddComponent<VictoryScreenBossRush>();
+            screen.dateText = screen.gameObject.AddComponent<TMPro.TextMeshProUGUI>();
+            screen.goToMenu = new GameObject("GoToMenu").AddComponent<UIElement_Clickable>();
+            screen.goToDiscord = new GameObject("GoToDiscord").AddComponent<UIElement_Clickable>();
+            int menuClicks = 0;
+            ((UnityEvent)typeof(UIElement_Clickable).GetField("_onClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .GetValue(screen.goToMenu)).AddListener(() => menuClicks++);
+            gcb.youWonMessage = screen.gameObject;
+
+            gcb.StartAfterDraculaAnimation();
+            EngineLoop.Run(1.1f);
+            Assert.True(screen.gameObject.activeSelf);
+            Assert.False(GameController.player.enabled);
+            Press("<Keyboard>/enter");
+            Assert.Equal(0, menuClicks);
+
+            EngineLoop.Run(13);
+            Press("<Keyboard>/enter");
+            Assert.Equal(1, menuClicks);
+        }
+
+        static void Press(string control)
+        {
+            InputSystem.SetControl(control, 1);
+            EngineLoop.Step();
+            InputSystem.SetControl(control, 0);
+            EngineLoop.Step();
         }
     }
 }

@@ -77,6 +77,7 @@ namespace Game.Tests
             var player = Inactive("Player").AddComponent<PlayerController>();
             player.playerCamera = new GameObject("Camera", typeof(Animator)).AddComponent<Camera>();
             player.playerUICamera = new GameObject("UICamera").AddComponent<Camera>();
+            player.playerCanvas = new GameObject("PlayerCanvas").AddComponent<Canvas>();
             player.inventoryUI = Inactive("Inventory").AddComponent<UI_Inventory>();
             player.skillTreeUI = Inactive("SkillTree");
             GameController.player = player;
