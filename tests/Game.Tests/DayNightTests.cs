@@ -78,6 +78,7 @@ namespace Game.Tests
             player.playerCamera = new GameObject("Camera", typeof(Animator)).AddComponent<Camera>();
             player.playerUICamera = new GameObject("UICamera").AddComponent<Camera>();
             player.playerCanvas = new GameObject("PlayerCanvas").AddComponent<Canvas>();
+            player.playerCurrentSecondaryAttack = ScriptableObject.CreateInstance<AttackDatabaseEntry>();
             player.inventoryUI = Inactive("Inventory").AddComponent<UI_Inventory>();
             player.skillTreeUI = Inactive("SkillTree");
             GameController.player = player;
