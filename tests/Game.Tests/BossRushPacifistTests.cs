@@ -39,7 +39,7 @@ namespace Game.Tests
             sandrhino.bossName = Boss.Sandrhino;
             sandrhino.baseHealth = 40;
             var gcb = NightWorld.Build(GameMode.BossRush, NightWorld.Enemy(1), sandrhino, NightWorld.Matriarch(11));
-            var coopHud = NightWorld.AddCoop();
+            var coopHud = NightWorld.AddPlayer(true);
             GameController.currentBiome.boss = sandrhino;
             GameController.currentWeek = 2;
             GameController.SetCurrentDay(14);

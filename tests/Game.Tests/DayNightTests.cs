@@ -4,23 +4,16 @@ using System.Reflection;
 using Database.Scripts;
 using Enemies;
 using Player;
-using TMPro;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.Rendering.PostProcessing;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>
-    /// The night's world as the game scene holds it: the game controller, the databases, the biome with
-    /// its portals, the house, the player and the HUD (objects whose own jobs are tested elsewhere are
-    /// left inactive and hold only what the night reads from them).
-    /// </summary>
+    /// <summary>The night's world as the game scene holds it; what other jobs own is left asleep.</summary>
     internal static class NightWorld
     {
-        public static GameControllerBehaviour Gcb;
         public static EnemyDatabase Enemies;
         public static Biome Biome;
         public static HUD_Controller Hud;
@@ -74,39 +67,27 @@ namespace Game.Tests
             GameController.houseTarget = new GameObject("HouseTarget");
             GameController.houseTarget.transform.position = new Vector3(0, 0, 40);
 
-            var player = Inactive("Player").AddComponent<PlayerController>();
-            player.playerCamera = new GameObject("Camera", typeof(Animator)).AddComponent<Camera>();
-            player.playerUICamera = new GameObject("UICamera").AddComponent<Camera>();
-            player.playerCanvas = new GameObject("PlayerCanvas").AddComponent<Canvas>();
-            player.playerCurrentSecondaryAttack = ScriptableObject.CreateInstance<AttackDatabaseEntry>();
-            player.inventoryUI = Inactive("Inventory").AddComponent<UI_Inventory>();
-            player.skillTreeUI = Inactive("SkillTree");
-            GameController.player = player;
-
-            Hud = Inactive("HUD").AddComponent<HUD_Controller>();
-            Fill(Hud);
-            Hud.playerAssociated = player;
-            GameController.HUD_Controller_Player = Hud;
+            Hud = AddPlayer(false);
 
             var go = Inactive("GameController");
-            Gcb = go.AddComponent<GameControllerBehaviour>();
-            Gcb.pauseMenu = new GameObject("PauseMenu");
-            Gcb.currentBiomePrefab = Biome;
-            Gcb.spawnPoints = new() { new GameObject("SpawnPoint") };
-            Gcb.firstBossPathPoints = new GameObject("BossPath");
-            new GameObject("BossPoint").transform.SetParent(Gcb.firstBossPathPoints.transform);
-            Gcb.PP_Volume = new GameObject("PP", typeof(Animator)).AddComponent<PostProcessVolume>();
-            Gcb.soundController = Inactive("Sounds").AddComponent<SoundsController>();
-            Gcb.soundController.MyAudioSource = Gcb.soundController.gameObject.AddComponent<AudioSource>();
-            Gcb.MusicOBJ = Inactive("Music", typeof(PlayRandomClip));
-            Gcb.gluttonAnimation = new GameObject("GluttonAnimation");
+            var gcb = go.AddComponent<GameControllerBehaviour>();
+            gcb.pauseMenu = new GameObject("PauseMenu");
+            gcb.currentBiomePrefab = Biome;
+            gcb.spawnPoints = new() { new GameObject("SpawnPoint") };
+            gcb.firstBossPathPoints = new GameObject("BossPath");
+            new GameObject("BossPoint").transform.SetParent(gcb.firstBossPathPoints.transform);
+            gcb.PP_Volume = new GameObject("PP", typeof(Animator)).AddComponent<PostProcessVolume>();
+            gcb.soundController = Inactive("Sounds").AddComponent<SoundsController>();
+            gcb.soundController.MyAudioSource = gcb.soundController.gameObject.AddComponent<AudioSource>();
+            gcb.MusicOBJ = Inactive("Music", typeof(PlayRandomClip));
+            gcb.gluttonAnimation = new GameObject("GluttonAnimation");
             go.SetActive(true);
             // The save is loaded by the game's own start (DeserializeGameState, 0.01 s in): that is the save's job.
             EngineLoop.Step();
             SaveStateBehaviour.instance = save;
             GameController.currentDayForSpawnMath = 1;
             GameController.currentWeek = 1;
-            return Gcb;
+            return gcb;
         }
 
         public static GameObject Inactive(string name, params Type[] components)
@@ -161,19 +142,23 @@ namespace Game.Tests
             return e;
         }
 
-        public static HUD_Controller AddCoop()
+        /// <summary>A player (asleep: the player's job is tested elsewhere) with the cameras and HUD the night reads.</summary>
+        public static HUD_Controller AddPlayer(bool coop)
         {
-            var coop = Inactive("Coop").AddComponent<PlayerController>();
-            coop.isCoopPlayer = true;
-            coop.playerCamera = new GameObject("CoopCamera", typeof(Animator), typeof(PostProcessVolume)).AddComponent<Camera>();
-            coop.playerUICamera = new GameObject("CoopUICamera").AddComponent<Camera>();
-            coop.inventoryUI = Inactive("CoopInventory").AddComponent<UI_Inventory>();
-            coop.skillTreeUI = Inactive("CoopSkillTree");
-            GameController.coopPlayer = coop;
-            var hud = Inactive("CoopHUD").AddComponent<HUD_Controller>();
+            var player = Inactive("Player").AddComponent<PlayerController>();
+            player.isCoopPlayer = coop;
+            player.playerCamera = new GameObject("Camera", typeof(Animator), typeof(PostProcessVolume)).AddComponent<Camera>();
+            player.playerUICamera = new GameObject("UICamera").AddComponent<Camera>();
+            player.playerCanvas = new GameObject("Canvas").AddComponent<Canvas>();
+            player.playerCurrentSecondaryAttack = ScriptableObject.CreateInstance<AttackDatabaseEntry>();
+            player.inventoryUI = Inactive("Inventory").AddComponent<UI_Inventory>();
+            player.skillTreeUI = Inactive("SkillTree");
+            var hud = Inactive("HUD").AddComponent<HUD_Controller>();
             Fill(hud);
-            hud.playerAssociated = coop;
-            return GameController.HUD_Controller_Coop = hud;
+            hud.playerAssociated = player;
+            if (coop) (GameController.coopPlayer, GameController.HUD_Controller_Coop) = (player, hud);
+            else (GameController.player, GameController.HUD_Controller_Player) = (player, hud);
+            return hud;
         }
 
         public static EnemyDatabaseEntry Matriarch(int id)
