@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Threading;
 using System.Linq;
 using System.Reflection;
 using Database.Scripts;
@@ -29,13 +31,17 @@ namespace Game.Tests
             GameController.dialogIsActive = false;
             GameController.canGoToDay = false;
             GameController.vegetablesPlanted = new();
+            GameController.enemiesSpawned = new();
+            GameController.earlyAccessPlayer = false;
             WeatherController.instance = null;
             SaveStateBehaviour.instance = null;
 
             var save = Inactive("Save").AddComponent<SaveStateBehaviour>();
             save.optionsStateSave.gameOptionsSerializable.countryIdentifier = "EN";
+            save.currentSaveStateName = "slot1";
+            save.gameStateSave.finishedTutorial = true;
             SteamScript.instanceSteamScript = Inactive("Steam").AddComponent<SteamScript>();
-            new GameObject("Weather").AddComponent<WeatherController>();
+            Fill(new GameObject("Weather").AddComponent<WeatherController>()); // with the effects the players' Start hands it
             GameController.mailbox = Inactive("Mailbox").AddComponent<Mailbox>();
 
             Enemies = ScriptableObject.CreateInstance<EnemyDatabase>();
@@ -65,6 +71,7 @@ namespace Game.Tests
             house.hp = house.maxHP = 10;
             GameController.house = house;
             GameController.houseTarget = new GameObject("HouseTarget");
+            GameController.houseTarget.transform.SetParent(house.transform);
             GameController.houseTarget.transform.position = new Vector3(0, 0, 40);
 
             Hud = AddPlayer(false);
@@ -81,6 +88,7 @@ namespace Game.Tests
             gcb.soundController.MyAudioSource = gcb.soundController.gameObject.AddComponent<AudioSource>();
             gcb.MusicOBJ = Inactive("Music", typeof(PlayRandomClip));
             gcb.gluttonAnimation = new GameObject("GluttonAnimation");
+            gcb.carnivalObject = new GameObject("Carnival");
             go.SetActive(true);
             // The save is loaded by the game's own start (DeserializeGameState, 0.01 s in): that is the save's job.
             EngineLoop.Step();
@@ -153,6 +161,9 @@ namespace Game.Tests
             player.playerCurrentSecondaryAttack = ScriptableObject.CreateInstance<AttackDatabaseEntry>();
             player.inventoryUI = Inactive("Inventory").AddComponent<UI_Inventory>();
             player.skillTreeUI = Inactive("SkillTree");
+            player.playerCameraFollow = Inactive("CameraFollow").AddComponent<CameraFollow>();
+            player.inventory = player.gameObject.AddComponent<Inventory>();
+            player.inventory.InstantiateInventory(null);
             var hud = Inactive("HUD").AddComponent<HUD_Controller>();
             Fill(hud);
             hud.playerAssociated = player;
@@ -181,14 +192,30 @@ namespace Game.Tests
     public class DayNightTests : EngineTest
     {
         [Fact]
-        public void TheNightsWaveSpawnsTheDatabasesEnemiesAndKillingThemAllBringsTheDayBack()
+        public void AtNightfallTheGameIsSavedTheWaveComesWhenThePlayerLeavesTheHouseAndKillingItBringsTheDay()
         {
             var grunt = NightWorld.Enemy(1);
             var gcb = NightWorld.Build(GameMode.Normal, NightWorld.Enemy(0, boss: true), grunt);
+            GameController.currentTime = 0;
+            var player = GameController.player;
 
-            gcb.CanStartSpawn();
+            var saved = Path.Combine(DataPath, "slot1.sav");
+            try { gcb.ChangeDay(); }
+            finally
+            {
+                // The save is written on a thread of its own: the test waits for it before its folder goes.
+                Assert.True(SpinWait.SpinUntil(() => File.Exists(saved) && new FileInfo(saved).Length > 16, 5000));
+                Thread.Sleep(200);
+            }
+            Assert.Equal(1, GameController.currentTime);
+            Assert.True(player._isInsideHouse);
+            Assert.Equal(new Vector3(989.18f, 0, 1011.5f), player.transform.position);
+            Assert.Same(gcb.PP_Night, gcb.PP_Volume.profile);
+            Assert.Empty(GameController.enemiesSpawned);
+
+            new GameObject("HouseDoor").AddComponent<TriggerLeaveHouse>().SendMessage("OnTriggerEnter", player.gameObject.AddComponent<BoxCollider>());
             Assert.True(EngineLoop.RunUntil(() => GameController.allEnemiesWereSpawned, 30));
-
+            Assert.Equal(new Vector3(-7.5f, 0, 13), player.transform.position);
             Assert.Equal(6, GameController.enemiesSpawned.Count);
             Assert.All(GameController.enemiesSpawned, e => Assert.Same(grunt, e.enemyInformation));
             Assert.EndsWith(": 6", NightWorld.Hud.enemiesRemainingText.text);
