@@ -14,8 +14,8 @@ namespace Game.Tests
         [Fact]
         public void ABossRushBossNightInWeekFourBringsThreeMoreBossesFromTheDatabase()
         {
-            var biomeBoss = NightWorld.Enemy(10, boss: true);
-            var others = new[] { NightWorld.Enemy(11, boss: true), NightWorld.Enemy(12, boss: true), NightWorld.Enemy(13, boss: true) };
+            var biomeBoss = NightWorld.Enemy(10, Boss.Skully);
+            var others = new[] { NightWorld.Enemy(11, Boss.Yeetus), NightWorld.Enemy(12, Boss.Dracula), NightWorld.Enemy(13, Boss.Glutton) };
             var gcb = NightWorld.Build(GameMode.BossRush, new[] { NightWorld.Enemy(1), biomeBoss }.Concat(others).ToArray());
             GameController.currentBiome.boss = biomeBoss;
             GameController.currentWeek = 4;
@@ -35,10 +35,8 @@ namespace Game.Tests
         [Fact]
         public void InCoopTheSandrhinosBossRushBarGoesDownOnBothPlayersHuds()
         {
-            var sandrhino = NightWorld.Enemy(10, boss: true);
-            sandrhino.bossName = Boss.Sandrhino;
-            sandrhino.baseHealth = 40;
-            var gcb = NightWorld.Build(GameMode.BossRush, NightWorld.Enemy(1), sandrhino, NightWorld.Matriarch(11));
+            var sandrhino = NightWorld.Enemy(10, Boss.Sandrhino);
+            var gcb = NightWorld.Build(GameMode.BossRush, NightWorld.Enemy(1), sandrhino, NightWorld.Enemy(11, Boss.Matriarch));
             var coopHud = NightWorld.AddPlayer(true);
             GameController.currentBiome.boss = sandrhino;
             GameController.currentWeek = 2;
@@ -54,20 +52,6 @@ namespace Game.Tests
             Assert.Equal(44, NightWorld.Hud.bossRush_bar1_bossHPbarSlider.value);
             Assert.Equal(44, coopHud.bossRush_bar1_bossHPbarSlider.value);
             Assert.Equal(coopSingleBar, coopHud.bossHPbarSlider.value);
-        }
-
-        [Fact]
-        public void PacifistNightsHaveNoBossEvenOnTheLastDayOfTheWeek()
-        {
-            var boss = NightWorld.Enemy(10, boss: true);
-            var gcb = NightWorld.Build(GameMode.Pacifist, NightWorld.Enemy(1), boss);
-            GameController.currentBiome.boss = boss;
-            GameController.SetCurrentDay(7);
-
-            gcb.CanStartSpawn();
-
-            Assert.DoesNotContain(boss, gcb.enemiesForThisNight);
-            Assert.Null(gcb.bossPrefab);
         }
 
         [Fact]

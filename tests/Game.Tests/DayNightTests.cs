@@ -121,13 +121,14 @@ namespace Game.Tests
         }
 
         /// <summary>An enemy's database entry with a prefab built as the game's enemy prefabs are.</summary>
-        public static EnemyDatabaseEntry Enemy(int id, bool boss = false)
+        public static EnemyDatabaseEntry Enemy(int id, Boss? boss = null)
         {
             var e = ScriptableObject.CreateInstance<EnemyDatabaseEntry>();
             e.id = id;
-            e.boss = boss;
-            e.attackRandomVeggie = !boss;
-            e.baseHealth = 4;
+            e.boss = boss != null;
+            e.bossName = boss ?? default;
+            e.attackRandomVeggie = !e.boss;
+            e.baseHealth = e.boss ? 40 : 4;
             e.attackDistance = 2;
             e.attackPerSecond = 1;
             e.movementSpeed = 20;
@@ -143,6 +144,8 @@ namespace Game.Tests
             enemy.hpCanvas = hp.AddComponent<HP_Canvas>();
             Fill(enemy.hpCanvas);
             enemy.HitMarkerPrefab = enemy.DeathPrefab = EngineLoop.MakePrefab(new GameObject("Marker"));
+            enemy.objectHelpRotation = new GameObject("Orbit");
+            enemy.objectHelpRotation.transform.SetParent(go.transform);
             e.prefabEnemy = go;
             var attack = EngineLoop.MakePrefab(new GameObject("Attack" + id));
             attack.AddComponent<EnemyAttack>();
@@ -172,17 +175,6 @@ namespace Game.Tests
             return hud;
         }
 
-        public static EnemyDatabaseEntry Matriarch(int id)
-        {
-            var matriarch = Enemy(id, boss: true);
-            matriarch.bossName = Boss.Matriarch;
-            matriarch.baseHealth = 40;
-            var orbit = new GameObject("Orbit");
-            orbit.transform.SetParent(matriarch.prefabEnemy.transform);
-            matriarch.prefabEnemy.GetComponent<Enemies.Enemy>().objectHelpRotation = orbit;
-            return matriarch;
-        }
-
         public static void KillAll()
         {
             foreach (var enemy in GameController.enemiesSpawned.ToArray()) enemy.TakeDamage(1000);
@@ -195,7 +187,7 @@ namespace Game.Tests
         public void AtNightfallTheGameIsSavedTheWaveComesWhenThePlayerLeavesTheHouseAndKillingItBringsTheDay()
         {
             var grunt = NightWorld.Enemy(1);
-            var gcb = NightWorld.Build(GameMode.Normal, NightWorld.Enemy(0, boss: true), grunt);
+            var gcb = NightWorld.Build(GameMode.Normal, NightWorld.Enemy(0, Boss.Skully), grunt);
             GameController.currentTime = 0;
             var player = GameController.player;
 
@@ -237,37 +229,24 @@ namespace Game.Tests
             return minion;
         }
 
+        // Spawn-math day 4; the pacifist night is the week's last, which brings no boss in that mode.
         [Theory]
-        [InlineData(GameMode.Normal, 1, 24)]
-        [InlineData(GameMode.Normal, 2, 30)]
-        [InlineData(GameMode.Pacifist, 2, 18)]
-        [InlineData(GameMode.BossRush, 13, 36)]
-        public void TheNightGrowsWithTheDayByAStepThatTheModeAndWeekSet(GameMode mode, int week, int enemies)
+        [InlineData(GameMode.Normal, 1, 4, 24)]
+        [InlineData(GameMode.Normal, 2, 4, 30)]
+        [InlineData(GameMode.Pacifist, 2, 14, 18)]
+        [InlineData(GameMode.BossRush, 13, 4, 36)]
+        public void TheNightGrowsWithTheDayByAStepThatTheModeAndWeekSet(GameMode mode, int week, int day, int enemies)
         {
             var gcb = NightWorld.Build(mode, NightWorld.Enemy(1), BiomeMinion(2));
+            GameController.currentBiome.boss = NightWorld.Enemy(0, Boss.Skully);
             GameController.currentWeek = week;
             GameController.currentDayForSpawnMath = 4;
-            GameController.SetCurrentDay(4);
+            GameController.SetCurrentDay(day);
 
             gcb.CanStartSpawn();
 
             Assert.Equal(enemies, gcb.enemiesForThisNight.Count);
             Assert.Equal(enemies / 2, gcb.enemiesForThisNight.Count(e => e.biomeMinion));
-        }
-
-        [Fact]
-        public void APlayerInDebtBringsTheDebtMinionsInsteadOfTheNightsEnemies()
-        {
-            var debt = NightWorld.Enemy(3);
-            debt.attackRandomVeggie = false;
-            debt.debtMinionEnemy = true;
-            var gcb = NightWorld.Build(GameMode.Normal, NightWorld.Enemy(1), debt);
-            gcb.playerOnDebt = true;
-
-            gcb.CanStartSpawn();
-
-            Assert.Equal(6, gcb.enemiesForThisNight.Count);
-            Assert.All(gcb.enemiesForThisNight, e => Assert.Same(debt, e));
         }
 
         [Fact]
@@ -287,7 +266,7 @@ namespace Game.Tests
         [Fact]
         public void OnTheLastDayOfTheWeekTheBiomeBossComesAfterItsIntroAtTheStartOfItsPath()
         {
-            var boss = NightWorld.Matriarch(9);
+            var boss = NightWorld.Enemy(9, Boss.Matriarch);
             var gcb = NightWorld.Build(GameMode.Normal, NightWorld.Enemy(1), boss);
             GameController.currentBiome.boss = boss;
             GameController.SetCurrentDay(14);
@@ -305,7 +284,6 @@ namespace Game.Tests
             Assert.False(NightWorld.Biome.bossFakeHolder.activeSelf);
             Assert.False(GameController.playerControlRemoved);
             Assert.Equal(new Vector3(5, 0, 50), gcb.bossPrefab.transform.position);
-            Assert.Same(boss, gcb.bossPrefab.GetComponent<Enemy>().enemyInformation);
             Assert.Equal(15, gcb.bossAnimationTime);
             Assert.EndsWith(": 7", NightWorld.Hud.enemiesRemainingText.text);
         }

@@ -15,8 +15,6 @@ namespace Game.Tests
             enemy.SendMessage("OnTriggerEnter", hit.AddComponent<BoxCollider>());
         }
 
-        static float FlatDistance(Vector3 a, Vector3 b) => Vector2.Distance(new Vector2(a.x, a.z), new Vector2(b.x, b.z));
-
         [Fact]
         public void AnEnemyWalksToTheHouseAttacksItThenDiesFromThePlantsHits()
         {
@@ -26,7 +24,7 @@ namespace Game.Tests
             var house = GameController.houseTarget.transform.position;
 
             Assert.True(EngineLoop.RunUntil(() => enemy.GetCurrentState() == EnemyState.Attacking, 10));
-            Assert.InRange(FlatDistance(enemy.transform.position, house), 6.85f, 7.15f); // attackDistance + 5 from the house
+            Assert.InRange(Vector3.Distance(enemy.transform.position, house), 6.85f, 7.15f); // attackDistance + 5 from the house
             var attack = Object.FindObjectOfType<EnemyAttack>();
             Assert.True(attack.targetIsHouse);
             Assert.True(EngineLoop.RunUntil(() => attack.transform.position == house, 1));
@@ -42,7 +40,7 @@ namespace Game.Tests
         [Fact]
         public void TheMatriarchSplitsIntoTwoQuarterHalvesAtHerOwnPosition()
         {
-            var matriarch = NightWorld.Matriarch(5);
+            var matriarch = NightWorld.Enemy(5, Boss.Matriarch);
             var gcb = NightWorld.Build(GameMode.Normal, NightWorld.Enemy(1), matriarch);
             GameController.currentBiome.boss = matriarch;
             GameController.SetCurrentDay(7);

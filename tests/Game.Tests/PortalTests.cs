@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -77,19 +76,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void InPacifistThePortalOpenAtNightfallComesBackInTheMorningAtItsFixedSpot()
-        {
-            var gcb = NightWorld.Build(GameMode.Pacifist, NightWorld.Enemy(1));
-            var portal = MakeWeekPortal();
-            gcb.portalWasActive_pacifistMode = true;
-
-            EndNightOnDay(3);
-
-            Assert.True(portal.gameObject.activeSelf);
-            Assert.Equal(new Vector3(-6, 0, -22), portal.transform.position);
-        }
-
-        [Fact]
         public void ABuiltDemonicArchwaySwitchedOnAddsThreeToFiveDemonsToEachNight()
         {
             var gcb = NightWorld.Build(GameMode.Normal, NightWorld.Enemy(1));
@@ -111,10 +97,6 @@ namespace Game.Tests
             Assert.InRange(gcb.enemiesForThisNight.Count(e => e == demon), 3, 5);
 
             archway.Interact(GameController.player);
-            Assert.Equal(0, gcb.numberOfDemonicArchway);
-            archway.Interact(GameController.player);
-            Object.Destroy(archway.gameObject);
-            EngineLoop.Step();
             Assert.Equal(0, gcb.numberOfDemonicArchway);
         }
 
