@@ -1,0 +1,238 @@
+using System.Reflection;
+using Database.Scripts;
+using Fields;
+using Player;
+using UnityEngine;
+using Vegetable;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>What a farm scene holds, built for the tests of farming, inventory, compost and alchemy.</summary>
+    internal static class FarmWorld
+    {
+        /// <summary>Gives each unset GameObject or engine component field a fresh object, as the scene's wiring would.</summary>
+        public static T Wire<T>(T c) where T : Component
+        {
+            for (System.Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    System.Type ft = f.FieldType;
+                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.GetValue(c) is Object o && o != null) continue;
+                    bool engine = typeof(Component).IsAssignableFrom(ft) && ft.Assembly == typeof(GameObject).Assembly && !ft.IsAbstract;
+                    if (ft != typeof(GameObject) && !engine) continue;
+                    var go = new GameObject(f.Name);
+                    go.transform.SetParent(c.transform);
+                    f.SetValue(c, ft == typeof(GameObject) ? go : ft == typeof(Transform) ? go.transform : (object)go.AddComponent(ft));
+                }
+            return c;
+        }
+
+        /// <summary>A scene object whose own Awake the scene has already run: held, not woken.</summary>
+        public static T Held<T>() where T : Component
+        {
+            var go = new GameObject(typeof(T).Name);
+            go.SetActive(false);
+            return go.AddComponent<T>();
+        }
+
+        public static VegetableDatabaseEntry Veg(int id, int daysToBeReady = 2, int water = 2)
+        {
+            var v = ScriptableObject.CreateInstance<VegetableDatabaseEntry>();
+            v.itemID = id; v.itemName = "Veg" + id; v.daysToBeReady = daysToBeReady; v.waterAmount = water; v.numberOfHitsToBeDestroyed = 3;
+            GameController.databasesController.vegetableDatabase.items.Add(v);
+            return v;
+        }
+
+        /// <summary>The game's statics as a day on the farm sets them, and the main player.</summary>
+        public static PlayerController Day()
+        {
+            GameController.currentTime = 0; GameController.currentDay = 1; GameController.showUI = false;
+            GameController.bloodySoil = false; GameController.overgrowth = false; GameController.GameMode = GameMode.Normal;
+            GameController.vegetablesPlanted.Clear(); GameController.currentMissionsList.Clear(); GameController.coopPlayer = null;
+            GameController.currentIncreaseInventoryUnlocked = -1;
+            var db = Held<DatabasesController>();
+            db.vegetableDatabase = ScriptableObject.CreateInstance<VegetableDatabase>();
+            db.buffsVegetableDatabase = ScriptableObject.CreateInstance<BuffVegetableDatabase>();
+            db.weatherDatabase = ScriptableObject.CreateInstance<WeatherDatabase>();
+            db.resourcesDatabase = ScriptableObject.CreateInstance<ResourceDatabase>();
+            db.alchemyDatabase = ScriptableObject.CreateInstance<AlchemyDatabase>();
+            var sunny = ScriptableObject.CreateInstance<WeatherDatabaseEntry>();
+            sunny.id = 0; sunny.type = WeatherType.ClearSkies;
+            db.weatherDatabase.weather.Add(sunny);
+            GameController.databasesController = DatabasesController.instance = db;
+            GameController.currentWeather = 0;
+            GameController.currentBiome = ScriptableObject.CreateInstance<BiomeDatabaseEntry>();
+            GameController.currentBiome.weather = sunny;
+            GameController.currentBiomePrefab = new GameObject("Biome").AddComponent<Biome>();
+            SaveStateBehaviour.instance = Held<SaveStateBehaviour>();
+            SaveStateBehaviour.instance.gameStateSave.skipTutorials = true;
+            SteamScript.instanceSteamScript = Held<SteamScript>();
+            GameController.gameControllerBehaviour = Wire(Held<GameControllerBehaviour>());
+            GameController.mailbox = Held<Mailbox>();
+
+            var player = Wire(Held<PlayerController>());
+            player.InteractionHungerEnergyPrefab = new GameObject("HungerFX");
+            new GameObject("Burst").AddComponent<ParticleSystem>().transform.SetParent(player.InteractionHungerEnergyPrefab.transform);
+            GameController.player = player;
+            player.playerInformation.playerController = player;
+            player.inventory = player.gameObject.AddComponent<Inventory>();
+            player.inventory.playerAssociated = player;
+            player.inventory.maxItems = 25;
+            player.inventory.InstantiateInventory(null);
+            GameController.HUD_Controller_Player = Wire(Held<HUD_Controller>());
+            GameController.HUD_Controller_Player.playerAssociated = player;
+            var canvas = new GameObject("Canvas");
+            player.seedContent_Controller = Wire(new GameObject("Seeds").AddComponent<SeedContent_Controller>());
+            player.seedContent_Controller.transform.SetParent(canvas.transform);
+            player.seedContent_Controller.player = player;
+            player.seedContent_Controller.rtChildren = new RectTransform[5];
+            for (int i = 0; i < 5; i++)
+            {
+                var slot = new GameObject("Slot" + i);
+                player.seedContent_Controller.rtChildren[i] = slot.AddComponent<RectTransform>();
+                slot.AddComponent<UnityEngine.UI.Image>();
+            }
+            return player;
+        }
+
+        /// <summary>A vegetable's prefab as the content holds it: the crop, its state manager, sprite, HP bar, popup and drop.</summary>
+        public static GameObject CropPrefab(VegetableDatabaseEntry info)
+        {
+            var prefab = EngineLoop.MakePrefab(new GameObject(info.itemName));
+            var veg = prefab.AddComponent<Vegetable.Vegetable>();
+            var manager = prefab.AddComponent<VegetableStateManager>();
+            veg.vegetableInformation = info;
+            manager.vegetable = veg;
+            veg.plantSprite = new GameObject("Sprite");
+            veg.plantSprite.transform.SetParent(prefab.transform);
+            veg.hp_Canvas = new GameObject("HP").AddComponent<HP_Canvas>();
+            veg.hp_Canvas.transform.SetParent(prefab.transform);
+            manager.overPlant = Wire(new GameObject("Over").AddComponent<OverPlant>());
+            manager.overPlant.transform.SetParent(prefab.transform);
+            veg.DestroyedPrefab = EngineLoop.MakePrefab(new GameObject("Poof"));
+            veg.prefabVegetableDrop = DropPrefab();
+            info.vegetableGameObject = prefab;
+            return prefab;
+        }
+
+        /// <summary>A loot drop: a body with the ItemWorld on its first child.</summary>
+        public static GameObject DropPrefab(InventoryItem.ItemType type = InventoryItem.ItemType.Vegetable, InventoryItem.ResourceType resource = default)
+        {
+            var drop = EngineLoop.MakePrefab(new GameObject("Drop"));
+            drop.AddComponent<Rigidbody>();
+            var child = new GameObject("Item");
+            child.transform.SetParent(drop.transform);
+            child.AddComponent<BoxCollider>();
+            child.AddComponent<SpriteRenderer>();
+            var item = child.AddComponent<ItemWorld>();
+            item.itemType = type;
+            item.resourceType = resource;
+            return drop;
+        }
+
+        /// <summary>A farm field of one row, its squares made from the square prefab by the field's own Start, all usable.</summary>
+        public static FarmField Field(int columns = 1)
+        {
+            var squarePrefab = EngineLoop.MakePrefab(new GameObject("Square"));
+            var square = squarePrefab.AddComponent<FarmSquare>();
+            square.overPlant = Wire(new GameObject("Over").AddComponent<OverPlant>());
+            square.overPlant.transform.SetParent(squarePrefab.transform);
+            square.prefabsResourcesDrop.Add(DropPrefab(InventoryItem.ItemType.Resource, InventoryItem.ResourceType.Wood));
+            square.prefabsResourcesDrop.Add(DropPrefab(InventoryItem.ItemType.Resource, InventoryItem.ResourceType.Stone));
+            square.prefabCommonBaitDrop = square.prefabUncommonBaitDrop = square.prefabRareBaitDrop = DropPrefab(InventoryItem.ItemType.Bait);
+            Wire(square);
+            var field = new GameObject("Field").AddComponent<FarmField>();
+            field.farmingSquare = squarePrefab;
+            field.numRow = 1; field.numCol = columns;
+            field.startingFieldsAvailable = columns; field.startingFieldsUnusable = 0;
+            field.forceFieldTowerScript = Held<ForceFieldTower>();
+            field.forceFieldTowerScript.gameObject.AddComponent<BoxCollider>();
+            Wire(field);
+            EngineLoop.Step();
+            return field;
+        }
+
+        public static FarmSquare Square(this FarmField field, int column) => field.currentGrid[0, column].GetComponent<FarmSquare>();
+    }
+
+    public class FarmingTests : EngineTest
+    {
+        [Fact]
+        public void ASeedIsPlantedWateredGrowsAndIsHarvested()
+        {
+            PlayerController player = FarmWorld.Day();
+            var info = FarmWorld.Veg(1);
+            FarmWorld.CropPrefab(info);
+            player.inventory.AddItem(GameController.GetSeedInventoryItem(info, 1));
+            player.inventory.AddItem(GameController.GetResourceInventoryItem(InventoryItem.ResourceType.Water, 5));
+            FarmSquare square = FarmWorld.Field().Square(0);
+            EngineLoop.Run(0.2f);
+
+            square.InteractAction(player); // clean
+            square.InteractAction(player); // plant
+            Assert.NotNull(square._currentVegetable);
+            Assert.False(player.PlayerHasSeeds());
+
+            square.InteractAction(player); // water
+            Assert.Equal(FarmSquare.FieldSlotState.PreparedWatered, square.currentState);
+            GameController.ChangeCurrentDay();
+            square.InteractAction(player);
+            GameController.ChangeCurrentDay();
+            Assert.True(square._currentVegetable.IsReady());
+
+            square.InteractAction(player); // harvest
+            EngineLoop.Run(0.5f);
+            Assert.Null(square._currentVegetable);
+            Assert.Equal(FarmSquare.FieldSlotState.PreparedDirty, square.currentState);
+            Assert.Empty(GameController.vegetablesPlanted);
+            Assert.NotNull(Object.FindObjectOfType<ItemWorld>());
+        }
+
+        FarmSquare PlantedSquare(PlayerController player, int daysToBeReady, int water)
+        {
+            var info = FarmWorld.Veg(1, daysToBeReady, water);
+            FarmWorld.CropPrefab(info);
+            player.inventory.AddItem(GameController.GetSeedInventoryItem(info, 1));
+            player.inventory.AddItem(GameController.GetResourceInventoryItem(InventoryItem.ResourceType.Water, 5));
+            FarmSquare square = FarmWorld.Field().Square(0);
+            EngineLoop.Run(0.2f);
+            square.InteractAction(player); // clean
+            square.InteractAction(player); // plant
+            return square;
+        }
+
+        [Fact]
+        public void AMissedWateringDelaysTheWateringAndTheHarvestByADay()
+        {
+            PlayerController player = FarmWorld.Day();
+            FarmSquare square = PlantedSquare(player, 2, 2);
+            square.InteractAction(player);
+            GameController.ChangeCurrentDay();
+            GameController.ChangeCurrentDay(); // day 2's watering missed
+            Assert.False(square._currentVegetable.IsReady());
+
+            square.InteractAction(player); // watered late, on day 3
+            Assert.Equal(FarmSquare.FieldSlotState.PreparedWatered, square.currentState);
+            GameController.ChangeCurrentDay();
+            Assert.True(square._currentVegetable.IsReady());
+        }
+
+        [Fact]
+        public void ACropNeverWateredDriesOnItsDryDayAndLeavesTheSquareDirty()
+        {
+            PlayerController player = FarmWorld.Day();
+            FarmSquare square = PlantedSquare(player, 6, 2);
+            var crop = square._currentVegetable;
+            for (int day = 2; day <= 3; day++) GameController.ChangeCurrentDay();
+            EngineLoop.Run(0.5f);
+            Assert.True(crop != null);
+
+            GameController.ChangeCurrentDay(); // day 4: three days past the first watering day
+            EngineLoop.Run(0.5f);
+            Assert.True(crop == null);
+            Assert.Empty(GameController.vegetablesPlanted);
+            Assert.Equal(FarmSquare.FieldSlotState.PreparedDirty, square.currentState);
+        }
+    }
+}
