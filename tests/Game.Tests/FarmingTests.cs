@@ -82,6 +82,16 @@ namespace Game.Tests
             player.inventory.InstantiateInventory(null);
             GameController.HUD_Controller_Player = Wire(Held<HUD_Controller>());
             GameController.HUD_Controller_Player.playerAssociated = player;
+            GameController.HUD_Controller_Player.itemCollectedNotificationPrefab = EngineLoop.MakePrefab(new GameObject("Notification"));
+            Wire(GameController.HUD_Controller_Player.itemCollectedNotificationPrefab.AddComponent<ItemNotification>());
+            foreach (var type in new[] { InventoryItem.ResourceType.Water, InventoryItem.ResourceType.Wood, InventoryItem.ResourceType.Stone,
+                         InventoryItem.ResourceType.CommonBait, InventoryItem.ResourceType.CarnivalBoxSingle })
+            {
+                var resource = ScriptableObject.CreateInstance<ResourceDatabaseEntry>();
+                resource.resourceType = type;
+                resource.resourcePrefab = DropPrefab(InventoryItem.ItemType.Resource, type);
+                db.resourcesDatabase.resources.Add(resource);
+            }
             var canvas = new GameObject("Canvas");
             player.seedContent_Controller = Wire(new GameObject("Seeds").AddComponent<SeedContent_Controller>());
             player.seedContent_Controller.transform.SetParent(canvas.transform);
