@@ -1,8 +1,10 @@
 using System.Reflection;
+using Enemies;
 using Database.Scripts;
 using Fields;
 using Player;
 using UnityEngine;
+using UnityEngine.AI;
 using Vegetable;
 using Xunit;
 
@@ -243,6 +245,87 @@ namespace Game.Tests
             Assert.True(crop == null);
             Assert.Empty(GameController.vegetablesPlanted);
             Assert.Equal(FarmSquare.FieldSlotState.PreparedDirty, square.currentState);
+        }
+
+        static AttackDatabaseEntry Attack(GameObject prefab, float lifeSpan)
+        {
+            var entry = ScriptableObject.CreateInstance<AttackDatabaseEntry>();
+            entry.attackGameObject = prefab;
+            entry.lifeSpan = lifeSpan;
+            return entry;
+        }
+
+        /// <summary>A trap plant's prefab: the plant with its animated sprite and poof.</summary>
+        static GameObject PlantPrefab<T>() where T : MonoBehaviour
+        {
+            var prefab = EngineLoop.MakePrefab(new GameObject(typeof(T).Name));
+            var plant = FarmWorld.Wire(prefab.AddComponent<T>());
+            ((GameObject)typeof(T).GetField("plantSprite").GetValue(plant)).AddComponent<Animator>();
+            return prefab;
+        }
+
+        static Enemy Enemy(float x)
+        {
+            var go = new GameObject("Enemy") { tag = "Enemy" };
+            go.SetActive(false);
+            go.transform.position = new Vector3(x, 0, 0);
+            go.AddComponent<Animator>(); go.AddComponent<Rigidbody>(); go.AddComponent<NavMeshAgent>(); go.AddComponent<BoxCollider>();
+            var enemy = FarmWorld.Wire(go.AddComponent<Enemy>());
+            enemy.enemySprite.AddComponent<SpriteRenderer>();
+            enemy.hpCanvas = new GameObject("HP").AddComponent<HP_Canvas>();
+            enemy.hpCanvas.gameObject.SetActive(false);
+            go.SetActive(true);
+            var info = ScriptableObject.CreateInstance<EnemyDatabaseEntry>();
+            info.baseHealth = 5;
+            enemy.SetEnemyInformation(info);
+            return enemy;
+        }
+
+        TrapAttack Trap(PlayerController player, AttackDatabaseEntry generic, AttackDatabaseEntry broodvine, AttackDatabaseEntry hellvine)
+        {
+            var trap = new GameObject("Trap").AddComponent<TrapAttack>();
+            trap.gameObject.AddComponent<BoxCollider>();
+            FarmWorld.Wire(trap).Initialize(player.playerInformation, player, 0, false, false, false, 0, false, generic, false,
+                broodvine != null, false, false, hellvine != null, false, false, broodvine, null, null, hellvine, null, null);
+            return trap;
+        }
+
+        [Fact]
+        public void ATrapSprungByAnEnemySpawnsItsPlantsEachLivingItsOwnLifeSpan()
+        {
+            PlayerController player = FarmWorld.Day();
+            GameController.currentTime = 1;
+            var generic = Attack(PlantPrefab<Vineplant>(), 8);
+            TrapAttack trap = Trap(player, generic, Attack(PlantPrefab<Broodvine>(), 3), Attack(PlantPrefab<Hellvine>(), 2));
+            Enemy enemy = Enemy(30);
+            GameController.gameControllerBehaviour.enemiesOnMap.Clear();
+
+            trap.gameObject.SendMessage("OnTriggerEnter", enemy.GetComponent<Collider>());
+            Assert.NotNull(Object.FindObjectOfType<Broodvine>());
+            EngineLoop.Run(2.1f);
+            Assert.Null(Object.FindObjectOfType<Hellvine>());
+            Assert.NotNull(Object.FindObjectOfType<Broodvine>());
+            EngineLoop.Run(1f);
+            Assert.Null(Object.FindObjectOfType<Broodvine>());
+        }
+
+        [Fact]
+        public void ABroodvineCritterTouchingAnEnemyHitsEveryEnemyWithinTenUnits()
+        {
+            PlayerController player = FarmWorld.Day();
+            GameController.currentTime = 1;
+            var broodvine = PlantPrefab<Broodvine>();
+            var critter = EngineLoop.MakePrefab(new GameObject("Critter"));
+            critter.AddComponent<NavMeshAgent>(); critter.AddComponent<Animator>();
+            broodvine.GetComponent<Broodvine>().attack = FarmWorld.Wire(critter.AddComponent<VegetableAttackCritter>());
+            TrapAttack trap = Trap(player, null, Attack(broodvine, 8), null);
+            Enemy[] enemies = { Enemy(7), Enemy(11), Enemy(14), Enemy(17) }; // 2, 6, 9 and 12 units from the critter
+
+            trap.gameObject.SendMessage("OnTriggerEnter", enemies[0].GetComponent<Collider>());
+            var spawned = Object.FindObjectOfType<VegetableAttackCritter>();
+            spawned.gameObject.SendMessage("OnTriggerEnter", enemies[0].GetComponent<Collider>());
+
+            Assert.Equal(new[] { true, true, true, false }, System.Array.ConvertAll(enemies, e => e.hpCanvas.gameObject.activeSelf));
         }
     }
 }
