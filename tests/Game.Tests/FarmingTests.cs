@@ -71,9 +71,11 @@ namespace Game.Tests
             SaveStateBehaviour.instance.gameStateSave.skipTutorials = true;
             SteamScript.instanceSteamScript = Held<SteamScript>();
             GameController.gameControllerBehaviour = Wire(Held<GameControllerBehaviour>());
+            GameController.gameControllerBehaviour.soundController = Wire(Held<SoundsController>());
             GameController.mailbox = Held<Mailbox>();
 
             var player = Wire(Held<PlayerController>());
+            player.gameObject.AddComponent<UnityEngine.InputSystem.PlayerInput>().actions = new PlayerControls().asset;
             player.InteractionHungerEnergyPrefab = new GameObject("HungerFX");
             new GameObject("Burst").AddComponent<ParticleSystem>().transform.SetParent(player.InteractionHungerEnergyPrefab.transform);
             GameController.player = player;
@@ -82,6 +84,15 @@ namespace Game.Tests
             player.inventory.playerAssociated = player;
             player.inventory.maxItems = 25;
             player.inventory.InstantiateInventory(null);
+            player.inventoryUI = Wire(Held<UI_Inventory>());
+            player.inventoryUI.cols = 5;
+            var template = new GameObject("Slot");
+            template.SetActive(false);
+            template.AddComponent<RectTransform>();
+            template.AddComponent<UnityEngine.UI.Image>();
+            template.AddComponent<UIElement_Clickable>();
+            Wire(template.AddComponent<UI_InventoryItem>());
+            player.inventoryUI.itemSlotTemplate = template.transform;
             GameController.HUD_Controller_Player = Wire(Held<HUD_Controller>());
             GameController.HUD_Controller_Player.playerAssociated = player;
             GameController.HUD_Controller_Player.itemCollectedNotificationPrefab = EngineLoop.MakePrefab(new GameObject("Notification"));

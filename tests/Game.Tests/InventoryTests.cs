@@ -79,15 +79,7 @@ namespace Game.Tests
             for (int i = 0; i < 3; i++) player.inventory.AddItem(GameController.GetCarnivalBoxInventoryItem(InventoryItem.ResourceType.CarnivalBoxSingle));
             player.inventory.AddItem(GameController.GetResourceInventoryItem(InventoryItem.ResourceType.Wood, 4));
 
-            var ui = FarmWorld.Wire(FarmWorld.Held<UI_Inventory>());
-            ui.cols = 5;
-            var template = new GameObject("Slot");
-            template.SetActive(false);
-            template.AddComponent<RectTransform>();
-            template.AddComponent<UnityEngine.UI.Image>();
-            template.AddComponent<UIElement_Clickable>();
-            FarmWorld.Wire(template.AddComponent<UI_InventoryItem>());
-            ui.itemSlotTemplate = template.transform;
+            UI_Inventory ui = player.inventoryUI;
             ui.SetInventory(player.inventory);
             UI_InventoryItem[] slots = ui.itemSlotContainter.GetComponentsInChildren<UI_InventoryItem>(true);
             Assert.Equal(25, slots.Length);
