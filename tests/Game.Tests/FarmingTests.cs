@@ -10,10 +10,10 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>What a farm scene holds, built for the tests of farming, inventory, compost and alchemy.</summary>
+    /// <summary>What a farm scene holds, for the tests of farming and the jobs beside it.</summary>
     internal static class FarmWorld
     {
-        /// <summary>Gives each unset GameObject or engine component field a fresh object, as the scene's wiring would.</summary>
+        /// <summary>Gives each unset GameObject or engine component field a fresh child object, as the scene's wiring would.</summary>
         public static T Wire<T>(T c) where T : Component
         {
             for (System.Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
@@ -52,13 +52,10 @@ namespace Game.Tests
             GameController.currentTime = 0; GameController.currentDay = 1; GameController.showUI = false;
             GameController.bloodySoil = false; GameController.overgrowth = false; GameController.GameMode = GameMode.Normal;
             GameController.vegetablesPlanted.Clear(); GameController.currentMissionsList.Clear(); GameController.coopPlayer = null;
-            GameController.currentIncreaseInventoryUnlocked = -1;
+            GameController.playerIsPlayingWithGamepad = GameController.playerIsWatingToShowLevelUpPopup = GameController.dialogIsActive = false;
             var db = Held<DatabasesController>();
-            db.vegetableDatabase = ScriptableObject.CreateInstance<VegetableDatabase>();
-            db.buffsVegetableDatabase = ScriptableObject.CreateInstance<BuffVegetableDatabase>();
-            db.weatherDatabase = ScriptableObject.CreateInstance<WeatherDatabase>();
-            db.resourcesDatabase = ScriptableObject.CreateInstance<ResourceDatabase>();
-            db.alchemyDatabase = ScriptableObject.CreateInstance<AlchemyDatabase>();
+            foreach (FieldInfo f in typeof(DatabasesController).GetFields())
+                if (typeof(ScriptableObject).IsAssignableFrom(f.FieldType)) f.SetValue(db, ScriptableObject.CreateInstance(f.FieldType));
             var sunny = ScriptableObject.CreateInstance<WeatherDatabaseEntry>();
             sunny.id = 0; sunny.type = WeatherType.ClearSkies;
             db.weatherDatabase.weather.Add(sunny);
@@ -88,15 +85,13 @@ namespace Game.Tests
             player.inventoryUI.cols = 5;
             var template = new GameObject("Slot");
             template.SetActive(false);
-            template.AddComponent<RectTransform>();
-            template.AddComponent<UnityEngine.UI.Image>();
-            template.AddComponent<UIElement_Clickable>();
+            template.AddComponent<RectTransform>(); template.AddComponent<UnityEngine.UI.Image>(); template.AddComponent<UIElement_Clickable>();
             Wire(template.AddComponent<UI_InventoryItem>());
             player.inventoryUI.itemSlotTemplate = template.transform;
-            GameController.HUD_Controller_Player = Wire(Held<HUD_Controller>());
-            GameController.HUD_Controller_Player.playerAssociated = player;
-            GameController.HUD_Controller_Player.itemCollectedNotificationPrefab = EngineLoop.MakePrefab(new GameObject("Notification"));
-            Wire(GameController.HUD_Controller_Player.itemCollectedNotificationPrefab.AddComponent<ItemNotification>());
+            var hud = GameController.HUD_Controller_Player = Wire(Held<HUD_Controller>());
+            hud.playerAssociated = player;
+            hud.itemCollectedNotificationPrefab = EngineLoop.MakePrefab(new GameObject("Notification"));
+            Wire(hud.itemCollectedNotificationPrefab.AddComponent<ItemNotification>());
             foreach (var type in new[] { InventoryItem.ResourceType.Water, InventoryItem.ResourceType.Wood, InventoryItem.ResourceType.Stone,
                          InventoryItem.ResourceType.CommonBait, InventoryItem.ResourceType.CarnivalBoxSingle })
             {
@@ -105,21 +100,19 @@ namespace Game.Tests
                 resource.resourcePrefab = DropPrefab(InventoryItem.ItemType.Resource, type);
                 db.resourcesDatabase.resources.Add(resource);
             }
-            var canvas = new GameObject("Canvas");
-            player.seedContent_Controller = Wire(new GameObject("Seeds").AddComponent<SeedContent_Controller>());
-            player.seedContent_Controller.transform.SetParent(canvas.transform);
-            player.seedContent_Controller.player = player;
-            player.seedContent_Controller.rtChildren = new RectTransform[5];
+            var seeds = player.seedContent_Controller = Wire(new GameObject("Seeds").AddComponent<SeedContent_Controller>());
+            seeds.transform.SetParent(new GameObject("Canvas").transform);
+            seeds.player = player;
+            seeds.rtChildren = new RectTransform[5];
             for (int i = 0; i < 5; i++)
             {
-                var slot = new GameObject("Slot" + i);
-                player.seedContent_Controller.rtChildren[i] = slot.AddComponent<RectTransform>();
-                slot.AddComponent<UnityEngine.UI.Image>();
+                seeds.rtChildren[i] = new GameObject("Slot" + i).AddComponent<RectTransform>();
+                seeds.rtChildren[i].gameObject.AddComponent<UnityEngine.UI.Image>();
             }
             return player;
         }
 
-        /// <summary>A vegetable's prefab as the content holds it: the crop, its state manager, sprite, HP bar, popup and drop.</summary>
+        /// <summary>A crop's prefab: the crop, its state manager, sprite, HP bar, popup and drop.</summary>
         public static GameObject CropPrefab(VegetableDatabaseEntry info)
         {
             var prefab = EngineLoop.MakePrefab(new GameObject(info.itemName));
@@ -154,7 +147,7 @@ namespace Game.Tests
             return drop;
         }
 
-        /// <summary>A farm field of one row, its squares made from the square prefab by the field's own Start, all usable.</summary>
+        /// <summary>A field of one row of usable squares, made from the square prefab by the field's own Start.</summary>
         public static FarmField Field(int columns = 1)
         {
             var squarePrefab = EngineLoop.MakePrefab(new GameObject("Square"));
@@ -181,19 +174,24 @@ namespace Game.Tests
 
     public class FarmingTests : EngineTest
     {
-        [Fact]
-        public void ASeedIsPlantedWateredGrowsAndIsHarvested()
+        FarmSquare PlantedSquare(PlayerController player, int daysToBeReady = 2, int water = 2)
         {
-            PlayerController player = FarmWorld.Day();
-            var info = FarmWorld.Veg(1);
+            var info = FarmWorld.Veg(1, daysToBeReady, water);
             FarmWorld.CropPrefab(info);
             player.inventory.AddItem(GameController.GetSeedInventoryItem(info, 1));
             player.inventory.AddItem(GameController.GetResourceInventoryItem(InventoryItem.ResourceType.Water, 5));
             FarmSquare square = FarmWorld.Field().Square(0);
             EngineLoop.Run(0.2f);
-
-            square.InteractAction(player); // clean
+            square.InteractAction(player); // clean the dirty square
             square.InteractAction(player); // plant
+            return square;
+        }
+
+        [Fact]
+        public void ASeedIsPlantedWateredGrowsAndIsHarvested()
+        {
+            PlayerController player = FarmWorld.Day();
+            FarmSquare square = PlantedSquare(player);
             Assert.NotNull(square._currentVegetable);
             Assert.False(player.PlayerHasSeeds());
 
@@ -212,24 +210,11 @@ namespace Game.Tests
             Assert.NotNull(Object.FindObjectOfType<ItemWorld>());
         }
 
-        FarmSquare PlantedSquare(PlayerController player, int daysToBeReady, int water)
-        {
-            var info = FarmWorld.Veg(1, daysToBeReady, water);
-            FarmWorld.CropPrefab(info);
-            player.inventory.AddItem(GameController.GetSeedInventoryItem(info, 1));
-            player.inventory.AddItem(GameController.GetResourceInventoryItem(InventoryItem.ResourceType.Water, 5));
-            FarmSquare square = FarmWorld.Field().Square(0);
-            EngineLoop.Run(0.2f);
-            square.InteractAction(player); // clean
-            square.InteractAction(player); // plant
-            return square;
-        }
-
         [Fact]
         public void AMissedWateringDelaysTheWateringAndTheHarvestByADay()
         {
             PlayerController player = FarmWorld.Day();
-            FarmSquare square = PlantedSquare(player, 2, 2);
+            FarmSquare square = PlantedSquare(player);
             square.InteractAction(player);
             GameController.ChangeCurrentDay();
             GameController.ChangeCurrentDay(); // day 2's watering missed
@@ -283,8 +268,7 @@ namespace Game.Tests
             go.AddComponent<Animator>(); go.AddComponent<Rigidbody>(); go.AddComponent<NavMeshAgent>(); go.AddComponent<BoxCollider>();
             var enemy = FarmWorld.Wire(go.AddComponent<Enemy>());
             enemy.enemySprite.AddComponent<SpriteRenderer>();
-            enemy.hpCanvas = new GameObject("HP").AddComponent<HP_Canvas>();
-            enemy.hpCanvas.gameObject.SetActive(false);
+            enemy.hpCanvas = FarmWorld.Held<HP_Canvas>();
             go.SetActive(true);
             var info = ScriptableObject.CreateInstance<EnemyDatabaseEntry>();
             info.baseHealth = 5;

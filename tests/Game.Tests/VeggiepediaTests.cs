@@ -1,4 +1,3 @@
-using Database.Scripts;
 using Player;
 using UnityEngine;
 using UnityEngine.InputSystem;
@@ -13,7 +12,6 @@ namespace Game.Tests
         {
             PlayerController player = FarmWorld.Day();
             GameController.playerIsPlayingWithGamepad = true;
-            GameController.databasesController.enemyDatabase = ScriptableObject.CreateInstance<EnemyDatabase>();
             SaveStateBehaviour.instance.gameStateSave.listVeggiesUnlocked.Clear();
             player.inventory.AddItem(GameController.GetVegetableInventoryItem(FarmWorld.Veg(1), 1));
             FarmWorld.Veg(2);
