@@ -292,8 +292,7 @@ namespace Game.Tests
             GameController.currentTime = 1;
             var generic = Attack(PlantPrefab<Vineplant>(), 8);
             TrapAttack trap = Trap(player, generic, Attack(PlantPrefab<Broodvine>(), 3), Attack(PlantPrefab<Hellvine>(), 2));
-            Enemy enemy = Enemy(30);
-            GameController.gameControllerBehaviour.enemiesOnMap.Clear();
+            Enemy enemy = Enemy(100); // beyond the plants' reach once it has sprung the trap
 
             trap.gameObject.SendMessage("OnTriggerEnter", enemy.GetComponent<Collider>());
             Assert.NotNull(Object.FindObjectOfType<Broodvine>());
