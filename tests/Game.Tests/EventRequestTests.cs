@@ -1,0 +1,350 @@
+using System.Collections.Generic;
+using Player;
+using UnityEngine;
+using UnityEngine.InputSystem;
+using UnityEngine.UI;
+using Xunit;
+using RT = InventoryItem.ResourceType;
+
+namespace Game.Tests
+{
+    // A farm day with the dialog box, an event slot and a visitor prefab, as the farm scene and the event database hold them.
+    internal static class EventRequestWorld
+    {
+        public static DialogController Dialog;
+        public static SlotHitObject Hit;
+
+        public static PlayerController Farm()
+        {
+            PlayerController player = FarmWorld.Day();
+            GameController.showUI = true;
+            GameController.currentWeek = 1;
+            GameController.DAYS_OF_THE_WEEK = 7;
+            GameController.xpModifier = 1;
+            player.playerInformation.experienceToNextLevel = 1000;
+            player.playerInformation.currentClassType = ClassType.Default;
+            GameController.gameControllerBehaviour.skillLevelUnlocked = 10;
+            Dialog = FarmWorld.Held<DialogController>();
+            FarmWorld.Wire(Dialog);
+            Dialog.audioSourceGroup = Dialog.gameObject.AddComponent<AudioSourceGroup>();
+            Dialog.audioSourceGroup.typingSources = new[] { Dialog.gameObject.AddComponent<AudioSource>() };
+            Dialog.dialogArea.SetActive(false);
+            Dialog.gameObject.SetActive(true);
+            Hit = new GameObject("Hit").AddComponent<SlotHitObject>();
+            Hit.playerController = player;
+            return player;
+        }
+
+        // A visitor prefab holding T with its prompts; the entry is put in the event database.
+        public static EventDatabaseEntry Entry<T>(RandomEventType type, int days) where T : EventInstance
+        {
+            GameObject prefab = EngineLoop.MakePrefab(new GameObject(type.ToString()));
+            prefab.AddComponent<Animator>();
+            prefab.AddComponent<BoxCollider>();
+            T visitor = FarmWorld.Wire(prefab.AddComponent<T>());
+            foreach (string name in new[] { "ui_Talk", "ui_deliver" })
+            {
+                var prompt = new GameObject(name);
+                prompt.SetActive(false);
+                prompt.transform.SetParent(prefab.transform);
+                typeof(T).GetField(name)?.SetValue(visitor, FarmWorld.Wire(prompt.AddComponent<UI_ResourcesInformation>()));
+            }
+            var entry = ScriptableObject.CreateInstance<EventDatabaseEntry>();
+            entry.type = type;
+            entry.daysToVisit = days;
+            entry.eventObject = prefab;
+            GameController.databasesController.eventDatabase.events.Add(entry);
+            return entry;
+        }
+
+        public static DialogsDatabaseEntry Talk(string sentence, bool last = false)
+        {
+            var dialog = ScriptableObject.CreateInstance<DialogsDatabaseEntry>();
+            dialog.isEventLastDialog = last;
+            dialog.listOfSentences = new List<Sentence> { new Sentence { sentenceIdentifier = sentence, speakingCharacter = ScriptableObject.CreateInstance<CharactersDatabaseEntry>() } };
+            return dialog;
+        }
+
+        public static CharactersDatabaseEntry Npc()
+        {
+            var npc = ScriptableObject.CreateInstance<CharactersDatabaseEntry>();
+            npc.nameIdentifier = "GrannyName";
+            return npc;
+        }
+
+        // The player walks up to the visitor and presses interact, as the player's hit box and interact action do.
+        public static void Interact(EventInstance visitor, PlayerController player)
+        {
+            Hit.SendMessage("OnTriggerStay", visitor.GetComponent<Collider>());
+            player.interactableSlot.StartInteract(player);
+        }
+
+        // The dialog's sentence key pressed until the dialog closes.
+        public static void CloseDialog()
+        {
+            for (int i = 0; i < 6 && GameController.dialogIsActive; i++)
+            {
+                InputSystem.SetControl("<Keyboard>/space", 1);
+                EngineLoop.Step();
+                InputSystem.SetControl("<Keyboard>/space", 0);
+                EngineLoop.Run(0.2f);
+            }
+            Assert.False(GameController.dialogIsActive);
+        }
+
+        public static int Held(PlayerController player, RT type) => player.inventory.HowMuchAmountHasOfThisItem(GameController.GetResourceInventoryItem(type, 1));
+    }
+
+    public class EventRequestTests : EngineTest
+    {
+        PlayerController player;
+        Event_Controller slot;
+        BulkRequestOption request;
+
+        BulkEvent ArriveBulk(int days = 1, int day = 7)
+        {
+            player = EventRequestWorld.Farm();
+            EventDatabaseEntry entry = EventRequestWorld.Entry<BulkEvent>(RandomEventType.ItemDelivery, days);
+            request = new BulkRequestOption
+            {
+                id = 3, npc = EventRequestWorld.Npc(), amount = 5,
+                item = new InventoryItem { itemType = InventoryItem.ItemType.Resource, resourceType = RT.Wood },
+                rewards = new List<Reward> { new Reward { rewardType = RewardType.Experience, amount = 40 }, new Reward { rewardType = RewardType.InventoryItem, inventoryType = InventoryItem.ItemType.Resource, resourceType = RT.Stone, amount = 6 } },
+                introDialog = EventRequestWorld.Talk("DialogEvent_Deliver_Default_Intro03"),
+                deliverNothingDialog = EventRequestWorld.Talk("DialogEvent_Deliver_Default_DeliverNothing"),
+                deliverProgressDialog = EventRequestWorld.Talk("DialogEvent_Deliver_Default_DeliverProgress"),
+                sucessDialog = EventRequestWorld.Talk("DialogEvent_Deliver_Default_DeliverProgress", true)
+            };
+            entry.bulkRequests.bulkRequests = new List<BulkRequestOption> { request };
+            EventRequestWorld.Entry<BulkEvent>(RandomEventType.ItemDelivery, 7); // longer than any week's rest: never comes
+            slot = new GameObject("EventSlot").AddComponent<Event_Controller>();
+            GameController.currentDay = day;
+            for (int i = 0; i < 60 && !slot.eventIsActive; i++) GameController.OnOnDaytimeChanged(0);
+            EngineLoop.Run(4.1f);
+            return (BulkEvent)slot.currentEvent;
+        }
+
+        [Fact]
+        public void ADeliveryVisitorAsksForWoodTakesItAtTheEndOfTheHoldAndPaysItsReward()
+        {
+            BulkEvent bulk = ArriveBulk();
+            Assert.Same(request, bulk.request);
+            Assert.True(bulk.ui_popup.activeSelf);
+
+            EventRequestWorld.Interact(bulk, player);
+            EngineLoop.Run(0.1f);
+            Assert.Equal(EventStage.EventOngoing, slot.stage);
+            Assert.StartsWith("Hiányzik. 5 ", EventRequestWorld.Dialog.sentenceText.text);
+            EventRequestWorld.CloseDialog();
+
+            player.inventory.AddItem(GameController.GetResourceInventoryItem(RT.Wood, 7));
+            EventRequestWorld.Interact(bulk, player);
+            Assert.True(bulk.ui_deliver.gameObject.activeSelf);
+            EngineLoop.Run(0.5f);
+            Assert.Equal(7, EventRequestWorld.Held(player, RT.Wood));
+            EngineLoop.Run(0.5f);
+
+            Assert.Equal(2, EventRequestWorld.Held(player, RT.Wood));
+            Assert.Equal(6, EventRequestWorld.Held(player, RT.Stone));
+            Assert.Equal(40, player.playerInformation.experiencePoints);
+            Assert.Equal(EventStage.EventCompleted, slot.stage);
+            EventRequestWorld.CloseDialog();
+            Assert.False(slot.eventIsActive);
+            EngineLoop.Run(5.1f);
+            Assert.True(bulk == null);
+        }
+
+        [Fact]
+        public void ADeliveryShortOfTheRequestTakesTheWholeStackAndTheNextOneOnlyWhatIsMissing()
+        {
+            BulkEvent bulk = ArriveBulk();
+            EventRequestWorld.Interact(bulk, player);
+            EngineLoop.Run(0.1f);
+            EventRequestWorld.CloseDialog();
+
+            bulk.InteractAction(player);
+            Assert.StartsWith("Ó, kedvesem, elfelejtetted a 5 ", EventRequestWorld.Dialog.sentenceText.text);
+            EventRequestWorld.CloseDialog();
+
+            player.inventory.AddItem(GameController.GetResourceInventoryItem(RT.Wood, 3));
+            bulk.InteractAction(player);
+            Assert.Equal(3, bulk.amountDelivered);
+            Assert.Equal(0, EventRequestWorld.Held(player, RT.Wood));
+            Assert.Contains("hiányzik 2 ", EventRequestWorld.Dialog.sentenceText.text);
+            EventRequestWorld.CloseDialog();
+            Assert.Equal(EventStage.EventOngoing, slot.stage);
+
+            player.inventory.AddItem(GameController.GetResourceInventoryItem(RT.Wood, 4));
+            bulk.InteractAction(player);
+            Assert.Equal(2, EventRequestWorld.Held(player, RT.Wood));
+            EngineLoop.Run(0.1f);
+            Assert.Equal(EventStage.EventCompleted, slot.stage);
+        }
+
+        [Fact]
+        public void AMidweekVisitorFitsTheDaysLeftInTheWeekAndLeavesAfterItsDaysNightsNotCounted()
+        {
+            BulkEvent bulk = ArriveBulk(days: 3, day: 2);
+            Assert.Equal(3, bulk.eventEntry.daysToVisit);
+            Assert.Equal(2, bulk.daysUntilItsGone);
+            GameController.OnOnDaytimeChanged(0);
+
+            GameController.OnOnDaytimeChanged(1);
+            Assert.True(bulk.hiddenUI);
+            Assert.False(bulk.ui_popup.activeSelf);
+            GameController.OnOnDaytimeChanged(0);
+            Assert.True(slot.eventIsActive);
+            EngineLoop.Run(5.6f);
+            Assert.True(bulk.ui_popup.activeSelf);
+
+            GameController.OnOnDaytimeChanged(1);
+            GameController.OnOnDaytimeChanged(0);
+            Assert.False(slot.eventIsActive);
+            EngineLoop.Run(5.1f);
+            Assert.True(bulk == null);
+        }
+
+        [Fact]
+        public void ASavedDeliveryVisitorComesBackWithItsRequestWhatWasDeliveredAndItsDaysLeft()
+        {
+            BulkEvent bulk = ArriveBulk();
+            bulk.amountDelivered = 4;
+            bulk.daysUntilItsGone = 1;
+            slot.stage = EventStage.EventOngoing;
+            EventSerializable saved = JsonUtility.FromJson<EventSerializable>(JsonUtility.ToJson(slot.GetEventSerialized()));
+
+            var loaded = new GameObject("LoadedSlot").AddComponent<Event_Controller>();
+            loaded.DeserializeEvent(saved);
+
+            var back = (BulkEvent)loaded.currentEvent;
+            Assert.Same(request, back.request);
+            Assert.Equal(4, back.amountDelivered);
+            Assert.Equal(1, back.daysUntilItsGone);
+            Assert.Equal(EventStage.EventOngoing, loaded.stage);
+            Assert.True(loaded.eventIsActive && loaded.hadEventOnThisWeek);
+        }
+
+        PacifistRequestOption rent;
+
+        // In Pacifist mode the landlord's slot gets its visitor when the save is loaded, with this biome's rent.
+        PacifistEvent ArriveLandlord()
+        {
+            player = EventRequestWorld.Farm();
+            GameController.GameMode = GameMode.Pacifist;
+            GameController.currentWeek = 2;
+            GameController.currencyDroppedModifier = 0;
+            GameController.currentBiomePrefab.biomeType = BiomeType.GlowbugForest;
+            SaveStateBehaviour.instance.gameStateSave.gameStateSerializable.alreadyTalkedWithViktorFirstTime = false;
+            var soulstone = ScriptableObject.CreateInstance<ResourceDatabaseEntry>();
+            soulstone.resourceType = RT.Currency;
+            soulstone.resourcePrefab = FarmWorld.DropPrefab(InventoryItem.ItemType.Currency, RT.Currency);
+            GameController.databasesController.resourcesDatabase.resources.Add(soulstone);
+
+            EventDatabaseEntry entry = EventRequestWorld.Entry<PacifistEvent>(RandomEventType.PacifistDelivery, 1);
+            entry.pacifistFirstEverDialog = EventRequestWorld.Talk("DialogEvent_Pacifist_FirstIntro09");
+            var veg = new Database.Scripts.VegetableDatabaseEntry[4];
+            for (int v = 1; v <= 3; v++) { veg[v] = FarmWorld.Veg(v); veg[v].inventoryImage = new Sprite(); }
+            rent = new PacifistRequestOption
+            {
+                biome = BiomeType.GlowbugForest, npc = EventRequestWorld.Npc(),
+                vegetable1 = veg[1], amountVeg1 = 1, vegetable2 = veg[2], amountVeg2 = 2, vegetable3 = veg[3], amountVeg3 = 3,
+                rewards = new List<Reward> { new Reward { rewardType = RewardType.Experience, amount = 25 }, new Reward { rewardType = RewardType.InventoryItem, inventoryType = InventoryItem.ItemType.Currency, amount = 4 } },
+                introDialog = EventRequestWorld.Talk("DialogEvent_Pacifist_Intro02"),
+                deliverNothingDialog = EventRequestWorld.Talk("DialogEvent_Pacifist_DeliverNothing"),
+                deliverProgressDialog = EventRequestWorld.Talk("DialogEvent_Pacifist_DeliverProgress"),
+                sucessDialog = EventRequestWorld.Talk("DialogEvent_Pacifist_DeliverProgress", true)
+            };
+            entry.pacifistRequests.pacifistRequest = new List<PacifistRequestOption> { new PacifistRequestOption { biome = BiomeType.CastleGardens }, rent };
+            slot = new GameObject("PacifistSlot").AddComponent<Event_Controller>();
+            slot.pacifistEvent = true;
+            slot.DeserializeEvent(new EventSerializable());
+            EngineLoop.Run(4.1f);
+            return (PacifistEvent)slot.currentEvent;
+        }
+
+        void Give(int v, int amount) => player.inventory.AddItem(GameController.GetVegetableInventoryItem(v == 1 ? rent.vegetable1 : v == 2 ? rent.vegetable2 : rent.vegetable3, amount));
+        int Has(Database.Scripts.VegetableDatabaseEntry veg) => player.inventory.HowMuchAmountHasOfThisItem(GameController.GetVegetableInventoryItem(veg, 1));
+
+        [Fact]
+        public void InPacifistModeTheLandlordAsksTheWeeksRentTakesItAtTheEndOfTheHoldAndDropsSoulstones()
+        {
+            PacifistEvent landlord = ArriveLandlord();
+            Assert.Same(rent, landlord.request);
+            Assert.Equal(new[] { 3, 4, 5 }, new[] { landlord.amountToDeliverVegetable1, landlord.amountToDeliverVegetable2, landlord.amountToDeliverVegetable3 });
+            Assert.True(landlord.ui_popup.activeSelf && !landlord.ui_popup2.activeSelf);
+
+            EventRequestWorld.Interact(landlord, player);
+            Assert.True(SaveStateBehaviour.instance.gameStateSave.gameStateSerializable.alreadyTalkedWithViktorFirstTime);
+            Assert.Contains("3 ?!?!?!?!?!?, 4 ", EventRequestWorld.Dialog.sentenceText.text);
+            EngineLoop.Run(0.1f);
+            Assert.Equal(EventStage.EventOngoing, slot.stage);
+            EventRequestWorld.CloseDialog();
+
+            Give(1, 3); Give(2, 6); Give(3, 5);
+            EventRequestWorld.Interact(landlord, player);
+            Assert.True(landlord.ui_deliver.gameObject.activeSelf);
+            EngineLoop.Run(1f);
+
+            Assert.Equal(new[] { 0, 2, 0 }, new[] { Has(rent.vegetable1), Has(rent.vegetable2), Has(rent.vegetable3) });
+            Assert.Equal(4, Object.FindObjectsOfType<ItemWorld>().Length);
+            Assert.Equal(25, player.playerInformation.experiencePoints);
+            Assert.Equal(EventStage.EventCompleted, slot.stage);
+            EventRequestWorld.CloseDialog();
+            Assert.False(slot.eventIsActive);
+        }
+
+        [Fact]
+        public void TheRentIsPaidInPartsFinishedVegetablesShowACheckmarkAndTheLandlordNeverLeavesByDays()
+        {
+            PacifistEvent landlord = ArriveLandlord();
+            landlord.spriteCheckmarkPopup = new Sprite();
+            EventRequestWorld.Interact(landlord, player);
+            EngineLoop.Run(0.1f);
+            EventRequestWorld.CloseDialog();
+
+            Give(2, 9); Give(3, 2);
+            landlord.InteractAction(player);
+            Assert.Equal(new[] { 0, 4, 2 }, new[] { landlord.amountDeliveredVegetable1, landlord.amountDeliveredVegetable2, landlord.amountDeliveredVegetable3 });
+            Assert.Equal(5, Has(rent.vegetable2));
+            Assert.Same(landlord.spriteCheckmarkPopup, landlord.ui_popupImage1.sprite);
+            Assert.Same(rent.vegetable1.inventoryImage, landlord.ui_popupImage2.sprite);
+            Assert.Same(rent.vegetable3.inventoryImage, landlord.ui_popupImage3.sprite);
+            Assert.EndsWith("3 ?!?!?!?!?!? ÉS 3 ?!?!?!?!?!? most!", EventRequestWorld.Dialog.sentenceText.text);
+            EventRequestWorld.CloseDialog();
+
+            landlord.InteractAction(player);
+            Assert.Equal(5, Has(rent.vegetable2));
+            Assert.StartsWith("Hé kölyök, hol van a 3 ", EventRequestWorld.Dialog.sentenceText.text);
+            EventRequestWorld.CloseDialog();
+
+            for (int day = 0; day < 3; day++) { GameController.OnOnDaytimeChanged(1); GameController.OnOnDaytimeChanged(0); }
+            Assert.True(slot.eventIsActive);
+            EngineLoop.Run(5.6f);
+            Assert.True(landlord.ui_popup.activeSelf && landlord.ui_popup3.activeSelf);
+        }
+
+        [Fact]
+        public void OnLoadAPaidLandlordStaysAwayAndAnUnpaidOneComesBackWithHisTargetsAndDeliveries()
+        {
+            PacifistEvent landlord = ArriveLandlord();
+            slot.ChangeEventStage(EventStage.EventOngoing);
+            landlord.amountDeliveredVegetable2 = 3;
+            EventSerializable saved = JsonUtility.FromJson<EventSerializable>(JsonUtility.ToJson(slot.GetEventSerialized()));
+            GameController.currentWeek = 4;
+
+            var loaded = new GameObject("LoadedSlot").AddComponent<Event_Controller>();
+            loaded.pacifistEvent = true;
+            loaded.DeserializeEvent(saved);
+            var back = (PacifistEvent)loaded.currentEvent;
+            Assert.Same(rent, back.request);
+            Assert.Equal(new[] { 3, 4, 5, 3 }, new[] { back.amountToDeliverVegetable1, back.amountToDeliverVegetable2, back.amountToDeliverVegetable3, back.amountDeliveredVegetable2 });
+            Assert.Equal(EventStage.EventOngoing, loaded.stage);
+
+            var paid = new GameObject("PaidSlot").AddComponent<Event_Controller>();
+            paid.pacifistEvent = true;
+            paid.DeserializeEvent(new EventSerializable { eventStage = EventStage.EventCompleted });
+            Assert.False(paid.eventIsActive);
+            Assert.Null(paid.currentEvent);
+        }
+    }
+}
