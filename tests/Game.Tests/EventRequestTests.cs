@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Player;
 using UnityEngine;
+using UnityEngine.AI;
 using UnityEngine.InputSystem;
 using UnityEngine.UI;
 using Xunit;
@@ -345,6 +346,76 @@ namespace Game.Tests
             paid.DeserializeEvent(new EventSerializable { eventStage = EventStage.EventCompleted });
             Assert.False(paid.eventIsActive);
             Assert.Null(paid.currentEvent);
+        }
+
+        // A lost-pet visitor; the biome's dig area holds one hidden spot; the pet is a critter whose catch box is a child.
+        ActionEvent ArriveLostPet(out DigSlot spot)
+        {
+            player = EventRequestWorld.Farm();
+            EventDatabaseEntry entry = EventRequestWorld.Entry<ActionEvent>(RandomEventType.Action, 1);
+            entry.actionType = EventActionType.DeliverPet;
+            GameObject pet = EngineLoop.MakePrefab(new GameObject("Pet"));
+            pet.AddComponent<NavMeshAgent>();
+            pet.AddComponent<Animator>();
+            var critter = FarmWorld.Wire(pet.AddComponent<Critter>());
+            var catchBox = new GameObject("CatchBox");
+            catchBox.transform.SetParent(pet.transform);
+            catchBox.AddComponent<EventCritter>().parentGameObject = critter;
+            entry.actionRequests.actionRequests = new List<ActionRequestOption> { new ActionRequestOption
+            {
+                id = 8, npc = EventRequestWorld.Npc(), critterPrefab = pet, critterUiImage = new Sprite(),
+                rewards = new List<Reward> { new Reward { rewardType = RewardType.Experience, amount = 15 }, new Reward { rewardType = RewardType.InventoryItem, inventoryType = InventoryItem.ItemType.Resource, resourceType = RT.Wood, amount = 3 } },
+                introDialog = EventRequestWorld.Talk("DialogEvent_Deliver_Default_Intro03"),
+                deliverNothingDialog = EventRequestWorld.Talk("DialogEvent_Deliver_Default_DeliverNothing"),
+                sucessDialog = EventRequestWorld.Talk("DialogEvent_Deliver_Default_DeliverProgress", true)
+            } };
+            var area = new GameObject("DigArea").AddComponent<ResourceArea>();
+            spot = FarmWorld.Wire(FarmWorld.Held<DigSlot>());
+            spot.gameObject.AddComponent<Animator>();
+            spot.ui_info = FarmWorld.Wire(FarmWorld.Held<UI_ResourcesInformation>());
+            spot.ui_info.transform.SetParent(spot.transform);
+            area.digSlots = new List<DigSlot> { spot };
+            GameController.currentBiomePrefab.resourceAreas = new List<ResourceArea> { new GameObject("EmptyArea").AddComponent<ResourceArea>(), area };
+            GameController.currentBiomePrefab.resourceAreas[0].digSlots = new List<DigSlot>();
+            slot = new GameObject("EventSlot").AddComponent<Event_Controller>();
+            GameController.currentDay = 7;
+            GameController.OnOnDaytimeChanged(0);
+            EngineLoop.Run(4.1f);
+            return (ActionEvent)slot.currentEvent;
+        }
+
+        [Fact]
+        public void TheLostPetVisitorHidesHisPetInADigSpotTheDugUpPetIsCaughtAtHimAndHePaysTheReward()
+        {
+            ActionEvent owner = ArriveLostPet(out DigSlot spot);
+            Assert.Same(owner.startSpritePopup, owner.ui_popupImage.sprite);
+
+            EventRequestWorld.Interact(owner, player);
+            Assert.True(spot.gameObject.activeSelf && spot.eventDig);
+            EngineLoop.Run(0.1f);
+            Assert.Equal(ActionStage.AlreadyInteracted, owner.actionStage);
+            Assert.Same(owner.actionRequest.critterUiImage, owner.ui_popupImage.sprite);
+            EventRequestWorld.CloseDialog();
+
+            spot.InteractAction(player);
+            EngineLoop.Step();
+            EventCritter pet = Object.FindObjectOfType<EventCritter>();
+            var ownerBox = new GameObject("OwnerBox").AddComponent<BoxCollider>();
+            ownerBox.transform.SetParent(owner.transform);
+            pet.SendMessage("OnTriggerEnter", ownerBox);
+            Assert.Equal(ActionStage.AlreadyCompletedButRewardUnclaimed, owner.actionStage);
+            Assert.Same(owner.completeSpritePopup, owner.ui_popupImage.sprite);
+
+            EventRequestWorld.Interact(owner, player);
+            Assert.Equal(3, EventRequestWorld.Held(player, RT.Wood));
+            Assert.Equal(15, player.playerInformation.experiencePoints);
+            EngineLoop.Run(0.1f);
+            Assert.Equal(ActionStage.CompletedAndRewardClaimed, owner.actionStage);
+            Assert.Equal(EventStage.EventCompleted, slot.stage);
+            EventRequestWorld.CloseDialog();
+            Assert.False(slot.eventIsActive);
+            EngineLoop.Run(1.1f);
+            Assert.True(pet == null);
         }
     }
 }
