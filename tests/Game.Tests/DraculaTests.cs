@@ -8,8 +8,15 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class DraculaTests : EngineTest
+    public class DraculaTests : EngineTest, System.IDisposable
     {
+        // These nights run to their end; the flag it leaves is read unset by DayNightTests' night.
+        void System.IDisposable.Dispose()
+        {
+            GameController.allEnemiesWereSpawned = false;
+            Dispose();
+        }
+
         EnemyBehaviour dracula;
         List<DraculaStatue> statues;
 
@@ -91,6 +98,61 @@ namespace Game.Tests
             Assert.Equal(DraculaState.Silhouette, dracula._draculaState);
             Assert.False(NightWorld.Biome.draculaBarrier.activeSelf);
             Assert.Equal(DraculaStatueState.Active, statues[1].statueState);
+        }
+
+        [Fact]
+        public void TheBatCircleSendsAStraightBatEachSecondAndOnceDraculaIsAngryABatAtTheHouseHealsHim()
+        {
+            DraculaNight();
+            EngineLoop.Run(3f);
+            Slash(statues[0], 6);
+            dracula.TakeDamage(10);
+            var before = Object.FindObjectsOfType<DraculasBat>().ToList();
+            EngineLoop.Run(3.05f);
+            var circle = Object.FindObjectsOfType<DraculasBat>().Except(before).ToList();
+            Assert.Equal(3, circle.Count);
+            Assert.All(circle, b => Assert.False(b._parabolicMovement));
+            circle[0].HitHouse();
+            EngineLoop.Step();
+            Assert.True(circle[0] == null);
+            Assert.Equal(30, Hp);
+
+            EngineLoop.Run(7.2f);
+            var rain = ScriptableObject.CreateInstance<WeatherDatabaseEntry>();
+            (rain.id, rain.type) = (3, WeatherType.Rainstorm);
+            GameController.databasesController.weatherDatabase = ScriptableObject.CreateInstance<WeatherDatabase>();
+            GameController.databasesController.weatherDatabase.weather.Add(rain);
+            GameController.currentWeather = 0;
+            Slash(statues[1], 6);
+            dracula.TakeDamage(10);
+            Assert.Equal(3, GameController.currentWeather);
+            Assert.Equal(DraculaState.BatCircle, dracula._draculaState);
+            Assert.Equal(20, Hp);
+            EngineLoop.Run(1.05f);
+            Object.FindObjectsOfType<DraculasBat>().Last().HitHouse();
+            Assert.Equal(21, Hp);
+        }
+
+        [Fact]
+        public void TheFirstCastleGardensBatSlainUnlocksTheBatInTheVeggiepediaAndEachOneCountsDownTheNight()
+        {
+            var bat = NightWorld.Enemy(8);
+            (bat.biomeMinion, bat.biomeType, bat.dontShowOnVeggiepedia) = (true, BiomeType.CastleGardens, false);
+            bat.prefabEnemy = EngineLoop.MakePrefab(new GameObject("Bat", typeof(Animator)));
+            FarmWorld.Wire(bat.prefabEnemy.AddComponent<DraculasBat>());
+            var gcb = NightWorld.Build(GameMode.Normal, NightWorld.Enemy(1), bat);
+            GameController.currentBiome.type = NightWorld.Biome.biomeType = BiomeType.CastleGardens;
+            GameController.house.houseTarget = GameController.houseTarget;
+            var unlocked = SaveStateBehaviour.instance.gameStateSave.listEnemiesUnlocked;
+            unlocked.Clear();
+            gcb.CanStartSpawn();
+            Assert.True(EngineLoop.RunUntil(() => Object.FindObjectsOfType<DraculasBat>().Length >= 2, 30));
+            int left = gcb.totalNumberOfEnemies;
+
+            foreach (var slain in Object.FindObjectsOfType<DraculasBat>().Take(2)) Slash(slain, 1);
+
+            Assert.Equal(new[] { 8 }, unlocked);
+            Assert.Equal(left - 2, gcb.totalNumberOfEnemies);
         }
     }
 }
