@@ -3,9 +3,9 @@ using Player;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.InputSystem;
-using UnityEngine.UI;
 using Xunit;
 using RT = InventoryItem.ResourceType;
+using V = Game.Tests.EventRequestWorld;
 
 namespace Game.Tests
 {
@@ -58,6 +58,16 @@ namespace Game.Tests
             return entry;
         }
 
+        // The farm's event slot; the day's changes until a visitor comes (the mid-week roll is 30 %), then his 4 s of arrival.
+        public static Event_Controller Come(int day)
+        {
+            var slot = new GameObject("EventSlot").AddComponent<Event_Controller>();
+            GameController.currentDay = day;
+            for (int i = 0; i < 60 && !slot.eventIsActive; i++) GameController.OnOnDaytimeChanged(0);
+            EngineLoop.Run(4.1f);
+            return slot;
+        }
+
         public static DialogsDatabaseEntry Talk(string sentence, bool last = false)
         {
             var dialog = ScriptableObject.CreateInstance<DialogsDatabaseEntry>();
@@ -93,6 +103,12 @@ namespace Game.Tests
             Assert.False(GameController.dialogIsActive);
         }
 
+        public static List<Reward> Pay(int xp, InventoryItem.ItemType type, RT resource, int amount) => new List<Reward>
+        {
+            new Reward { rewardType = RewardType.Experience, amount = xp },
+            new Reward { rewardType = RewardType.InventoryItem, inventoryType = type, resourceType = resource, amount = amount }
+        };
+
         public static int Held(PlayerController player, RT type) => player.inventory.HowMuchAmountHasOfThisItem(GameController.GetResourceInventoryItem(type, 1));
     }
 
@@ -104,24 +120,21 @@ namespace Game.Tests
 
         BulkEvent ArriveBulk(int days = 1, int day = 7)
         {
-            player = EventRequestWorld.Farm();
-            EventDatabaseEntry entry = EventRequestWorld.Entry<BulkEvent>(RandomEventType.ItemDelivery, days);
+            player = V.Farm();
+            EventDatabaseEntry entry = V.Entry<BulkEvent>(RandomEventType.ItemDelivery, days);
             request = new BulkRequestOption
             {
-                id = 3, npc = EventRequestWorld.Npc(), amount = 5,
+                id = 3, npc = V.Npc(), amount = 5,
                 item = new InventoryItem { itemType = InventoryItem.ItemType.Resource, resourceType = RT.Wood },
-                rewards = new List<Reward> { new Reward { rewardType = RewardType.Experience, amount = 40 }, new Reward { rewardType = RewardType.InventoryItem, inventoryType = InventoryItem.ItemType.Resource, resourceType = RT.Stone, amount = 6 } },
-                introDialog = EventRequestWorld.Talk("DialogEvent_Deliver_Default_Intro03"),
-                deliverNothingDialog = EventRequestWorld.Talk("DialogEvent_Deliver_Default_DeliverNothing"),
-                deliverProgressDialog = EventRequestWorld.Talk("DialogEvent_Deliver_Default_DeliverProgress"),
-                sucessDialog = EventRequestWorld.Talk("DialogEvent_Deliver_Default_DeliverProgress", true)
+                rewards = V.Pay(40, InventoryItem.ItemType.Resource, RT.Stone, 6),
+                introDialog = V.Talk("DialogEvent_Deliver_Default_Intro03"),
+                deliverNothingDialog = V.Talk("DialogEvent_Deliver_Default_DeliverNothing"),
+                deliverProgressDialog = V.Talk("DialogEvent_Deliver_Default_DeliverProgress"),
+                sucessDialog = V.Talk("DialogEvent_Deliver_Default_DeliverProgress", true)
             };
             entry.bulkRequests.bulkRequests = new List<BulkRequestOption> { request };
-            EventRequestWorld.Entry<BulkEvent>(RandomEventType.ItemDelivery, 7); // longer than any week's rest: never comes
-            slot = new GameObject("EventSlot").AddComponent<Event_Controller>();
-            GameController.currentDay = day;
-            for (int i = 0; i < 60 && !slot.eventIsActive; i++) GameController.OnOnDaytimeChanged(0);
-            EngineLoop.Run(4.1f);
+            V.Entry<BulkEvent>(RandomEventType.ItemDelivery, 7); // longer than any week's rest: never comes
+            slot = V.Come(day);
             return (BulkEvent)slot.currentEvent;
         }
 
@@ -132,24 +145,24 @@ namespace Game.Tests
             Assert.Same(request, bulk.request);
             Assert.True(bulk.ui_popup.activeSelf);
 
-            EventRequestWorld.Interact(bulk, player);
+            V.Interact(bulk, player);
             EngineLoop.Run(0.1f);
             Assert.Equal(EventStage.EventOngoing, slot.stage);
-            Assert.StartsWith("Hiányzik. 5 ", EventRequestWorld.Dialog.sentenceText.text);
-            EventRequestWorld.CloseDialog();
+            Assert.StartsWith("Hiányzik. 5 ", V.Dialog.sentenceText.text);
+            V.CloseDialog();
 
             player.inventory.AddItem(GameController.GetResourceInventoryItem(RT.Wood, 7));
-            EventRequestWorld.Interact(bulk, player);
+            V.Interact(bulk, player);
             Assert.True(bulk.ui_deliver.gameObject.activeSelf);
             EngineLoop.Run(0.5f);
-            Assert.Equal(7, EventRequestWorld.Held(player, RT.Wood));
+            Assert.Equal(7, V.Held(player, RT.Wood));
             EngineLoop.Run(0.5f);
 
-            Assert.Equal(2, EventRequestWorld.Held(player, RT.Wood));
-            Assert.Equal(6, EventRequestWorld.Held(player, RT.Stone));
+            Assert.Equal(2, V.Held(player, RT.Wood));
+            Assert.Equal(6, V.Held(player, RT.Stone));
             Assert.Equal(40, player.playerInformation.experiencePoints);
             Assert.Equal(EventStage.EventCompleted, slot.stage);
-            EventRequestWorld.CloseDialog();
+            V.CloseDialog();
             Assert.False(slot.eventIsActive);
             EngineLoop.Run(5.1f);
             Assert.True(bulk == null);
@@ -159,25 +172,25 @@ namespace Game.Tests
         public void ADeliveryShortOfTheRequestTakesTheWholeStackAndTheNextOneOnlyWhatIsMissing()
         {
             BulkEvent bulk = ArriveBulk();
-            EventRequestWorld.Interact(bulk, player);
+            V.Interact(bulk, player);
             EngineLoop.Run(0.1f);
-            EventRequestWorld.CloseDialog();
+            V.CloseDialog();
 
             bulk.InteractAction(player);
-            Assert.StartsWith("Ó, kedvesem, elfelejtetted a 5 ", EventRequestWorld.Dialog.sentenceText.text);
-            EventRequestWorld.CloseDialog();
+            Assert.StartsWith("Ó, kedvesem, elfelejtetted a 5 ", V.Dialog.sentenceText.text);
+            V.CloseDialog();
 
             player.inventory.AddItem(GameController.GetResourceInventoryItem(RT.Wood, 3));
             bulk.InteractAction(player);
             Assert.Equal(3, bulk.amountDelivered);
-            Assert.Equal(0, EventRequestWorld.Held(player, RT.Wood));
-            Assert.Contains("hiányzik 2 ", EventRequestWorld.Dialog.sentenceText.text);
-            EventRequestWorld.CloseDialog();
+            Assert.Equal(0, V.Held(player, RT.Wood));
+            Assert.Contains("hiányzik 2 ", V.Dialog.sentenceText.text);
+            V.CloseDialog();
             Assert.Equal(EventStage.EventOngoing, slot.stage);
 
             player.inventory.AddItem(GameController.GetResourceInventoryItem(RT.Wood, 4));
             bulk.InteractAction(player);
-            Assert.Equal(2, EventRequestWorld.Held(player, RT.Wood));
+            Assert.Equal(2, V.Held(player, RT.Wood));
             EngineLoop.Run(0.1f);
             Assert.Equal(EventStage.EventCompleted, slot.stage);
         }
@@ -230,7 +243,7 @@ namespace Game.Tests
         // In Pacifist mode the landlord's slot gets its visitor when the save is loaded, with this biome's rent.
         PacifistEvent ArriveLandlord()
         {
-            player = EventRequestWorld.Farm();
+            player = V.Farm();
             GameController.GameMode = GameMode.Pacifist;
             GameController.currentWeek = 2;
             GameController.currencyDroppedModifier = 0;
@@ -241,19 +254,19 @@ namespace Game.Tests
             soulstone.resourcePrefab = FarmWorld.DropPrefab(InventoryItem.ItemType.Currency, RT.Currency);
             GameController.databasesController.resourcesDatabase.resources.Add(soulstone);
 
-            EventDatabaseEntry entry = EventRequestWorld.Entry<PacifistEvent>(RandomEventType.PacifistDelivery, 1);
-            entry.pacifistFirstEverDialog = EventRequestWorld.Talk("DialogEvent_Pacifist_FirstIntro09");
+            EventDatabaseEntry entry = V.Entry<PacifistEvent>(RandomEventType.PacifistDelivery, 1);
+            entry.pacifistFirstEverDialog = V.Talk("DialogEvent_Pacifist_FirstIntro09");
             var veg = new Database.Scripts.VegetableDatabaseEntry[4];
             for (int v = 1; v <= 3; v++) { veg[v] = FarmWorld.Veg(v); veg[v].inventoryImage = new Sprite(); }
             rent = new PacifistRequestOption
             {
-                biome = BiomeType.GlowbugForest, npc = EventRequestWorld.Npc(),
+                biome = BiomeType.GlowbugForest, npc = V.Npc(),
                 vegetable1 = veg[1], amountVeg1 = 1, vegetable2 = veg[2], amountVeg2 = 2, vegetable3 = veg[3], amountVeg3 = 3,
-                rewards = new List<Reward> { new Reward { rewardType = RewardType.Experience, amount = 25 }, new Reward { rewardType = RewardType.InventoryItem, inventoryType = InventoryItem.ItemType.Currency, amount = 4 } },
-                introDialog = EventRequestWorld.Talk("DialogEvent_Pacifist_Intro02"),
-                deliverNothingDialog = EventRequestWorld.Talk("DialogEvent_Pacifist_DeliverNothing"),
-                deliverProgressDialog = EventRequestWorld.Talk("DialogEvent_Pacifist_DeliverProgress"),
-                sucessDialog = EventRequestWorld.Talk("DialogEvent_Pacifist_DeliverProgress", true)
+                rewards = V.Pay(25, InventoryItem.ItemType.Currency, RT.Currency, 4),
+                introDialog = V.Talk("DialogEvent_Pacifist_Intro02"),
+                deliverNothingDialog = V.Talk("DialogEvent_Pacifist_DeliverNothing"),
+                deliverProgressDialog = V.Talk("DialogEvent_Pacifist_DeliverProgress"),
+                sucessDialog = V.Talk("DialogEvent_Pacifist_DeliverProgress", true)
             };
             entry.pacifistRequests.pacifistRequest = new List<PacifistRequestOption> { new PacifistRequestOption { biome = BiomeType.CastleGardens }, rent };
             slot = new GameObject("PacifistSlot").AddComponent<Event_Controller>();
@@ -274,15 +287,15 @@ namespace Game.Tests
             Assert.Equal(new[] { 3, 4, 5 }, new[] { landlord.amountToDeliverVegetable1, landlord.amountToDeliverVegetable2, landlord.amountToDeliverVegetable3 });
             Assert.True(landlord.ui_popup.activeSelf && !landlord.ui_popup2.activeSelf);
 
-            EventRequestWorld.Interact(landlord, player);
+            V.Interact(landlord, player);
             Assert.True(SaveStateBehaviour.instance.gameStateSave.gameStateSerializable.alreadyTalkedWithViktorFirstTime);
-            Assert.Contains("3 ?!?!?!?!?!?, 4 ", EventRequestWorld.Dialog.sentenceText.text);
+            Assert.Contains("3 ?!?!?!?!?!?, 4 ", V.Dialog.sentenceText.text);
             EngineLoop.Run(0.1f);
             Assert.Equal(EventStage.EventOngoing, slot.stage);
-            EventRequestWorld.CloseDialog();
+            V.CloseDialog();
 
             Give(1, 3); Give(2, 6); Give(3, 5);
-            EventRequestWorld.Interact(landlord, player);
+            V.Interact(landlord, player);
             Assert.True(landlord.ui_deliver.gameObject.activeSelf);
             EngineLoop.Run(1f);
 
@@ -290,7 +303,7 @@ namespace Game.Tests
             Assert.Equal(4, Object.FindObjectsOfType<ItemWorld>().Length);
             Assert.Equal(25, player.playerInformation.experiencePoints);
             Assert.Equal(EventStage.EventCompleted, slot.stage);
-            EventRequestWorld.CloseDialog();
+            V.CloseDialog();
             Assert.False(slot.eventIsActive);
         }
 
@@ -299,9 +312,9 @@ namespace Game.Tests
         {
             PacifistEvent landlord = ArriveLandlord();
             landlord.spriteCheckmarkPopup = new Sprite();
-            EventRequestWorld.Interact(landlord, player);
+            V.Interact(landlord, player);
             EngineLoop.Run(0.1f);
-            EventRequestWorld.CloseDialog();
+            V.CloseDialog();
 
             Give(2, 9); Give(3, 2);
             landlord.InteractAction(player);
@@ -310,13 +323,13 @@ namespace Game.Tests
             Assert.Same(landlord.spriteCheckmarkPopup, landlord.ui_popupImage1.sprite);
             Assert.Same(rent.vegetable1.inventoryImage, landlord.ui_popupImage2.sprite);
             Assert.Same(rent.vegetable3.inventoryImage, landlord.ui_popupImage3.sprite);
-            Assert.EndsWith("3 ?!?!?!?!?!? ÉS 3 ?!?!?!?!?!? most!", EventRequestWorld.Dialog.sentenceText.text);
-            EventRequestWorld.CloseDialog();
+            Assert.EndsWith("3 ?!?!?!?!?!? ÉS 3 ?!?!?!?!?!? most!", V.Dialog.sentenceText.text);
+            V.CloseDialog();
 
             landlord.InteractAction(player);
             Assert.Equal(5, Has(rent.vegetable2));
-            Assert.StartsWith("Hé kölyök, hol van a 3 ", EventRequestWorld.Dialog.sentenceText.text);
-            EventRequestWorld.CloseDialog();
+            Assert.StartsWith("Hé kölyök, hol van a 3 ", V.Dialog.sentenceText.text);
+            V.CloseDialog();
 
             for (int day = 0; day < 3; day++) { GameController.OnOnDaytimeChanged(1); GameController.OnOnDaytimeChanged(0); }
             Assert.True(slot.eventIsActive);
@@ -351,9 +364,11 @@ namespace Game.Tests
         // A lost-pet visitor; the biome's dig area holds one hidden spot; the pet is a critter whose catch box is a child.
         ActionEvent ArriveLostPet(out DigSlot spot)
         {
-            player = EventRequestWorld.Farm();
-            EventDatabaseEntry entry = EventRequestWorld.Entry<ActionEvent>(RandomEventType.Action, 1);
+            player = V.Farm();
+            EventDatabaseEntry entry = V.Entry<ActionEvent>(RandomEventType.Action, 1);
             entry.actionType = EventActionType.DeliverPet;
+            var visitor = entry.eventObject.GetComponent<ActionEvent>();
+            (visitor.startSpritePopup, visitor.completeSpritePopup) = (new Sprite(), new Sprite());
             GameObject pet = EngineLoop.MakePrefab(new GameObject("Pet"));
             pet.AddComponent<NavMeshAgent>();
             pet.AddComponent<Animator>();
@@ -363,11 +378,11 @@ namespace Game.Tests
             catchBox.AddComponent<EventCritter>().parentGameObject = critter;
             entry.actionRequests.actionRequests = new List<ActionRequestOption> { new ActionRequestOption
             {
-                id = 8, npc = EventRequestWorld.Npc(), critterPrefab = pet, critterUiImage = new Sprite(),
-                rewards = new List<Reward> { new Reward { rewardType = RewardType.Experience, amount = 15 }, new Reward { rewardType = RewardType.InventoryItem, inventoryType = InventoryItem.ItemType.Resource, resourceType = RT.Wood, amount = 3 } },
-                introDialog = EventRequestWorld.Talk("DialogEvent_Deliver_Default_Intro03"),
-                deliverNothingDialog = EventRequestWorld.Talk("DialogEvent_Deliver_Default_DeliverNothing"),
-                sucessDialog = EventRequestWorld.Talk("DialogEvent_Deliver_Default_DeliverProgress", true)
+                id = 8, npc = V.Npc(), critterPrefab = pet, critterUiImage = new Sprite(),
+                rewards = V.Pay(15, InventoryItem.ItemType.Resource, RT.Wood, 3),
+                introDialog = V.Talk("DialogEvent_Deliver_Default_Intro03"),
+                deliverNothingDialog = V.Talk("DialogEvent_Deliver_Default_DeliverNothing"),
+                sucessDialog = V.Talk("DialogEvent_Deliver_Default_DeliverProgress", true)
             } };
             var area = new GameObject("DigArea").AddComponent<ResourceArea>();
             spot = FarmWorld.Wire(FarmWorld.Held<DigSlot>());
@@ -377,10 +392,7 @@ namespace Game.Tests
             area.digSlots = new List<DigSlot> { spot };
             GameController.currentBiomePrefab.resourceAreas = new List<ResourceArea> { new GameObject("EmptyArea").AddComponent<ResourceArea>(), area };
             GameController.currentBiomePrefab.resourceAreas[0].digSlots = new List<DigSlot>();
-            slot = new GameObject("EventSlot").AddComponent<Event_Controller>();
-            GameController.currentDay = 7;
-            GameController.OnOnDaytimeChanged(0);
-            EngineLoop.Run(4.1f);
+            slot = V.Come(7);
             return (ActionEvent)slot.currentEvent;
         }
 
@@ -390,12 +402,12 @@ namespace Game.Tests
             ActionEvent owner = ArriveLostPet(out DigSlot spot);
             Assert.Same(owner.startSpritePopup, owner.ui_popupImage.sprite);
 
-            EventRequestWorld.Interact(owner, player);
+            V.Interact(owner, player);
             Assert.True(spot.gameObject.activeSelf && spot.eventDig);
             EngineLoop.Run(0.1f);
             Assert.Equal(ActionStage.AlreadyInteracted, owner.actionStage);
             Assert.Same(owner.actionRequest.critterUiImage, owner.ui_popupImage.sprite);
-            EventRequestWorld.CloseDialog();
+            V.CloseDialog();
 
             spot.InteractAction(player);
             EngineLoop.Step();
@@ -406,13 +418,13 @@ namespace Game.Tests
             Assert.Equal(ActionStage.AlreadyCompletedButRewardUnclaimed, owner.actionStage);
             Assert.Same(owner.completeSpritePopup, owner.ui_popupImage.sprite);
 
-            EventRequestWorld.Interact(owner, player);
-            Assert.Equal(3, EventRequestWorld.Held(player, RT.Wood));
+            V.Interact(owner, player);
+            Assert.Equal(3, V.Held(player, RT.Wood));
             Assert.Equal(15, player.playerInformation.experiencePoints);
             EngineLoop.Run(0.1f);
             Assert.Equal(ActionStage.CompletedAndRewardClaimed, owner.actionStage);
             Assert.Equal(EventStage.EventCompleted, slot.stage);
-            EventRequestWorld.CloseDialog();
+            V.CloseDialog();
             Assert.False(slot.eventIsActive);
             EngineLoop.Run(1.1f);
             Assert.True(pet == null);
