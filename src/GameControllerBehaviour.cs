@@ -379,6 +379,8 @@ public class GameControllerBehaviour : MonoBehaviour
             {
                 return;
             }
+
+            DisableEnemyCamps();
             
             if (WeatherController.instance != null)
             {
@@ -727,6 +729,7 @@ public class GameControllerBehaviour : MonoBehaviour
         totalNumberWavesThisNight = 1;
         
         PopulateEnemiesList();
+        EnableEnemyCamps();
 
         numberBossMinions = 0;
 
