@@ -23,6 +23,18 @@ namespace Game.Tests
             h.debtGlowObject = new GameObject("DebtGlow");
             h.thirstText = new GameObject("ThirstText").AddComponent<TextMeshProUGUI>();
             h.debtText = new GameObject("DebtText").AddComponent<TextMeshProUGUI>();
+            h.levelText = new GameObject("Level").AddComponent<TextMeshProUGUI>();
+            h.xpBarSlider = new GameObject("Xp").AddComponent<UnityEngine.UI.Slider>();
+            h.xpAmountPFB = EngineLoop.MakePrefab(new GameObject("XpUp")).AddComponent<TextMeshProUGUI>();
+            h.xpAmountContainer = new GameObject("XpPopups").transform;
+            h.notificationSkill = new GameObject("SkillPointNotification");
+            h.animatorLevel = new GameObject("LevelAnimator").AddComponent<Animator>();
+            var tree = new GameObject("SkillTree");
+            tree.SetActive(false);
+            h.skillTree = tree.AddComponent<SkillTree>();
+            h.skillTree.hudController = h;
+            h.skillTree.skillTreeMainGOs = new GameObject("Main");
+            h.skillTree.skillTreeClassesGOs = new GameObject("Classes");
             h.increaseThirstPFB = EngineLoop.MakePrefab(new GameObject("ThirstUp")).AddComponent<TextMeshProUGUI>();
             h.decreaseThirstPFB = EngineLoop.MakePrefab(new GameObject("ThirstDown")).AddComponent<TextMeshProUGUI>();
             h.increaseThirstContainer = h.decreaseThirstContainer = new GameObject("ThirstPopups").transform;
@@ -48,6 +60,12 @@ namespace Game.Tests
             var gc = new GameObject("GameController");
             gc.SetActive(false);
             GameController.gameControllerBehaviour = gc.AddComponent<GameControllerBehaviour>();
+            GameController.gameControllerBehaviour.skillLevelUnlocked = 10;
+            GameController.gameControllerBehaviour.pauseMenu = new GameObject("Pause");
+            GameController.gameControllerBehaviour.pauseMenu.SetActive(false);
+            var sounds = new GameObject("Sounds");
+            sounds.AddComponent<AudioSource>();
+            GameController.gameControllerBehaviour.soundController = sounds.AddComponent<SoundsController>();
             var weather = new GameObject("Weather");
             weather.SetActive(false);
             WeatherController.instance = weather.AddComponent<WeatherController>();
@@ -70,6 +88,7 @@ namespace Game.Tests
             go.AddComponent<CharacterController>();
             go.AddComponent<Inventory>();
             var p = go.AddComponent<PlayerController>();
+            var hud = Hud(p);
             p.isCoopPlayer = coop;
             p.playerInformation.movementSpeed = 10;
             p.playerInformation.attacksPerSecond = 2;
@@ -91,13 +110,49 @@ namespace Game.Tests
             p.seedContent_Controller = seeds.AddComponent<SeedContent_Controller>();
             p.indicator = new GameObject("Indicator");
             p.TransformationFX = new GameObject("TransformationFX");
+            p.playerInformation.levelUpAnim = new GameObject("LevelUpAnim");
+            p.skillTreeUI = hud.skillTree.gameObject;
+            var inventoryUI = new GameObject("InventoryUI");
+            inventoryUI.SetActive(false);
+            p.inventoryUI = inventoryUI.AddComponent<UI_Inventory>();
             p.InteractionHungerEnergyPrefab = EngineLoop.MakePrefab(new GameObject("HungerParticles"));
             new GameObject("Burst").AddComponent<ParticleSystem>().transform.SetParent(p.InteractionHungerEnergyPrefab.transform);
             p.gamepadArrowPointer = new GameObject("Arrow");
-            var hud = Hud(p);
             if (coop) GameController.HUD_Controller_Coop = hud;
             else GameController.HUD_Controller_Player = hud;
             return p;
+        }
+
+        public static SkillDatabaseEntry Skill(int id, int level, SkillEffect effect, EffectChange change = default, float value = 0)
+        {
+            var skill = ScriptableObject.CreateInstance<SkillDatabaseEntry>();
+            skill.id = id;
+            skill.skillLevel = level;
+            skill.skillName = "Skill" + id;
+            skill.skillEffect = effect;
+            skill.effectChange = new System.Collections.Generic.List<EffectChange> { change };
+            skill.value = value;
+            return skill;
+        }
+
+        // The databases of the scene: the given skills, and the attacks the player falls back to.
+        public static DatabasesController Databases(params SkillDatabaseEntry[] skills)
+        {
+            var go = new GameObject("Databases");
+            go.SetActive(false);
+            var db = go.AddComponent<DatabasesController>();
+            db.skillsDatabase = ScriptableObject.CreateInstance<SkillDatabase>();
+            db.skillsDatabase.skills = skills.ToList();
+            db.attackDatabase = ScriptableObject.CreateInstance<AttackDatabase>();
+            db.attackDatabase.attacks = Enumerable.Range(0, 5).Select(i =>
+            {
+                var a = ScriptableObject.CreateInstance<AttackDatabaseEntry>();
+                a.id = i;
+                a.cooldown = 1;
+                return a;
+            }).ToList();
+            go.SetActive(true);
+            return db;
         }
 
         // The player stands on the floor, as the character controller reports once it touches it.
@@ -253,6 +308,68 @@ namespace Game.Tests
             p.ConsumeThirstOnAction(PlayerActions.PrepareField, Vector3.zero);
             Assert.Equal(100, p.playerInformation.currentThirstForBlood);
             Assert.True(GameController.isOnDebt);
+        }
+    
+        [Fact]
+        public void LevelingUpOffersTheLevelsSkillsAndHoldingOnOneLearnsIt()
+        {
+            PlayerTestWorld.Scene();
+            var skills = new[] { PlayerTestWorld.Skill(3, 1, SkillEffect.ChangeDash, EffectChange.IncreaseDashLength, 0.5f),
+                PlayerTestWorld.Skill(1, 1, SkillEffect.ChangeDash), PlayerTestWorld.Skill(2, 1, SkillEffect.ChangeDash),
+                PlayerTestWorld.Skill(4, 2, SkillEffect.ChangeDash) };
+            skills[0].skillName = "SkillTree_RangedAttack";
+            skills[1].skillName = "SkillTree_Title";
+            skills[2].skillName = "SkillTree_Reset";
+            PlayerTestWorld.Databases(skills);
+            var p = PlayerTestWorld.Player();
+            var hud = GameController.HUD_Controller_Player;
+            var popup = new GameObject("LevelUp");
+            popup.SetActive(false);
+            hud.levelUpPopUp = popup.AddComponent<LevelUpPopUp>();
+            hud.levelUpPopUp.hudController = hud;
+            var choices = new SkillUiLevelUp[3];
+            for (int i = 0; i < 3; i++)
+            {
+                var c = new GameObject("Choice" + i);
+                c.transform.SetParent(popup.transform);
+                c.AddComponent<UIElement_Clickable>();
+                choices[i] = c.AddComponent<SkillUiLevelUp>();
+                choices[i].skillName = c.AddComponent<TextMeshProUGUI>();
+                choices[i].skillDescription = new GameObject("Desc").AddComponent<TextMeshProUGUI>();
+                choices[i].holdButton = c.AddComponent<Animator>();
+                choices[i].holdSlider = c.AddComponent<UnityEngine.UI.Slider>();
+                choices[i].keyOverGO = new GameObject("Key");
+            }
+            hud.levelUpPopUp.skill1 = choices[0];
+            hud.levelUpPopUp.skill2 = choices[1];
+            hud.levelUpPopUp.skill3 = choices[2];
+            p.gameObject.SetActive(true);
+            EngineLoop.Step();
+            PlayerTestWorld.Land(p);
+
+            p.playerInformation.AddExperience(250);
+            Assert.Equal(1, p.playerInformation.playerLevel);
+            Assert.Equal(1, p.playerInformation.skillPoints);
+            Assert.Equal(50, p.playerInformation.experienceCurrentLevel);
+            Assert.Equal(450, p.playerInformation.experienceToNextLevel);
+            Assert.True(popup.activeSelf);
+            Assert.Equal(0f, Time.timeScale);
+            Assert.True(GameController.PlayerHasControlRemoved(p));
+            // Offered in id order, named from the game's strings.
+            Assert.Equal(new[] { "SkillTree_Title", "SkillTree_Reset", "SkillTree_RangedAttack" }.Select(k => GameStrings.UI_EN[k]),
+                choices.Select(c => c.skillName.text));
+
+            choices[2].PointerEnter();
+            InputSystem.SetControl("<Mouse>/leftButton", 1);
+            EngineLoop.Run(1f);
+            Assert.False(popup.activeSelf);
+            Assert.Equal(new[] { 3 }, p.playerInformation.idSkills);
+            Assert.Equal(0, p.playerInformation.skillPoints);
+            Assert.False(GameController.PlayerHasControlRemoved(p));
+
+            InputSystem.SetControl("<Mouse>/leftButton", 0);
+            InputSystem.SetControl("<Keyboard>/space", 1);
+            Assert.Equal(-45f * Mathf.Cos(Mathf.PI / 4), p.transform.position.x, 3);
         }
     }
 }
