@@ -371,5 +371,44 @@ namespace Game.Tests
             InputSystem.SetControl("<Keyboard>/space", 1);
             Assert.Equal(-45f * Mathf.Cos(Mathf.PI / 4), p.transform.position.x, 3);
         }
+    
+        [Fact]
+        public void ADisabledPlayerLeavesNoneOfItsActionsEnabled()
+        {
+            var p = StartPlayer();
+            var actions = p.GetComponent<PlayerInput>().actions;
+            Assert.Contains(actions, a => a.name == "Reset Zoom" && a.enabled);
+
+            p.gameObject.SetActive(false);
+            Assert.DoesNotContain(actions, a => a.enabled);
+        }
+
+        [Fact]
+        public void AnInvitationDrawnOnTheFiftyPercentRerollGivesWayToTheSecondDraw()
+        {
+            var p = StartPlayer();
+            GameController.currentBiome = ScriptableObject.CreateInstance<BiomeDatabaseEntry>();
+            WeightedRewardItem Reward(InventoryItem.ItemType type)
+            {
+                var entry = ScriptableObject.CreateInstance<RewardItemDatabaseEntry>();
+                entry.itemsToGive = new System.Collections.Generic.List<Reward> { new Reward { inventoryType = type } };
+                return new WeightedRewardItem { item = entry, weight = 1 };
+            }
+            var coins = new System.Collections.Generic.List<WeightedRewardItem> { Reward(InventoryItem.ItemType.Currency) };
+            var fishing = new GameObject("FishingHud");
+            fishing.SetActive(false);
+            fishing.AddComponent<FishingController>().biome_items = new System.Collections.Generic.List<BiomeRewards>
+            {
+                new BiomeRewards { biomeType = GameController.currentBiome.type, _items_Common = new System.Collections.Generic.List<WeightedRewardItem> { Reward(InventoryItem.ItemType.CarnivalInvitation) },
+                    _items_Uncommon = coins, _items_Rare = coins, _items_Rare_Special = coins, _items_None = coins }
+            };
+            GameController.HUD_Controller_Player.fishingHud = fishing;
+
+            // A quarter of the draws pick the invitation; half of those draw again and keep the
+            // second pick, which is an invitation a quarter of the time: 5/32 of 4000 is 625.
+            int invitations = Enumerable.Range(0, 4000).Count(_ =>
+                p.GetRandomItem(true).itemsToGive[0].inventoryType == InventoryItem.ItemType.CarnivalInvitation);
+            Assert.InRange(invitations, 500, 750);
+        }
     }
 }
