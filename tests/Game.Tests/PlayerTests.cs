@@ -35,6 +35,8 @@ namespace Game.Tests
             h.skillTree.hudController = h;
             h.skillTree.skillTreeMainGOs = new GameObject("Main");
             h.skillTree.skillTreeClassesGOs = new GameObject("Classes");
+            h.skillTree.overGameObject = new GameObject("Over");
+            h.skillTree.interactOver = new GameObject("InteractOver");
             h.increaseThirstPFB = EngineLoop.MakePrefab(new GameObject("ThirstUp")).AddComponent<TextMeshProUGUI>();
             h.decreaseThirstPFB = EngineLoop.MakePrefab(new GameObject("ThirstDown")).AddComponent<TextMeshProUGUI>();
             h.increaseThirstContainer = h.decreaseThirstContainer = new GameObject("ThirstPopups").transform;
@@ -110,6 +112,11 @@ namespace Game.Tests
             p.seedContent_Controller = seeds.AddComponent<SeedContent_Controller>();
             p.indicator = new GameObject("Indicator");
             p.TransformationFX = new GameObject("TransformationFX");
+            p.laser = new GameObject("Laser").AddComponent<LaserAttack>();
+            p.frostbiteAura = new GameObject("Frostbite");
+            p.blazingAura = new GameObject("Blazing");
+            p.hellscreamAura = new GameObject("Hellscream");
+            foreach (var aura in new[] { p.frostbiteAura, p.blazingAura, p.hellscreamAura }) aura.AddComponent<AuraController>();
             p.playerInformation.levelUpAnim = new GameObject("LevelUpAnim");
             p.skillTreeUI = hud.skillTree.gameObject;
             var inventoryUI = new GameObject("InventoryUI");
@@ -118,6 +125,9 @@ namespace Game.Tests
             p.InteractionHungerEnergyPrefab = EngineLoop.MakePrefab(new GameObject("HungerParticles"));
             new GameObject("Burst").AddComponent<ParticleSystem>().transform.SetParent(p.InteractionHungerEnergyPrefab.transform);
             p.gamepadArrowPointer = new GameObject("Arrow");
+            p.playerCanvas = new GameObject("Canvas").AddComponent<RectTransform>().gameObject.AddComponent<Canvas>();
+            p.gamepadAimCursor = new GameObject("Cursor").AddComponent<RectTransform>().gameObject;
+            p.gamepadAimCursor.transform.SetParent(p.playerCanvas.transform);
             if (coop) GameController.HUD_Controller_Coop = hud;
             else GameController.HUD_Controller_Player = hud;
             return p;
