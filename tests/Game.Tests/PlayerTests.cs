@@ -18,33 +18,15 @@ namespace Game.Tests
             hud.SetActive(false);
             var h = hud.AddComponent<HUD_Controller>();
             h.playerAssociated = owner;
-            h.dashOverlay = new GameObject("DashOverlay");
-            h.dashText = new GameObject("DashText").AddComponent<TextMeshProUGUI>();
-            h.debtGlowObject = new GameObject("DebtGlow");
-            h.thirstText = new GameObject("ThirstText").AddComponent<TextMeshProUGUI>();
-            h.debtText = new GameObject("DebtText").AddComponent<TextMeshProUGUI>();
-            h.levelText = new GameObject("Level").AddComponent<TextMeshProUGUI>();
-            h.xpBarSlider = new GameObject("Xp").AddComponent<UnityEngine.UI.Slider>();
             h.xpAmountPFB = EngineLoop.MakePrefab(new GameObject("XpUp")).AddComponent<TextMeshProUGUI>();
-            h.xpAmountContainer = new GameObject("XpPopups").transform;
-            h.notificationSkill = new GameObject("SkillPointNotification");
-            h.animatorLevel = new GameObject("LevelAnimator").AddComponent<Animator>();
             var tree = new GameObject("SkillTree");
             tree.SetActive(false);
-            h.skillTree = tree.AddComponent<SkillTree>();
+            h.skillTree = Wire(tree.AddComponent<SkillTree>());
             h.skillTree.hudController = h;
-            h.skillTree.skillTreeMainGOs = new GameObject("Main");
-            h.skillTree.skillTreeClassesGOs = new GameObject("Classes");
-            h.skillTree.overGameObject = new GameObject("Over");
-            h.skillTree.interactOver = new GameObject("InteractOver");
             h.increaseThirstPFB = EngineLoop.MakePrefab(new GameObject("ThirstUp")).AddComponent<TextMeshProUGUI>();
             h.decreaseThirstPFB = EngineLoop.MakePrefab(new GameObject("ThirstDown")).AddComponent<TextMeshProUGUI>();
             h.increaseThirstContainer = h.decreaseThirstContainer = new GameObject("ThirstPopups").transform;
-            h.thirstBarSliderAnim = new GameObject("ThirstAnim").AddComponent<UnityEngine.UI.Slider>();
-            h.thirstBarSliderDark = new GameObject("ThirstDark").AddComponent<UnityEngine.UI.Slider>();
-            h.debtBarSliderAnim = new GameObject("DebtAnim").AddComponent<UnityEngine.UI.Slider>();
-            h.debtBarSliderDark = new GameObject("DebtDark").AddComponent<UnityEngine.UI.Slider>();
-            return h;
+            return Wire(h);
         }
 
         public static void Scene()
@@ -113,6 +95,9 @@ namespace Game.Tests
             p.indicator = new GameObject("Indicator");
             p.TransformationFX = new GameObject("TransformationFX");
             p.laser = new GameObject("Laser").AddComponent<LaserAttack>();
+            p.unicornEffect = new GameObject("Unicorn");
+            p.pyroEffect = new GameObject("Pyro");
+            p.druidEffect = new GameObject("Druid");
             p.frostbiteAura = new GameObject("Frostbite");
             p.blazingAura = new GameObject("Blazing");
             p.hellscreamAura = new GameObject("Hellscream");
@@ -131,6 +116,22 @@ namespace Game.Tests
             if (coop) GameController.HUD_Controller_Coop = hud;
             else GameController.HUD_Controller_Player = hud;
             return p;
+        }
+
+        // Sets each unset UI or engine field of a component to a new object of its type, as the
+        // scene's inspector fills them.
+        public static T Wire<T>(T c) where T : Component
+        {
+            foreach (var f in typeof(T).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
+            {
+                var t = f.FieldType;
+                if (f.GetValue(c) as Object != null || !(t == typeof(GameObject) || t == typeof(Transform) || t == typeof(TextMeshProUGUI)
+                    || typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && (t.Namespace ?? "").StartsWith("UnityEngine"))) continue;
+                var go = new GameObject(f.Name);
+                go.transform.SetParent(c.transform);
+                f.SetValue(c, t == typeof(GameObject) ? go : t == typeof(Transform) ? go.transform : (object)go.AddComponent(t));
+            }
+            return c;
         }
 
         public static SkillDatabaseEntry Skill(int id, int level, SkillEffect effect, EffectChange change = default, float value = 0)
