@@ -16,6 +16,7 @@ namespace Game.Tests
         {
             var hud = new GameObject("HUD");
             hud.SetActive(false);
+            hud.transform.SetParent(new GameObject("Canvas").AddComponent<UnityEngine.UI.CanvasScaler>().transform);
             var h = hud.AddComponent<HUD_Controller>();
             h.playerAssociated = owner;
             h.xpAmountPFB = EngineLoop.MakePrefab(new GameObject("XpUp")).AddComponent<TextMeshProUGUI>();
@@ -64,13 +65,16 @@ namespace Game.Tests
             floor.transform.position = new Vector3(0, -0.5f, 0);
         }
 
-        public static PlayerController Player(bool coop = false)
+        // The co-op player is a prefab that the input manager instantiates.
+        public static PlayerController Player(bool coop = false, bool prefab = false)
         {
             var go = new GameObject(coop ? "Coop" : "Player");
-            go.SetActive(false);
+            if (prefab) EngineLoop.MakePrefab(go);
+            else go.SetActive(false);
             go.AddComponent<PlayerInput>().actions = new PlayerControls().asset;
             go.AddComponent<CharacterController>();
             go.AddComponent<Inventory>();
+            go.AddComponent<MeshRenderer>();
             var p = go.AddComponent<PlayerController>();
             var hud = Hud(p);
             p.isCoopPlayer = coop;
@@ -81,6 +85,8 @@ namespace Game.Tests
             cam.transform.position = new Vector3(0, 20, 0);
             cam.transform.rotation = Quaternion.Euler(90, 0, 0);
             p.playerCamera = cam.AddComponent<Camera>();
+            cam.AddComponent<UnityEngine.Rendering.PostProcessing.PostProcessVolume>();
+            p.playerUICamera = new GameObject("UICamera").AddComponent<Camera>();
             var spriteParent = new GameObject("SpriteParent");
             spriteParent.AddComponent<LookAtCamera>();
             spriteParent.transform.SetParent(go.transform);
@@ -107,6 +113,18 @@ namespace Game.Tests
             var inventoryUI = new GameObject("InventoryUI");
             inventoryUI.SetActive(false);
             p.inventoryUI = inventoryUI.AddComponent<UI_Inventory>();
+            p.inventoryUI.cols = 5;
+            var slot = new GameObject("Slot");
+            slot.AddComponent<RectTransform>().SetParent(inventoryUI.transform);
+            slot.AddComponent<UnityEngine.UI.Image>();
+            slot.AddComponent<UIElement_Clickable>();
+            Wire(slot.AddComponent<UI_InventoryItem>());
+            p.inventoryUI.itemSlotContainter = inventoryUI.transform;
+            p.inventoryUI.itemSlotTemplate = slot.transform;
+            Wire(p.inventoryUI);
+            var follow = new GameObject("CameraFollow");
+            follow.SetActive(false);
+            p.playerCameraFollow = follow.AddComponent<CameraFollow>();
             p.InteractionHungerEnergyPrefab = EngineLoop.MakePrefab(new GameObject("HungerParticles"));
             new GameObject("Burst").AddComponent<ParticleSystem>().transform.SetParent(p.InteractionHungerEnergyPrefab.transform);
             p.gamepadArrowPointer = new GameObject("Arrow");
