@@ -439,5 +439,78 @@ namespace Game.Tests
                 p.GetRandomItem(true).itemsToGive[0].inventoryType == InventoryItem.ItemType.CarnivalInvitation);
             Assert.InRange(invitations, 500, 750);
         }
+    
+        static UnityEngine.Events.UnityEvent On(UIElement_Clickable c, string name) =>
+            (UnityEngine.Events.UnityEvent)typeof(UIElement_Clickable).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(c);
+
+        // The choice shown after the house falls, with its two options hooked up as in the scene.
+        AfterDeathChoice DeathChoice(System.Action<int> chosen)
+        {
+            var go = new GameObject("AfterDeathChoice");
+            go.SetActive(false);
+            var choice = PlayerTestWorld.Wire(go.AddComponent<AfterDeathChoice>());
+            for (int i = 1; i <= 2; i++)
+            {
+                int n = i;
+                var option = new GameObject("Option" + n);
+                option.transform.SetParent(go.transform);
+                option.AddComponent<UnityEngine.UI.Image>();
+                var element = option.AddComponent<UIElement_Clickable>();
+                On(element, "_onPointerEnter").AddListener(() => choice.EnableOver(n == 1));
+                On(element, "_onPointerExit").AddListener(() => choice.DisableOver(n == 1));
+                On(element, "_onClick").AddListener(() => chosen(n));
+                if (n == 1) choice.optionOne = element;
+                else choice.optionTwo = element;
+            }
+            choice.buttonAOptionTwo.SetActive(false);
+            return choice;
+        }
+
+        [Fact]
+        public void WithAGamepadTheAfterDeathChoiceHighlightsTheSecondOptionAndTheAButtonTakesIt()
+        {
+            var p = StartPlayer();
+            var popup = new GameObject("GamepadPopup");
+            popup.SetActive(false);
+            GameController.gameControllerBehaviour.gamepadConnectedPopupController = PlayerTestWorld.Wire(popup.AddComponent<GamepadConnectedPopupController>());
+            GameController.playerGamepadDevice = GameController.coopPlayerGamepadDevice = null;
+            var gamepad = InputSystem.AddDevice<Gamepad>();
+            var listener = new GameObject("PlayerInputListener");
+            listener.SetActive(false);
+            listener.AddComponent<PlayerInputListener>().assignControllerToPlayer = new InputAction("Assign", binding: "<Gamepad>/start");
+            listener.SetActive(true);
+            InputSystem.SetControl("<Gamepad>/start", 1);
+            Assert.True(GameController.playerIsPlayingWithGamepad);
+            Assert.Same(gamepad, GameController.playerGamepadDevice);
+
+            p.HouseIsDead();
+            Assert.True(GameController.PlayerHasControlRemoved(p));
+            int chosen = 0;
+            var choice = DeathChoice(n => chosen = n);
+            choice.gameObject.SetActive(true);
+            Assert.Equal(Color.white, choice.titlesecond.color);
+            Assert.True(choice.buttonAOptionTwo.activeSelf);
+
+            InputSystem.SetControl("<Gamepad>/buttonSouth", 1);
+            Assert.Equal(2, chosen);
+            Assert.False(choice.buttonAOptionTwo.activeSelf);
+        }
+
+        [Fact]
+        public void HoveringEitherAfterDeathOptionWithTheMouseLightsItUpAndLeavingGreysIt()
+        {
+            StartPlayer();
+            var choice = DeathChoice(n => { });
+            choice.gameObject.SetActive(true);
+            var pointer = new UnityEngine.EventSystems.PointerEventData(null);
+
+            choice.optionOne.OnPointerEnter(pointer);
+            Assert.Equal(new[] { Color.white, Color.white, Color.white }, new[] { choice.titlefirst.color, choice.framefirst.color, choice.imagefirst.color });
+            choice.optionOne.OnPointerExit(pointer);
+            Assert.Equal(new[] { Color.gray, Color.gray, Color.gray }, new[] { choice.titlefirst.color, choice.framefirst.color, choice.imagefirst.color });
+            choice.optionTwo.OnPointerEnter(pointer);
+            Assert.Equal(Color.white, choice.titlesecond.color);
+            Assert.Equal(Color.gray, choice.titlefirst.color);
+        }
     }
 }
