@@ -48,7 +48,7 @@ namespace Game.Tests
             scarecrow.experienceToNextLevels = new List<ExperienceToNextLevel>
                 { new ExperienceToNextLevel { level = 0, experienceToNextLevel = 100 }, new ExperienceToNextLevel { level = 1, experienceToNextLevel = 300 } };
             scarecrow.skillDatabase = ScriptableObject.CreateInstance<SkillDatabase>();
-            scarecrow.skillDatabase.skills = new List<SkillDatabaseEntry> { skill };
+            scarecrow.skillDatabase.skills = new List<SkillDatabaseEntry> { skill, PlayerTestWorld.Skill(8, 2, SkillEffect.ChangeDash) };
             db.classDatabase = ScriptableObject.CreateInstance<ClassDatabase>();
             db.classDatabase.classes = new List<ClassDatabaseEntry> { scarecrow };
             GameController.classesUnlocked = new List<ClassUnlocked>();
@@ -110,6 +110,30 @@ namespace Game.Tests
             Assert.Equal(0, GameController.currentCustomization);
             Assert.True(slots[0].selectedText.activeSelf);
             Assert.False(slots[1].selectedText.activeSelf);
+        }
+    
+        [Fact]
+        public void AClassPlayersExperienceLevelsTheClassAndLearnsItsSkillUpToTheFinalLevel()
+        {
+            MakeWorld();
+            SaveStateBehaviour.instance.metaProgressionSave.metaProgressionSerializable.permanentClassExperienceGainedModifier = 1;
+            GameController.xpModifier = 1;
+            GameController.UnlockClass(1, player);
+            var unlocked = GameController.classesUnlocked.Single();
+
+            player.playerInformation.AddExperience(130);
+            Assert.Equal(1, unlocked.currentLevel);
+            Assert.Equal(30, unlocked.experienceCurrentLevel);
+            Assert.Equal(300, unlocked.experienceToNextLevel);
+            Assert.Equal(0, player.playerInformation.experiencePoints);
+            InputSystem.SetControl("<Keyboard>/space", 1);
+            Assert.Equal(-60f * Mathf.Cos(Mathf.PI / 4), player.transform.position.x, 3);
+
+            player.playerInformation.AddExperience(270);
+            Assert.Equal(2, unlocked.currentLevel);
+            player.playerInformation.AddExperience(1000);
+            Assert.Equal(2, unlocked.currentLevel);
+            Assert.Equal(0, unlocked.experienceCurrentLevel);
         }
     }
 }
