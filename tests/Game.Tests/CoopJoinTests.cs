@@ -14,23 +14,14 @@ namespace Game.Tests
             GameController.currentBiome = ScriptableObject.CreateInstance<BiomeDatabaseEntry>();
             GameController.currentBiome.weather = ScriptableObject.CreateInstance<WeatherDatabaseEntry>();
             GameController.currentBiome.type = BiomeType.SouthernBarrens;
-            GameController.coopPlayerGamepadDevice = null;
-            GameController.numberOfGamepads = 0;
-            var popup = new GameObject("GamepadPopup");
-            popup.SetActive(false);
-            GameController.gameControllerBehaviour.gamepadConnectedPopupController = PlayerTestWorld.Wire(popup.AddComponent<GamepadConnectedPopupController>());
             var player = PlayerTestWorld.Player();
             player.gameObject.SetActive(true);
-            var gamepad = InputSystem.AddDevice<Gamepad>();
-            var listener = new GameObject("PlayerInputListener");
-            listener.SetActive(false);
-            listener.AddComponent<PlayerInputListener>().assignControllerToPlayer = new InputAction("Assign", binding: "<Gamepad>/start");
-            listener.SetActive(true);
+            var gamepad = PlayerTestWorld.GamepadAndListener();
             var manager = new GameObject("PlayerInputManager").AddComponent<PlayerInputManager>();
             manager.playerPrefab = PlayerTestWorld.Player(true, true).gameObject;
             // What the scene hooks to the manager's player-joined event.
             manager.onPlayerJoined += GameController.gameControllerBehaviour.OnPlayerAdded;
-            manager.onPlayerJoined += listener.GetComponent<PlayerInputListener>().PlayerJoinedEvent;
+            manager.onPlayerJoined += PlayerInputListener.instance.PlayerJoinedEvent;
             EngineLoop.Step();
             PlayerTestWorld.Land(player);
 

@@ -12,21 +12,40 @@ namespace Game.Tests
     // left inactive, as only their members are called), a floor, and the player prefab's parts.
     internal static class PlayerTestWorld
     {
+        // A component on an inactive object: it wakes only if a test activates it.
+        public static T Off<T>(string name) where T : Component
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            return go.AddComponent<T>();
+        }
+
+        // A gamepad plugged in, and the scene's listener that hands gamepads to the players.
+        public static Gamepad GamepadAndListener()
+        {
+            GameController.gameControllerBehaviour.gamepadConnectedPopupController = Wire(Off<GamepadConnectedPopupController>("GamepadPopup"));
+            GameController.playerGamepadDevice = GameController.coopPlayerGamepadDevice = null;
+            GameController.numberOfGamepads = 0;
+            var gamepad = InputSystem.AddDevice<Gamepad>();
+            var listener = Off<PlayerInputListener>("PlayerInputListener");
+            listener.assignControllerToPlayer = new InputAction("Assign", binding: "<Gamepad>/start");
+            listener.gameObject.SetActive(true);
+            return gamepad;
+        }
+
+        static TextMeshProUGUI Popup(string name) => EngineLoop.MakePrefab(new GameObject(name)).AddComponent<TextMeshProUGUI>();
+
         public static HUD_Controller Hud(PlayerController owner)
         {
-            var hud = new GameObject("HUD");
-            hud.SetActive(false);
-            hud.transform.SetParent(new GameObject("Canvas").AddComponent<UnityEngine.UI.CanvasScaler>().transform);
-            var h = hud.AddComponent<HUD_Controller>();
+            var h = Off<HUD_Controller>("HUD");
+            h.transform.SetParent(new GameObject("Canvas").AddComponent<UnityEngine.UI.CanvasScaler>().transform);
             h.playerAssociated = owner;
-            h.xpAmountPFB = EngineLoop.MakePrefab(new GameObject("XpUp")).AddComponent<TextMeshProUGUI>();
-            var tree = new GameObject("SkillTree");
-            tree.SetActive(false);
-            h.skillTree = Wire(tree.AddComponent<SkillTree>());
-            h.skillTree.hudController = h;
-            h.increaseThirstPFB = EngineLoop.MakePrefab(new GameObject("ThirstUp")).AddComponent<TextMeshProUGUI>();
-            h.decreaseThirstPFB = EngineLoop.MakePrefab(new GameObject("ThirstDown")).AddComponent<TextMeshProUGUI>();
+            h.xpAmountPFB = Popup("XpUp");
+            h.increaseThirstPFB = Popup("ThirstUp");
+            h.decreaseThirstPFB = Popup("ThirstDown");
             h.increaseThirstContainer = h.decreaseThirstContainer = new GameObject("ThirstPopups").transform;
+            h.skillTree = Wire(Off<SkillTree>("SkillTree"));
+            h.skillTree.hudController = h;
             return Wire(h);
         }
 
@@ -34,31 +53,21 @@ namespace Game.Tests
         {
             GameController.currentTime = 0;
             GameController.playerControlRemoved = GameController.coopControlRemoved = false;
-            GameController.playerIsPlayingWithGamepad = false;
-            GameController.dialogIsActive = false;
+            GameController.playerIsPlayingWithGamepad = GameController.dialogIsActive = false;
             GameController.movementSpeedModifier = 1;
             GameController.globalCooldownReductionModifier = 0;
             GameController.currentBiome = null;
             GameController.coopPlayer = null;
             GameController.HUD_Controller_Coop = null;
             GameController.GameMode = GameMode.Normal;
-            var gc = new GameObject("GameController");
-            gc.SetActive(false);
-            GameController.gameControllerBehaviour = gc.AddComponent<GameControllerBehaviour>();
-            GameController.gameControllerBehaviour.skillLevelUnlocked = 10;
-            GameController.gameControllerBehaviour.pauseMenu = new GameObject("Pause");
-            GameController.gameControllerBehaviour.pauseMenu.SetActive(false);
-            var sounds = new GameObject("Sounds");
-            sounds.AddComponent<AudioSource>();
-            GameController.gameControllerBehaviour.soundController = sounds.AddComponent<SoundsController>();
-            var weather = new GameObject("Weather");
-            weather.SetActive(false);
-            WeatherController.instance = weather.AddComponent<WeatherController>();
-            var save = new GameObject("Save");
-            save.SetActive(false);
-            SaveStateBehaviour.instance = save.AddComponent<SaveStateBehaviour>();
-            SaveStateBehaviour.instance.gameStateSave.skipTutorials = true;
-            SaveStateBehaviour.instance.gameStateSave.finishedTutorialDebt = true;
+            var gc = GameController.gameControllerBehaviour = Off<GameControllerBehaviour>("GameController");
+            gc.skillLevelUnlocked = 10;
+            gc.pauseMenu = new GameObject("Pause");
+            gc.pauseMenu.SetActive(false);
+            gc.soundController = new GameObject("Sounds").AddComponent<AudioSource>().gameObject.AddComponent<SoundsController>();
+            WeatherController.instance = Off<WeatherController>("Weather");
+            SaveStateBehaviour.instance = Off<SaveStateBehaviour>("Save");
+            SaveStateBehaviour.instance.gameStateSave.skipTutorials = SaveStateBehaviour.instance.gameStateSave.finishedTutorialDebt = true;
             var floor = new GameObject("Floor") { tag = "Floor", layer = LayerMask.NameToLayer("Floor") };
             floor.AddComponent<BoxCollider>().size = new Vector3(500, 1, 500);
             floor.AddComponent<Rigidbody>();
@@ -81,56 +90,41 @@ namespace Game.Tests
             p.playerInformation.movementSpeed = 10;
             p.playerInformation.attacksPerSecond = 2;
             p.playerInformation.currentClassType = ClassType.Default;
+            p.playerInformation.levelUpAnim = new GameObject("LevelUpAnim");
             var cam = new GameObject("Camera") { tag = "MainCamera" };
             cam.transform.position = new Vector3(0, 20, 0);
             cam.transform.rotation = Quaternion.Euler(90, 0, 0);
             p.playerCamera = cam.AddComponent<Camera>();
             cam.AddComponent<UnityEngine.Rendering.PostProcessing.PostProcessVolume>();
-            p.playerUICamera = new GameObject("UICamera").AddComponent<Camera>();
             var spriteParent = new GameObject("SpriteParent");
             spriteParent.AddComponent<LookAtCamera>();
             spriteParent.transform.SetParent(go.transform);
             p.vampireSprite = new GameObject("Sprite").AddComponent<SpriteRenderer>();
             p.vampireSprite.transform.SetParent(spriteParent.transform);
-            p.vampireHitSlotController = new GameObject("HitSlot");
             p.DashLeftBehindPrefab = EngineLoop.MakePrefab(new GameObject("DashLeftBehind"));
-            p.leafBlow = EngineLoop.MakePrefab(new GameObject("Leaves")).AddComponent<SpawnLeaves>();
-            var seeds = new GameObject("Seeds");
-            seeds.SetActive(false);
-            p.seedContent_Controller = seeds.AddComponent<SeedContent_Controller>();
-            p.indicator = new GameObject("Indicator");
-            p.TransformationFX = new GameObject("TransformationFX");
-            p.laser = new GameObject("Laser").AddComponent<LaserAttack>();
-            p.unicornEffect = new GameObject("Unicorn");
-            p.pyroEffect = new GameObject("Pyro");
-            p.druidEffect = new GameObject("Druid");
-            p.frostbiteAura = new GameObject("Frostbite");
-            p.blazingAura = new GameObject("Blazing");
-            p.hellscreamAura = new GameObject("Hellscream");
-            foreach (var aura in new[] { p.frostbiteAura, p.blazingAura, p.hellscreamAura }) aura.AddComponent<AuraController>();
-            p.playerInformation.levelUpAnim = new GameObject("LevelUpAnim");
-            p.skillTreeUI = hud.skillTree.gameObject;
-            var inventoryUI = new GameObject("InventoryUI");
-            inventoryUI.SetActive(false);
-            p.inventoryUI = inventoryUI.AddComponent<UI_Inventory>();
-            p.inventoryUI.cols = 5;
-            var slot = new GameObject("Slot");
-            slot.AddComponent<RectTransform>().SetParent(inventoryUI.transform);
-            slot.AddComponent<UnityEngine.UI.Image>();
-            slot.AddComponent<UIElement_Clickable>();
-            Wire(slot.AddComponent<UI_InventoryItem>());
-            p.inventoryUI.itemSlotContainter = inventoryUI.transform;
-            p.inventoryUI.itemSlotTemplate = slot.transform;
-            Wire(p.inventoryUI);
-            var follow = new GameObject("CameraFollow");
-            follow.SetActive(false);
-            p.playerCameraFollow = follow.AddComponent<CameraFollow>();
             p.InteractionHungerEnergyPrefab = EngineLoop.MakePrefab(new GameObject("HungerParticles"));
             new GameObject("Burst").AddComponent<ParticleSystem>().transform.SetParent(p.InteractionHungerEnergyPrefab.transform);
-            p.gamepadArrowPointer = new GameObject("Arrow");
+            p.leafBlow = EngineLoop.MakePrefab(new GameObject("Leaves")).AddComponent<SpawnLeaves>();
+            p.seedContent_Controller = Off<SeedContent_Controller>("Seeds");
+            p.laser = new GameObject("Laser").AddComponent<LaserAttack>();
+            p.skillTreeUI = hud.skillTree.gameObject;
+            p.playerCameraFollow = Off<CameraFollow>("CameraFollow");
             p.playerCanvas = new GameObject("Canvas").AddComponent<RectTransform>().gameObject.AddComponent<Canvas>();
             p.gamepadAimCursor = new GameObject("Cursor").AddComponent<RectTransform>().gameObject;
             p.gamepadAimCursor.transform.SetParent(p.playerCanvas.transform);
+            p.inventoryUI = Off<UI_Inventory>("InventoryUI");
+            p.inventoryUI.cols = 5;
+            p.inventoryUI.itemSlotContainter = p.inventoryUI.transform;
+            var slot = new GameObject("Slot");
+            slot.AddComponent<RectTransform>().SetParent(p.inventoryUI.transform);
+            slot.AddComponent<UnityEngine.UI.Image>();
+            slot.AddComponent<UIElement_Clickable>();
+            Wire(slot.AddComponent<UI_InventoryItem>());
+            p.inventoryUI.itemSlotTemplate = slot.transform;
+            Wire(p.inventoryUI);
+            Wire(p);
+            p.DayTimeSounds.AddComponent<AudioSource>();
+            foreach (var aura in new[] { p.frostbiteAura, p.blazingAura, p.hellscreamAura }) aura.AddComponent<AuraController>();
             if (coop) GameController.HUD_Controller_Coop = hud;
             else GameController.HUD_Controller_Player = hud;
             return p;
@@ -470,15 +464,7 @@ namespace Game.Tests
         public void WithAGamepadTheAfterDeathChoiceHighlightsTheSecondOptionAndTheAButtonTakesIt()
         {
             var p = StartPlayer();
-            var popup = new GameObject("GamepadPopup");
-            popup.SetActive(false);
-            GameController.gameControllerBehaviour.gamepadConnectedPopupController = PlayerTestWorld.Wire(popup.AddComponent<GamepadConnectedPopupController>());
-            GameController.playerGamepadDevice = GameController.coopPlayerGamepadDevice = null;
-            var gamepad = InputSystem.AddDevice<Gamepad>();
-            var listener = new GameObject("PlayerInputListener");
-            listener.SetActive(false);
-            listener.AddComponent<PlayerInputListener>().assignControllerToPlayer = new InputAction("Assign", binding: "<Gamepad>/start");
-            listener.SetActive(true);
+            var gamepad = PlayerTestWorld.GamepadAndListener();
             InputSystem.SetControl("<Gamepad>/start", 1);
             Assert.True(GameController.playerIsPlayingWithGamepad);
             Assert.Same(gamepad, GameController.playerGamepadDevice);

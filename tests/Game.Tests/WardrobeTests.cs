@@ -21,9 +21,7 @@ namespace Game.Tests
             PlayerTestWorld.Scene();
             var skill = PlayerTestWorld.Skill(7, 1, SkillEffect.ChangeDash, EffectChange.IncreaseDashLength, 1);
             var db = PlayerTestWorld.Databases();
-            var steam = new GameObject("Steam");
-            steam.SetActive(false);
-            SteamScript.instanceSteamScript = steam.AddComponent<SteamScript>();
+            SteamScript.instanceSteamScript = PlayerTestWorld.Off<SteamScript>("Steam");
             CustomizationDatabaseEntry Costume(int id)
             {
                 var c = ScriptableObject.CreateInstance<CustomizationDatabaseEntry>();
@@ -62,9 +60,7 @@ namespace Game.Tests
             EngineLoop.Step();
             PlayerTestWorld.Land(player);
 
-            var window = new GameObject("Wardrobe");
-            window.SetActive(false);
-            wardrobe = PlayerTestWorld.Wire(window.AddComponent<WardrobeController>());
+            wardrobe = PlayerTestWorld.Wire(PlayerTestWorld.Off<WardrobeController>("Wardrobe"));
             wardrobe.hud_Controller = GameController.HUD_Controller_Player;
             wardrobe.overGO.SetActive(false);
             var slot = EngineLoop.MakePrefab(new GameObject("Slot"));
