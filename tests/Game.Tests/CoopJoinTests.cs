@@ -11,9 +11,6 @@ namespace Game.Tests
         public void AGamepadJoinsTheCoopPlayerWhoGetsItsOwnControlsAndHalfTheScreen()
         {
             PlayerTestWorld.Scene();
-            GameController.currentBiome = ScriptableObject.CreateInstance<BiomeDatabaseEntry>();
-            GameController.currentBiome.weather = ScriptableObject.CreateInstance<WeatherDatabaseEntry>();
-            GameController.currentBiome.type = BiomeType.SouthernBarrens;
             var player = PlayerTestWorld.Player();
             player.gameObject.SetActive(true);
             var gamepad = PlayerTestWorld.GamepadAndListener();

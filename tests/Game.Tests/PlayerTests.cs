@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Database.Scripts;
 using Player;
@@ -56,7 +57,9 @@ namespace Game.Tests
             GameController.playerIsPlayingWithGamepad = GameController.dialogIsActive = false;
             GameController.movementSpeedModifier = 1;
             GameController.globalCooldownReductionModifier = 0;
-            GameController.currentBiome = null;
+            GameController.currentBiome = ScriptableObject.CreateInstance<BiomeDatabaseEntry>();
+            GameController.currentBiome.type = BiomeType.SouthernBarrens;
+            GameController.currentBiome.weather = ScriptableObject.CreateInstance<WeatherDatabaseEntry>();
             GameController.coopPlayer = null;
             GameController.HUD_Controller_Coop = null;
             GameController.GameMode = GameMode.Normal;
@@ -153,7 +156,7 @@ namespace Game.Tests
             skill.skillLevel = level;
             skill.skillName = "Skill" + id;
             skill.skillEffect = effect;
-            skill.effectChange = new System.Collections.Generic.List<EffectChange> { change };
+            skill.effectChange = new List<EffectChange> { change };
             skill.value = value;
             return skill;
         }
@@ -247,8 +250,12 @@ namespace Game.Tests
             melee.attackGameObject = EngineLoop.MakePrefab(new GameObject("Swipe"));
             melee.attackGameObject.AddComponent<Attacks.PlayerMeleeAttackBehaviour>();
             p.playerCurrentAttack = melee;
-            GameController.currentTime = 1;
             Input.mousePosition = new Vector3(1440, 540);
+            // By day the button only places traps.
+            InputSystem.SetControl("<Mouse>/leftButton", 1);
+            InputSystem.SetControl("<Mouse>/leftButton", 0);
+            Assert.Empty(Object.FindObjectsOfType<Attacks.PlayerMeleeAttackBehaviour>());
+            GameController.currentTime = 1;
 
             InputSystem.SetControl("<Mouse>/leftButton", 1);
             InputSystem.SetControl("<Mouse>/leftButton", 0);
@@ -272,25 +279,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ByDayTheAttackButtonOnlyPlacesATrapWhileTheIndicatorShows()
-        {
-            var p = StartPlayer();
-            var melee = ScriptableObject.CreateInstance<Database.Scripts.AttackDatabaseEntry>();
-            melee.attackType = AttackType.Melee;
-            melee.attackGameObject = EngineLoop.MakePrefab(new GameObject("Swipe"));
-            melee.attackGameObject.AddComponent<Attacks.PlayerMeleeAttackBehaviour>();
-            p.playerCurrentAttack = melee;
-
-            InputSystem.SetControl("<Mouse>/leftButton", 1);
-            Assert.Empty(Object.FindObjectsOfType<Attacks.PlayerMeleeAttackBehaviour>());
-        }
-    
-        [Fact]
         public void FarmWorkMakesThePlayerHungryByDayNotByNightAndDawnEasesIt()
         {
             var p = StartPlayer();
-            GameController.currentBiome = ScriptableObject.CreateInstance<BiomeDatabaseEntry>();
-            GameController.currentBiome.weather = ScriptableObject.CreateInstance<WeatherDatabaseEntry>();
             GameController.reduceHungerAfterNightModifier = 4;
             p.playerInformation.currentThirstForBlood = 50;
 
@@ -316,8 +307,6 @@ namespace Game.Tests
         public void ThirstStopsAtTheCapAndBloodMoonAddsThreeOnlyToCostlyActions()
         {
             var p = StartPlayer();
-            GameController.currentBiome = ScriptableObject.CreateInstance<BiomeDatabaseEntry>();
-            GameController.currentBiome.weather = ScriptableObject.CreateInstance<WeatherDatabaseEntry>();
             GameController.currentBiome.weather.type = WeatherType.BloodMoon;
             p.playerInformation.currentThirstForBlood = 10;
 
@@ -410,19 +399,18 @@ namespace Game.Tests
         public void AnInvitationDrawnOnTheFiftyPercentRerollGivesWayToTheSecondDraw()
         {
             var p = StartPlayer();
-            GameController.currentBiome = ScriptableObject.CreateInstance<BiomeDatabaseEntry>();
             WeightedRewardItem Reward(InventoryItem.ItemType type)
             {
                 var entry = ScriptableObject.CreateInstance<RewardItemDatabaseEntry>();
-                entry.itemsToGive = new System.Collections.Generic.List<Reward> { new Reward { inventoryType = type } };
+                entry.itemsToGive = new List<Reward> { new Reward { inventoryType = type } };
                 return new WeightedRewardItem { item = entry, weight = 1 };
             }
-            var coins = new System.Collections.Generic.List<WeightedRewardItem> { Reward(InventoryItem.ItemType.Currency) };
+            var coins = new List<WeightedRewardItem> { Reward(InventoryItem.ItemType.Currency) };
             var fishing = new GameObject("FishingHud");
             fishing.SetActive(false);
-            fishing.AddComponent<FishingController>().biome_items = new System.Collections.Generic.List<BiomeRewards>
+            fishing.AddComponent<FishingController>().biome_items = new List<BiomeRewards>
             {
-                new BiomeRewards { biomeType = GameController.currentBiome.type, _items_Common = new System.Collections.Generic.List<WeightedRewardItem> { Reward(InventoryItem.ItemType.CarnivalInvitation) },
+                new BiomeRewards { biomeType = GameController.currentBiome.type, _items_Common = new List<WeightedRewardItem> { Reward(InventoryItem.ItemType.CarnivalInvitation) },
                     _items_Uncommon = coins, _items_Rare = coins, _items_Rare_Special = coins, _items_None = coins }
             };
             GameController.HUD_Controller_Player.fishingHud = fishing;
