@@ -30,6 +30,7 @@ namespace UnityEngine
             foreach (GameObject go in gameObjects.ToArray()) if (go.transform.parent == null) go.DestroyNow();
             gameObjects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroys.Clear(); assets.Clear();
             Time.ResetClock();
+            Application.quitRequested = false;
             SceneManager.ResetScenes();
             Resources.Clear();
             Input.ResetState();
@@ -146,7 +147,7 @@ namespace UnityEngine
             catch (TargetInvocationException e)
             {
                 Debug.LogException(e.InnerException);
-                if (ThrowExceptions) throw e.InnerException;
+                if (ThrowExceptions) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
             }
         }
 
