@@ -181,7 +181,16 @@ namespace Game.Tests
             return db;
         }
 
-        // The player stands on the floor, as the character controller reports once it touches it.
+        // The player wakes, starts, and stands on the floor, as the character controller reports
+        // once it touches it.
+        public static PlayerController Start(PlayerController p)
+        {
+            p.gameObject.SetActive(true);
+            EngineLoop.Step();
+            Land(p);
+            return p;
+        }
+
         public static void Land(PlayerController p)
         {
             var floor = GameObject.Find("Floor").GetComponent<Collider>();
@@ -194,11 +203,7 @@ namespace Game.Tests
         PlayerController StartPlayer()
         {
             PlayerTestWorld.Scene();
-            var p = PlayerTestWorld.Player();
-            p.gameObject.SetActive(true);
-            EngineLoop.Step();
-            PlayerTestWorld.Land(p);
-            return p;
+            return PlayerTestWorld.Start(PlayerTestWorld.Player());
         }
 
         [Fact]
@@ -325,39 +330,26 @@ namespace Game.Tests
         [Fact]
         public void LevelingUpOffersTheLevelsSkillsAndHoldingOnOneLearnsIt()
         {
-            PlayerTestWorld.Scene();
             var skills = new[] { PlayerTestWorld.Skill(3, 1, SkillEffect.ChangeDash, EffectChange.IncreaseDashLength, 0.5f),
                 PlayerTestWorld.Skill(1, 1, SkillEffect.ChangeDash), PlayerTestWorld.Skill(2, 1, SkillEffect.ChangeDash),
                 PlayerTestWorld.Skill(4, 2, SkillEffect.ChangeDash) };
             skills[0].skillName = "SkillTree_RangedAttack";
             skills[1].skillName = "SkillTree_Title";
             skills[2].skillName = "SkillTree_Reset";
+            var p = StartPlayer();
             PlayerTestWorld.Databases(skills);
-            var p = PlayerTestWorld.Player();
             var hud = GameController.HUD_Controller_Player;
-            var popup = new GameObject("LevelUp");
-            popup.SetActive(false);
-            hud.levelUpPopUp = popup.AddComponent<LevelUpPopUp>();
+            hud.levelUpPopUp = PlayerTestWorld.Off<LevelUpPopUp>("LevelUp");
             hud.levelUpPopUp.hudController = hud;
-            var choices = new SkillUiLevelUp[3];
-            for (int i = 0; i < 3; i++)
+            var popup = hud.levelUpPopUp.gameObject;
+            var choices = Enumerable.Range(0, 3).Select(i =>
             {
                 var c = new GameObject("Choice" + i);
                 c.transform.SetParent(popup.transform);
                 c.AddComponent<UIElement_Clickable>();
-                choices[i] = c.AddComponent<SkillUiLevelUp>();
-                choices[i].skillName = c.AddComponent<TextMeshProUGUI>();
-                choices[i].skillDescription = new GameObject("Desc").AddComponent<TextMeshProUGUI>();
-                choices[i].holdButton = c.AddComponent<Animator>();
-                choices[i].holdSlider = c.AddComponent<UnityEngine.UI.Slider>();
-                choices[i].keyOverGO = new GameObject("Key");
-            }
-            hud.levelUpPopUp.skill1 = choices[0];
-            hud.levelUpPopUp.skill2 = choices[1];
-            hud.levelUpPopUp.skill3 = choices[2];
-            p.gameObject.SetActive(true);
-            EngineLoop.Step();
-            PlayerTestWorld.Land(p);
+                return PlayerTestWorld.Wire(c.AddComponent<SkillUiLevelUp>());
+            }).ToArray();
+            (hud.levelUpPopUp.skill1, hud.levelUpPopUp.skill2, hud.levelUpPopUp.skill3) = (choices[0], choices[1], choices[2]);
 
             p.playerInformation.AddExperience(250);
             Assert.Equal(1, p.playerInformation.playerLevel);

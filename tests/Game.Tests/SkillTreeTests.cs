@@ -18,9 +18,7 @@ namespace Game.Tests
             var p = PlayerTestWorld.Player();
             p.playerInformation.playerLevel = 1;
             p.playerInformation.skillPoints = 1;
-            p.gameObject.SetActive(true);
-            EngineLoop.Step();
-            PlayerTestWorld.Land(p);
+            PlayerTestWorld.Start(p);
             return p;
         }
 

@@ -56,9 +56,7 @@ namespace Game.Tests
 
             player = PlayerTestWorld.Player();
             player.playerInformation.playerLevel = 2;
-            player.gameObject.SetActive(true);
-            EngineLoop.Step();
-            PlayerTestWorld.Land(player);
+            PlayerTestWorld.Start(player);
 
             wardrobe = PlayerTestWorld.Wire(PlayerTestWorld.Off<WardrobeController>("Wardrobe"));
             wardrobe.hud_Controller = GameController.HUD_Controller_Player;
