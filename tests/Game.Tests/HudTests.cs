@@ -1,0 +1,138 @@
+using System;
+using System.Reflection;
+using Database.Scripts;
+using Player;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Game.Tests
+{
+    // What the scenes would hold for the HUD, the dialog box and the minigames.
+    internal static class FunScene
+    {
+        // The component on an object that wakes after its fields are set; each empty engine-typed field
+        // (a GameObject, a text, a slider, an animator...) gets an object of its own under it.
+        internal static T Make<T>(Action<T> set = null, Transform parent = null) where T : Component
+        {
+            GameObject go = new GameObject(typeof(T).Name);
+            go.SetActive(false);
+            if (parent != null) go.transform.SetParent(parent);
+            T component = go.AddComponent<T>();
+            Wire(component);
+            set?.Invoke(component);
+            go.SetActive(true);
+            return component;
+        }
+
+        internal static void Wire(Component component)
+        {
+            Assembly engine = typeof(Object).Assembly;
+            for (Type t = component.GetType(); t.Assembly != engine; t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    Type ft = f.FieldType;
+                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || ft.Assembly != engine || f.GetValue(component) as Object != null) continue;
+                    if (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract)) continue;
+                    GameObject child = new GameObject(f.Name);
+                    child.transform.SetParent(component.transform);
+                    f.SetValue(component, ft == typeof(GameObject) ? child : ft == typeof(Transform) ? child.transform : child.GetComponent(ft) ?? child.AddComponent(ft));
+                }
+        }
+
+        internal static T Prefab<T>() where T : Component
+        {
+            T component = EngineLoop.MakePrefab(new GameObject(typeof(T).Name)).AddComponent<T>();
+            Wire(component);
+            return component;
+        }
+
+        // A player as the HUD reads it: its information and windows, never woken.
+        internal static PlayerController Player()
+        {
+            GameObject go = new GameObject("Player");
+            go.SetActive(false);
+            PlayerController player = go.AddComponent<PlayerController>();
+            Wire(player);
+            player.playerInformation = new Player.Player();
+            GameController.player = player;
+            GameController.coopPlayer = null;
+            return player;
+        }
+
+        internal static HUD_Controller Hud()
+        {
+            SaveStateBehaviour.instance = null;
+            new GameObject("SaveState").AddComponent<SaveStateBehaviour>().gameStateSave = new GameStateSave { finishedTutorialDebt = true };
+            PlayerController player = Player();
+            Transform canvas = new GameObject("Canvas", typeof(CanvasScaler)).transform;
+            HUD_Controller hud = Make<HUD_Controller>(h => h.playerAssociated = player, canvas);
+            new GameObject("QuestPanel", typeof(RectTransform)).transform.SetParent(hud.questWindowAnimator.transform);
+            return hud;
+        }
+    }
+
+    public class HudTests : EngineTest
+    {
+        [Fact]
+        public void BossRushBarsShowTheHogsHealthAndNameAndTheSecondBossOnTheThirdBar()
+        {
+            HUD_Controller hud = FunScene.Hud();
+            GameController.GameMode = GameMode.BossRush;
+            GameController.currentWeek = 3;
+            EnemyDatabaseEntry hogRider = ScriptableObject.CreateInstance<EnemyDatabaseEntry>();
+            hogRider.bossName = Boss.HogRider;
+            hogRider.enemyName = "HogriderBossName";
+            hogRider.baseHealth = 100;
+            hogRider.hogName = "VoltaireName";
+            hogRider.hogBaseHealth = 30;
+            EnemyDatabaseEntry skully = ScriptableObject.CreateInstance<EnemyDatabaseEntry>();
+            skully.enemyName = "SkullyBossName";
+            skully.baseHealth = 50;
+
+            hud.EnableAndPopulateMultipleBossBars(hogRider, skully, isHog1: true);
+
+            Assert.True(hud.bossRush_bar1_GO.activeSelf);
+            Assert.Equal(90, hud.bossRush_bar1_bossHPbarSlider.maxValue);
+            Assert.Equal("Voltaire", hud.bossRush_bar1_NameText.text);
+            Assert.True(hud.bossRush_bar3_GO.activeSelf);
+            Assert.Equal(150, hud.bossRush_bar3_bossHPbarSlider.value);
+            Assert.Equal("Skully", hud.bossRush_bar3_NameText.text);
+            Assert.True(hud.bossRush_row2_GO.activeSelf);
+
+            hud.UpdateBossBarMultiple(40, 2);
+            Assert.Equal(40, hud.bossRush_bar3_bossHPbarSlider.value);
+        }
+
+        [Fact]
+        public void ThirstAbove100SpillsIntoTheDebtBar()
+        {
+            HUD_Controller hud = FunScene.Hud();
+            hud.playerAssociated.playerInformation.SetCurrentThirstForBlood(112);
+
+            hud.UpdateThirstBar();
+
+            Assert.Equal("100/100", hud.thirstText.text);
+            Assert.Equal("12/20", hud.debtText.text);
+            Assert.True(hud.debtGlowObject.activeSelf);
+        }
+
+        [Fact]
+        public void AnItemNotificationBlinksItsAmountBrieflyAndAddsTheNextPickupOfTheSameItem()
+        {
+            HUD_Controller hud = FunScene.Hud();
+            hud.itemCollectedNotificationPrefab = FunScene.Prefab<ItemNotification>().gameObject;
+
+            hud.AddItemNotification(new InventoryItem { itemType = InventoryItem.ItemType.Currency, amount = 5 });
+            ItemNotification notification = Assert.Single(hud.listCurrentItems);
+            Assert.True(notification.animatorAmount.GetBool("Blink"));
+            EngineLoop.Run(0.2f);
+            Assert.False(notification.animatorAmount.GetBool("Blink"));
+
+            hud.AddItemNotification(new InventoryItem { itemType = InventoryItem.ItemType.Currency, amount = 2 });
+            Assert.Single(hud.listCurrentItems);
+            Assert.Equal("x7", notification.amountText.text);
+        }
+    }
+}
