@@ -41,6 +41,14 @@ namespace Game.Tests
                 }
         }
 
+        // A component that the code only reads from: it never wakes.
+        internal static T Sleeping<T>() where T : Component
+        {
+            GameObject go = new GameObject(typeof(T).Name);
+            go.SetActive(false);
+            return go.AddComponent<T>();
+        }
+
         internal static T Prefab<T>() where T : Component
         {
             T component = EngineLoop.MakePrefab(new GameObject(typeof(T).Name)).AddComponent<T>();
@@ -56,6 +64,7 @@ namespace Game.Tests
             PlayerController player = go.AddComponent<PlayerController>();
             Wire(player);
             player.playerInformation = new Player.Player();
+            player.inventoryUI = go.AddComponent<UI_Inventory>();
             GameController.player = player;
             GameController.coopPlayer = null;
             return player;
@@ -69,6 +78,9 @@ namespace Game.Tests
             Transform canvas = new GameObject("Canvas", typeof(CanvasScaler)).transform;
             HUD_Controller hud = Make<HUD_Controller>(h => h.playerAssociated = player, canvas);
             new GameObject("QuestPanel", typeof(RectTransform)).transform.SetParent(hud.questWindowAnimator.transform);
+            foreach (GameObject window in new[] { hud.fishingHud, hud.alchemyWindow, hud.boonsWindow, hud.wardrobeWindow })
+                window.SetActive(false);
+            GameController.mailbox = Sleeping<Mailbox>();
             return hud;
         }
     }

@@ -1,0 +1,86 @@
+using System.Collections.Generic;
+using TMPro;
+using UnityEngine;
+using UnityEngine.InputSystem;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class DialogTests : EngineTest
+    {
+        DialogController dialogs;
+        DialogsDatabaseEntry dialog;
+
+        void OpenDialog(string sentence)
+        {
+            FunScene.Hud();
+            DialogStrings.DialogSentencesEN["FunTestSentence"] = sentence;
+            AudioSourceGroup audio = new GameObject("TypingSounds").AddComponent<AudioSourceGroup>();
+            audio.typingSources = new[] { audio.gameObject.AddComponent<AudioSource>() };
+            dialogs = FunScene.Make<DialogController>(d =>
+            {
+                d.audioSourceGroup = audio;
+                d.typingClip = new AudioClip { length = 0.5f };
+            });
+            CharactersDatabaseEntry voltaire = ScriptableObject.CreateInstance<CharactersDatabaseEntry>();
+            voltaire.nameIdentifier = "VoltaireName";
+            dialog = ScriptableObject.CreateInstance<DialogsDatabaseEntry>();
+            dialog.id = 7;
+            dialog.listOfSentences = new List<Sentence> { new Sentence { sentenceIdentifier = "FunTestSentence", speakingCharacter = voltaire } };
+            GameController.lastDialogCompleted = 6;
+            GameController.dialogIsActive = false;
+
+            dialogs.StartDialog(dialog);
+        }
+
+        static void PressNext()
+        {
+            InputSystem.SetControl("<Keyboard>/space", 1);
+            InputSystem.SetControl("<Keyboard>/space", 0);
+        }
+
+        [Fact]
+        public void ASentenceIsRevealedWithItsPauseAndWaveThenTheNextPressClosesTheDialog()
+        {
+            OpenDialog("Hi<pause:1> <anim:wave>you</anim>");
+            TextMeshProUGUI text = dialogs.sentenceText;
+
+            Assert.Equal("Hi you", text.text);
+            Assert.Equal("Voltaire", dialogs.characterNameText.text);
+            Assert.True(dialogs.dialogArea.activeSelf);
+            Assert.True(GameController.dialogIsActive);
+            Assert.True(GameController.playerControlRemoved);
+            Assert.Equal(1, text.maxVisibleCharacters);
+            EngineLoop.Run(0.5f);
+            Assert.Equal(2, text.maxVisibleCharacters);
+            EngineLoop.Run(1f);
+            Assert.Equal(6, text.maxVisibleCharacters);
+            Vector3[] vertices = text.textInfo.meshInfo[0].vertices;
+            Assert.NotEqual(vertices[text.textInfo.characterInfo[0].vertexIndex].y, vertices[text.textInfo.characterInfo[3].vertexIndex].y);
+
+            PressNext();
+
+            Assert.False(dialogs.dialogArea.activeSelf);
+            Assert.False(GameController.dialogIsActive);
+            Assert.False(GameController.playerControlRemoved);
+            Assert.Equal(7, GameController.lastDialogCompleted);
+        }
+
+        [Fact]
+        public void APressWhileTypingShowsTheWholeSentenceAndAPressInTheCooldownIsIgnored()
+        {
+            OpenDialog("<speed:2>Hello there");
+            EngineLoop.Step();
+
+            PressNext();
+            EngineLoop.Step();
+            Assert.Equal(11, dialogs.sentenceText.maxVisibleCharacters);
+            PressNext();
+            Assert.True(dialogs.dialogArea.activeSelf);
+
+            EngineLoop.Run(0.2f);
+            PressNext();
+            Assert.False(dialogs.dialogArea.activeSelf);
+        }
+    }
+}
