@@ -3,6 +3,7 @@ using System.Reflection;
 using Database.Scripts;
 using Player;
 using UnityEngine;
+using UnityEngine.InputSystem;
 using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -65,6 +66,11 @@ namespace Game.Tests
             Wire(player);
             player.playerInformation = new Player.Player();
             player.inventoryUI = go.AddComponent<UI_Inventory>();
+            player.playerInformation.playerController = player;
+            player.inventory = go.AddComponent<Inventory>();
+            player.inventory.InstantiateInventory(null);
+            player.inventory.playerAssociated = player;
+            go.AddComponent<PlayerInput>().actions = new PlayerControls().asset;
             GameController.player = player;
             GameController.coopPlayer = null;
             return player;
@@ -80,7 +86,11 @@ namespace Game.Tests
             new GameObject("QuestPanel", typeof(RectTransform)).transform.SetParent(hud.questWindowAnimator.transform);
             foreach (GameObject window in new[] { hud.fishingHud, hud.alchemyWindow, hud.boonsWindow, hud.wardrobeWindow })
                 window.SetActive(false);
+            hud.itemCollectedNotificationPrefab = Prefab<ItemNotification>().gameObject;
+            hud.itemCollectedNotificationPrefab.AddComponent<Animator>();
             GameController.mailbox = Sleeping<Mailbox>();
+            GameController.gameControllerBehaviour = Sleeping<GameControllerBehaviour>();
+            SteamScript.instanceSteamScript = Sleeping<SteamScript>();
             return hud;
         }
     }
@@ -134,7 +144,6 @@ namespace Game.Tests
         public void AnItemNotificationBlinksItsAmountBrieflyAndAddsTheNextPickupOfTheSameItem()
         {
             HUD_Controller hud = FunScene.Hud();
-            hud.itemCollectedNotificationPrefab = FunScene.Prefab<ItemNotification>().gameObject;
 
             hud.AddItemNotification(new InventoryItem { itemType = InventoryItem.ItemType.Currency, amount = 5 });
             ItemNotification notification = Assert.Single(hud.listCurrentItems);

@@ -22,8 +22,6 @@ namespace Game.Tests
         void MakeTutorials()
         {
             FunScene.Hud();
-            GameController.player.gameObject.AddComponent<PlayerInput>().actions = new PlayerControls().asset;
-            GameController.gameControllerBehaviour = FunScene.Sleeping<GameControllerBehaviour>();
             holder = FunScene.Make<TutorialHolder>();
             holder.tutorialSections = new List<TutorialSection> { Section(4, 1), Section(5, 3) };
             holder.gameObject.SetActive(false);
