@@ -112,14 +112,6 @@ namespace Game.Tests
         public void WithBaitTheBaitAreasShowAndACatchInOneUsesABait()
         {
             MakeLake();
-            GameController.databasesController = FunScene.Sleeping<Database.Scripts.DatabasesController>();
-            GameController.databasesController.resourcesDatabase = ScriptableObject.CreateInstance<ResourceDatabase>();
-            foreach (InventoryItem.ResourceType type in new[] { InventoryItem.ResourceType.CommonBait, InventoryItem.ResourceType.SoulDust })
-            {
-                ResourceDatabaseEntry entry = ScriptableObject.CreateInstance<ResourceDatabaseEntry>();
-                entry.resourceType = type;
-                GameController.databasesController.resourcesDatabase.resources.Add(entry);
-            }
             player.inventory.AddItem(new InventoryItem { itemType = InventoryItem.ItemType.Bait, resourceType = InventoryItem.ResourceType.CommonBait, amount = 2 });
 
             hud.EnableFishingGame(player, Orbit());

@@ -15,7 +15,7 @@ namespace Game.Tests
     {
         // The component on an object that wakes after its fields are set; each empty engine-typed field
         // (a GameObject, a text, a slider, an animator...) gets an object of its own under it.
-        internal static T Make<T>(Action<T> set = null, Transform parent = null) where T : Component
+        internal static T Make<T>(Action<T> set = null, Transform parent = null, bool active = true) where T : Component
         {
             GameObject go = new GameObject(typeof(T).Name);
             go.SetActive(false);
@@ -23,7 +23,7 @@ namespace Game.Tests
             T component = go.AddComponent<T>();
             Wire(component);
             set?.Invoke(component);
-            go.SetActive(true);
+            go.SetActive(active);
             return component;
         }
 
@@ -70,6 +70,7 @@ namespace Game.Tests
             player.inventory = go.AddComponent<Inventory>();
             player.inventory.InstantiateInventory(null);
             player.inventory.playerAssociated = player;
+            player.playerCanvas.gameObject.AddComponent<CanvasScaler>();
             go.AddComponent<PlayerInput>().actions = new PlayerControls().asset;
             GameController.player = player;
             GameController.coopPlayer = null;
@@ -89,6 +90,14 @@ namespace Game.Tests
             hud.itemCollectedNotificationPrefab = Prefab<ItemNotification>().gameObject;
             hud.itemCollectedNotificationPrefab.AddComponent<Animator>();
             GameController.mailbox = Sleeping<Mailbox>();
+            GameController.databasesController = Sleeping<DatabasesController>();
+            GameController.databasesController.resourcesDatabase = ScriptableObject.CreateInstance<ResourceDatabase>();
+            foreach (InventoryItem.ResourceType type in Enum.GetValues(typeof(InventoryItem.ResourceType)))
+            {
+                ResourceDatabaseEntry entry = ScriptableObject.CreateInstance<ResourceDatabaseEntry>();
+                entry.resourceType = type;
+                GameController.databasesController.resourcesDatabase.resources.Add(entry);
+            }
             GameController.gameControllerBehaviour = Sleeping<GameControllerBehaviour>();
             SteamScript.instanceSteamScript = Sleeping<SteamScript>();
             return hud;
