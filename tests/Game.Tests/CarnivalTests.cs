@@ -213,5 +213,29 @@ namespace Game.Tests
             Assert.Equal(1, player.inventory.itemList.Find(x => x.itemType == InventoryItem.ItemType.CarnivalBox).amount);
             Assert.Equal("1", trade.currencyText.text);
         }
+
+        [Fact]
+        public void TheShooterTurnsTowardThePointUnderTheMouseAndFiresOnAClick()
+        {
+            new GameObject("Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+            BoxCollider wall = new GameObject("Wall").AddComponent<BoxCollider>();
+            wall.transform.position = new Vector3(0, 0, 20);
+            wall.size = new Vector3(50, 50, 1);
+            ShooterController shooter = new GameObject("Shooter").AddComponent<ShooterController>();
+            shooter.transform.position = new Vector3(10, 0, 0);
+            shooter.projectile = EngineLoop.MakePrefab(new GameObject("Projectile"));
+            Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+
+            EngineLoop.Run(1f);
+            Vector3 aim = (new Vector3(0, 0, 19.5f) - shooter.transform.position).normalized;
+            Assert.True(Vector3.Dot(shooter.transform.forward, aim) > 0.99f);
+            Input.PressKey(KeyCode.Mouse0);
+            EngineLoop.Step();
+            Input.ReleaseKey(KeyCode.Mouse0);
+            EngineLoop.Step();
+
+            GameObject shot = GameObject.Find("Projectile(Clone)");
+            Assert.Equal(shooter.transform.position, shot.transform.position);
+        }
     }
 }
