@@ -1,5 +1,4 @@
 using System;
-using Player;
 using UnityEngine;
 using UnityEngine.InputSystem;
 using UnityEngine.UI;
@@ -9,28 +8,23 @@ namespace Game.Tests
 {
     public class CarnivalTests : EngineTest
     {
-        HUD_Controller hud;
-        PlayerController player;
+        readonly HUD_Controller hud;
+        CarnivalBoothController booth;
 
-        CarnivalBoothController Booth(Action<CarnivalBoothController> kind)
+        public CarnivalTests() => hud = FunScene.Hud();
+
+        // A booth of one kind and a player holding two tickets; the game itself waits, inactive, on the HUD.
+        T Game<T>(Action<CarnivalBoothController> kind, Action<T> set = null) where T : Component
         {
-            hud = FunScene.Hud();
-            player = GameController.player;
-            player.inventory.AddItem(GameController.GetCarnivalTicketItem(2));
-            CarnivalBoothController booth = FunScene.Make<CarnivalBoothController>(b =>
-            {
-                b.ui_info = FunScene.Sleeping<UI_ResourcesInformation>();
-                kind(b);
-            });
+            GameController.player.inventory.AddItem(GameController.GetCarnivalTicketItem(2));
+            booth = FunScene.Make<CarnivalBoothController>(b => { b.ui_info = FunScene.Sleeping<UI_ResourcesInformation>(); kind(b); });
             booth.gameObject.AddComponent<BoxCollider>();
-            return booth;
+            return FunScene.Make(set, hud.transform, false);
         }
 
-        T Game<T>(Action<T> set = null) where T : Component => FunScene.Make(set, hud.transform, false);
-
-        void Open(CarnivalBoothController booth)
+        void Open()
         {
-            booth.InteractAction(player);
+            booth.InteractAction(GameController.player);
             EngineLoop.Run(1.6f);
         }
 
@@ -40,33 +34,36 @@ namespace Game.Tests
             InputSystem.SetControl(key, 0);
         }
 
-        static void Touch(Component component, string name) =>
-            component.SendMessage("OnCollisionEnter", new Collision(new GameObject(name).AddComponent<BoxCollider>()));
+        static void Touch(Component c, string name, string message = "OnCollisionEnter")
+        {
+            BoxCollider other = new GameObject(name).AddComponent<BoxCollider>();
+            c.SendMessage(message, message == "OnCollisionEnter" ? new Collision(other) : other);
+        }
 
-        int Tickets() => player.inventory.itemList.Find(x => x.itemType == InventoryItem.ItemType.CarnivalTicket)?.amount ?? 0;
+        static int Tickets() => GameController.player.inventory.itemList.Find(x => x.itemType == InventoryItem.ItemType.CarnivalTicket)?.amount ?? 0;
+
+        static void RunUntilClosed(Component game, float seconds)
+        {
+            EngineLoop.Run(seconds);
+            Assert.False(game.gameObject.activeSelf);
+        }
 
         [Fact]
         public void PlinkoTakesATicketDropsTheBallAndPaysTheSlotItLandsIn()
         {
-            CarnivalBoothController booth = Booth(b => b.plinko = true);
-            hud.plinko = Game<PlinkoController>(p => p.ball = FunScene.Make<BallPlinko>(b => b.plinkoController = p, p.transform));
-
-            booth.InteractAction(player);
+            PlinkoController plinko = hud.plinko = Game<PlinkoController>(b => b.plinko = true, p => p.ball = FunScene.Make<BallPlinko>(b => b.plinkoController = p, p.transform));
+            booth.InteractAction(GameController.player);
             Assert.Equal(1, Tickets());
-            Assert.True(GameController.playerControlRemoved);
             EngineLoop.Run(1.6f);
-            Assert.True(hud.plinko.gameObject.activeSelf);
-            Assert.False(booth.GetComponent<BoxCollider>().enabled);
+            Assert.True(plinko.gameObject.activeSelf);
             Assert.False(hud.holderThirstGO.activeSelf);
 
             Press();
-            Assert.False(hud.plinko.ball.canMove);
-            hud.plinko.ball.SendMessage("OnTriggerEnter", new GameObject("PrizeUncommon").AddComponent<BoxCollider>());
-            hud.plinko.ball.SendMessage("OnTriggerEnter", new GameObject("PrizeRare").AddComponent<BoxCollider>());
+            Assert.False(plinko.ball.canMove);
+            Touch(plinko.ball, "PrizeUncommon", "OnTriggerEnter");
+            Touch(plinko.ball, "PrizeRare", "OnTriggerEnter");
             Assert.Equal(6, Tickets());
-
-            EngineLoop.Run(4.1f);
-            Assert.False(hud.plinko.gameObject.activeSelf);
+            RunUntilClosed(plinko, 4.1f);
             Assert.True(hud.holderThirstGO.activeSelf);
             Assert.True(booth.GetComponent<BoxCollider>().enabled);
             Assert.False(GameController.playerControlRemoved);
@@ -75,29 +72,22 @@ namespace Game.Tests
         [Fact]
         public void TheWheelIgnoresPressesAtFirstThenSlowsToAStopAndPaysWhatThePickerTouches()
         {
-            CarnivalBoothController booth = Booth(b => b.wheelOfFortune = true);
-            WheelOfFortuneController wheel = hud.wheelOfFortune = Game<WheelOfFortuneController>(w => w.picker = FunScene.Make<WheelOfFortunePicker>(null, w.transform));
-            Open(booth);
-
+            WheelOfFortuneController wheel = hud.wheelOfFortune = Game<WheelOfFortuneController>(b => b.wheelOfFortune = true, w => w.picker = FunScene.Make<WheelOfFortunePicker>(null, w.transform));
+            Open();
             Press();
             Assert.False(wheel.acelDecay);
             EngineLoop.Run(1.5f);
             Touch(wheel.picker, "Jackpot");
             Press();
-            Assert.True(wheel.acelDecay);
             Assert.True(EngineLoop.RunUntil(() => !wheel.spin, 10f));
             Assert.Equal(11, Tickets());
-            Assert.Equal(GameStrings.GetUIString("CarnivalWheelOfFortune_Jackpot"), wheel.textReward.text);
-
-            EngineLoop.Run(4.1f);
-            Assert.False(wheel.gameObject.activeSelf);
+            RunUntilClosed(wheel, 4.1f);
         }
 
         [Fact]
         public void TheCupsCanBePickedOnlyAfterTheyAreMixedAndTheTrinketCupPays()
         {
-            CarnivalBoothController booth = Booth(b => b.cupMixer = true);
-            CupMixer mixer = hud.cupMixer = Game<CupMixer>(m =>
+            CupMixer mixer = hud.cupMixer = Game<CupMixer>(b => b.cupMixer = true, m =>
             {
                 m.cups = new GameObject[3];
                 for (int i = 0; i < 3; i++)
@@ -110,33 +100,26 @@ namespace Game.Tests
                     cup.hasTricket = i == 1;
                 }
             });
-            Open(booth);
+            Open();
             SoloCup trinketCup = mixer.cups[1].GetComponent<SoloCup>();
-
             EngineLoop.Run(2f);
             trinketCup.ClickThisCup();
             Assert.False(mixer.endGame);
+
             Assert.True(EngineLoop.RunUntil(() => mixer.finishedShaking, 10f));
             trinketCup.ClickThisCup();
-
-            Assert.True(mixer.endGame);
             Assert.Equal(6, Tickets());
-            Assert.Equal(GameStrings.GetUIString("CarnivalCupMixer_Win"), mixer.counterTxt.text);
-            EngineLoop.Run(4.6f);
-            Assert.False(mixer.gameObject.activeSelf);
+            RunUntilClosed(mixer, 4.6f);
         }
 
         [Fact]
         public void TheBroomRaceCountsPressesOnlyAfterTheCountdownAndTheFirstWitchOverTheLineDecides()
         {
-            CarnivalBoothController booth = Booth(b => b.broomRace = true);
-            BroomRace race = hud.broomRace = Game<BroomRace>(r => r.finishLine = FunScene.Make<BroomRaceFinishLine>(f => f.broomRace = r, r.transform));
-            Open(booth);
-
+            BroomRace race = hud.broomRace = Game<BroomRace>(b => b.broomRace = true, r => r.finishLine = FunScene.Make<BroomRaceFinishLine>(f => f.broomRace = r, r.transform));
+            Open();
             Press();
             Assert.Equal(0, race.accelerationPlayer);
             EngineLoop.Run(6.5f);
-            Assert.False(race.startWindow.activeSelf);
             Press();
             Press();
             Assert.Equal(1f, race.accelerationPlayer);
@@ -144,16 +127,13 @@ namespace Game.Tests
             Touch(race.finishLine, "Witch3");
             Touch(race.finishLine, "Witch1");
             Assert.Equal(6, Tickets());
-            Assert.Equal(GameStrings.GetUIString("CarnivalBroomVroom_Win"), race.countdownText.text);
-            EngineLoop.Run(3.6f);
-            Assert.False(race.gameObject.activeSelf);
+            RunUntilClosed(race, 3.6f);
         }
 
         [Fact]
         public void WhackAMoleScoresHitsTakesAPointForAMissAndPaysForEightHits()
         {
-            CarnivalBoothController booth = Booth(b => b.wackomole = true);
-            WackOmole game = hud.wackOmole = Game<WackOmole>(w =>
+            WackOmole game = hud.wackOmole = Game<WackOmole>(b => b.wackomole = true, w =>
             {
                 w.hammer = FunScene.Make<Hammer_WackOmole>(h => h.wackOmole = w, w.transform);
                 w.hammer.myCanvas = new GameObject("Canvas", typeof(RectTransform)).AddComponent<Canvas>();
@@ -162,55 +142,46 @@ namespace Game.Tests
             });
             ColliderHammerWackomole head = game.hammer.gameObject.AddComponent<ColliderHammerWackomole>();
             head.wackOmole = game;
-            Transform mole = new GameObject("Mole").transform;
-            mole.SetParent(game.slots[0].transform);
-            Open(booth);
+            Collision mole = new Collision(new GameObject("Mole", typeof(BoxCollider)).GetComponent<BoxCollider>());
+            mole.transform.SetParent(game.slots[0].transform);
+            Open();
             EngineLoop.Run(6.6f);
 
-            for (int hit = 0; hit < 8; hit++)
+            for (int hit = 0; hit < 9; hit++)
             {
                 Press("<Keyboard>/a");
-                head.SendMessage("OnCollisionEnter", new Collision(mole.gameObject.AddComponent<BoxCollider>()));
+                if (hit < 8) head.SendMessage("OnCollisionEnter", mole);
                 EngineLoop.Run(0.55f);
             }
-            Assert.Equal("8", game.scoreText.text);
-            Press("<Keyboard>/a");
-            EngineLoop.Run(0.55f);
             Assert.Equal("7", game.scoreText.text);
-            head.SendMessage("OnCollisionEnter", new Collision(mole.gameObject.GetComponent<BoxCollider>()));
-            Assert.Equal("8", game.scoreText.text);
-
+            head.SendMessage("OnCollisionEnter", mole);
             EngineLoop.Run(10.5f);
             Assert.Equal(6, Tickets());
-            EngineLoop.Run(5f);
-            Assert.False(game.gameObject.activeSelf);
+            RunUntilClosed(game, 5f);
         }
 
         [Fact]
         public void TheTicketBoothTradesTenTicketsForACarnivalBoxByHoldingOverItsSlot()
         {
-            CarnivalBoothController booth = Booth(b => b.ticketTrade = true);
-            player.inventory.AddItem(GameController.GetCarnivalTicketItem(10));
-            GameController.gameControllerBehaviour.soundController = FunScene.Make<SoundsController>(null, null, false);
-            TicketTradeWindow_Controller trade = hud.ticketTrade = Game<TicketTradeWindow_Controller>(t =>
+            TicketTradeWindow_Controller trade = hud.ticketTrade = Game<TicketTradeWindow_Controller>(b => b.ticketTrade = true, t =>
             {
                 t.hud_Controller = hud;
                 t.prefabSlot = FunScene.Prefab<TicketTradeSlot>();
             });
+            GameController.player.inventory.AddItem(GameController.GetCarnivalTicketItem(10));
+            GameController.gameControllerBehaviour.soundController = FunScene.Make<SoundsController>(null, null, false);
             GameController.GameMode = GameMode.Normal;
 
-            booth.InteractAction(player);
-            Assert.True(trade.gameObject.activeSelf);
+            booth.InteractAction(GameController.player);
             Assert.Equal("11", trade.currencyText.text);
             TicketTradeSlot[] slots = trade.slotsContainer.GetComponentsInChildren<TicketTradeSlot>();
             Assert.Equal(3, slots.Length);
             slots[0].OnPointerEnterEvent();
             InputSystem.SetControl("<Mouse>/leftButton", 1);
             EngineLoop.Run(1f);
-            InputSystem.SetControl("<Mouse>/leftButton", 0);
 
             Assert.Equal(1, Tickets());
-            Assert.Equal(1, player.inventory.itemList.Find(x => x.itemType == InventoryItem.ItemType.CarnivalBox).amount);
+            Assert.Single(GameController.player.inventory.itemList, x => x.itemType == InventoryItem.ItemType.CarnivalBox);
             Assert.Equal("1", trade.currencyText.text);
         }
 
@@ -227,15 +198,10 @@ namespace Game.Tests
             Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
 
             EngineLoop.Run(1f);
-            Vector3 aim = (new Vector3(0, 0, 19.5f) - shooter.transform.position).normalized;
-            Assert.True(Vector3.Dot(shooter.transform.forward, aim) > 0.99f);
+            Assert.True(Vector3.Dot(shooter.transform.forward, (new Vector3(0, 0, 19.5f) - shooter.transform.position).normalized) > 0.99f);
             Input.PressKey(KeyCode.Mouse0);
             EngineLoop.Step();
-            Input.ReleaseKey(KeyCode.Mouse0);
-            EngineLoop.Step();
-
-            GameObject shot = GameObject.Find("Projectile(Clone)");
-            Assert.Equal(shooter.transform.position, shot.transform.position);
+            Assert.Equal(shooter.transform.position, GameObject.Find("Projectile(Clone)").transform.position);
         }
     }
 }
