@@ -6,16 +6,20 @@ namespace Game.Tests
 {
     public class AchievementsTests : EngineTest
     {
-        SteamScript StartSteam()
+        // The Steam manager first, then the game's script; two frames bring the stats.
+        static SteamScript StartSteam(int statsAddedEarly = 0)
         {
             GameController.earlyAccessPlayer = false;
             SteamScript.instanceSteamScript = null;
             new GameObject("SteamManager").AddComponent<SteamManager>();
             SteamScript steam = new GameObject("SteamScript").AddComponent<SteamScript>();
+            steam.UpdateStat(SteamScript.Achievement.KILL_ENEMIES, statsAddedEarly);
             EngineLoop.Step();
             EngineLoop.Step();
             return steam;
         }
+
+        static bool Achieved(string name) => SteamUserStats.GetAchievement(name, out bool achieved) && achieved;
 
         [Fact]
         public void StatsArriveAndAnUnlockedAchievementIsStoredWhileEarlyAccessStaysUnset()
@@ -25,12 +29,9 @@ namespace Game.Tests
 
             steam.UnlockAchievement(SteamScript.Achievement.TUTORIAL);
             EngineLoop.Step();
-            EngineLoop.Step();
 
-            Assert.True(SteamUserStats.GetAchievement("TUTORIAL", out bool achieved));
-            Assert.True(achieved);
-            SteamUserStats.GetAchievement("GAMEMODES", out bool other);
-            Assert.False(other);
+            Assert.True(Achieved("TUTORIAL"));
+            Assert.False(Achieved("GAMEMODES"));
             SteamUserStats.GetStat("EARLY_ACCESS", out int earlyAccess);
             Assert.Equal(0, earlyAccess);
             Assert.False(GameController.earlyAccessPlayer);
@@ -40,41 +41,30 @@ namespace Game.Tests
         public void ACounterAchievementUnlocksAtItsThresholdAndTheStatIsStored()
         {
             SteamScript steam = StartSteam();
-
             steam.UpdateStat(SteamScript.Achievement.FISH, 99);
-            EngineLoop.Step();
             EngineLoop.Step();
             SteamUserStats.GetStat("FISH_STAT", out int fished);
             Assert.Equal(99, fished);
-            SteamUserStats.GetAchievement("FISH", out bool achieved);
-            Assert.False(achieved);
+            Assert.False(Achieved("FISH"));
 
             steam.UpdateStat(SteamScript.Achievement.FISH, 1);
             EngineLoop.Step();
-            SteamUserStats.GetAchievement("FISH", out achieved);
-            Assert.True(achieved);
+            Assert.True(Achieved("FISH"));
         }
 
         [Fact]
         public void WithoutSteamNothingRegistersAndStatsAddedBeforeTheyArriveAreDropped()
         {
             SteamScript.instanceSteamScript = null;
-            SteamScript withoutSteam = new GameObject("SteamScript").AddComponent<SteamScript>();
-            EngineLoop.Step();
+            Object.Destroy(new GameObject("SteamScript").AddComponent<SteamScript>().gameObject);
             Assert.Null(SteamScript.instanceSteamScript);
-            Object.Destroy(withoutSteam.gameObject);
 
-            new GameObject("SteamManager").AddComponent<SteamManager>();
-            SteamScript steam = new GameObject("SteamScript").AddComponent<SteamScript>();
-            steam.UpdateStat(SteamScript.Achievement.KILL_ENEMIES, 500);
-            EngineLoop.Step();
-            EngineLoop.Step();
+            SteamScript steam = StartSteam(500);
             steam.UpdateStat(SteamScript.Achievement.KILL_ENEMIES, 1);
             EngineLoop.Step();
             SteamUserStats.GetStat("KILL_ENEMIES_STAT", out int killed);
             Assert.Equal(1, killed);
-            SteamUserStats.GetAchievement("KILL_ENEMIES", out bool achieved);
-            Assert.False(achieved);
+            Assert.False(Achieved("KILL_ENEMIES"));
         }
     }
 }

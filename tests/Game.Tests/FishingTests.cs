@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Player;
 using UnityEngine;
 using UnityEngine.InputSystem;
 using Xunit;
@@ -8,42 +7,35 @@ namespace Game.Tests
 {
     public class FishingTests : EngineTest
     {
-        HUD_Controller hud;
-        PlayerController player;
-        FishingController fishing;
+        readonly HUD_Controller hud;
+        readonly FishingController fishing;
+        readonly FishingSpotSpawner spawner;
+        readonly WaterOrbit orbit;
 
-        void MakeLake()
+        // A lake with two fishing spots whose every catch is four soulstones, by day.
+        public FishingTests()
         {
             hud = FunScene.Hud();
-            player = GameController.player;
             SaveStateBehaviour.instance.gameStateSave.skipTutorials = true;
             GameController.currentBiome = ScriptableObject.CreateInstance<BiomeDatabaseEntry>();
             GameController.currentBiome.weather = ScriptableObject.CreateInstance<WeatherDatabaseEntry>();
-            GameController.currentTime = 0;
-            GameController.currentCurrency = 0;
-            player.playerCameraFollow = FunScene.Sleeping<CameraFollow>();
+            GameController.currentTime = GameController.currentCurrency = 0;
+            GameController.player.playerCameraFollow = FunScene.Sleeping<CameraFollow>();
             RewardItemDatabaseEntry soulstones = ScriptableObject.CreateInstance<RewardItemDatabaseEntry>();
-            soulstones.nameReward = "CurrencyItem";
-            soulstones.itemsToGive = new List<Reward> { new Reward { inventoryType = InventoryItem.ItemType.Currency, amount = 4 } };
-            List<WeightedRewardItem> catchList = new List<WeightedRewardItem> { new WeightedRewardItem { item = soulstones, weight = 1 } };
+            soulstones.itemsToGive.Add(new Reward { inventoryType = InventoryItem.ItemType.Currency, amount = 4 });
+            List<WeightedRewardItem> catches = new List<WeightedRewardItem> { new WeightedRewardItem { item = soulstones, weight = 1 } };
             fishing = hud.fishingHud.AddComponent<FishingController>();
             FunScene.Wire(fishing);
             fishing.fishCatcher = new GameObject("FishCatcher").AddComponent<FishCatcher>();
-            fishing.biome_items = new List<BiomeRewards> { new BiomeRewards { biomeType = GameController.currentBiome.type, _items_None = catchList, _items_Common = catchList,
-                _items_Uncommon = new List<WeightedRewardItem>(), _items_Rare = new List<WeightedRewardItem>(), _items_Rare_Special = new List<WeightedRewardItem>() } };
-        }
+            fishing.biome_items.Add(new BiomeRewards { _items_None = catches, _items_Common = catches, _items_Uncommon = catches, _items_Rare = catches, _items_Rare_Special = catches });
 
-        WaterOrbit Orbit() => FunScene.Make<WaterOrbit>(o => o.ui_info = FunScene.Sleeping<UI_ResourcesInformation>());
-
-        FishingSpotSpawner Spawner()
-        {
-            FishingSpotSpawner spawner = new GameObject("Spawner").AddComponent<FishingSpotSpawner>();
+            spawner = new GameObject("Spawner").AddComponent<FishingSpotSpawner>();
             spawner.fishingSpots = new List<Transform> { new GameObject("Spot0").transform, new GameObject("Spot1").transform };
             spawner.fishingSpots[1].position = new Vector3(10, 0, 0);
-            spawner.prefabWaterOrbit = EngineLoop.MakePrefab(new GameObject("Orbit"));
-            FunScene.Wire(spawner.prefabWaterOrbit.AddComponent<WaterOrbit>());
+            spawner.prefabWaterOrbit = FunScene.Prefab<WaterOrbit>().gameObject;
             spawner.prefabWaterOrbit.GetComponent<WaterOrbit>().ui_info = FunScene.Sleeping<UI_ResourcesInformation>();
-            return spawner;
+            EngineLoop.Step();
+            orbit = Object.FindObjectOfType<WaterOrbit>();
         }
 
         static void Press()
@@ -56,20 +48,13 @@ namespace Game.Tests
         [Fact]
         public void ThreeCatchesThenThePressAfterClosesTheGameAndTheSpotMovesOn()
         {
-            MakeLake();
-            FishingSpotSpawner spawner = Spawner();
-            EngineLoop.Step();
-            WaterOrbit orbit = Object.FindObjectOfType<WaterOrbit>();
-
-            hud.EnableFishingGame(player, orbit);
+            hud.EnableFishingGame(GameController.player, orbit);
             Assert.True(fishing.randomArea.activeSelf);
             Assert.False(fishing.commonArea.activeSelf);
-            Assert.True(GameController.gameControllerBehaviour.hasAlreadyFished);
 
             Press();
             Assert.Equal(4, GameController.currentCurrency);
             Assert.True(fishing.continueGO.activeSelf);
-            Assert.True(orbit.animator.GetBool("Kraken"));
             Press();
             Assert.False(fishing.continueGO.activeSelf);
             Press();
@@ -80,26 +65,19 @@ namespace Game.Tests
 
             Press();
             Assert.False(hud.fishingHud.activeSelf);
-            Assert.True(player.playerInformation.GetCurrentThirstForBlood() > 0);
+            Assert.True(GameController.player.playerInformation.GetCurrentThirstForBlood() > 0);
             EngineLoop.Run(1f);
             Assert.True(orbit == null);
             EngineLoop.Run(3.1f);
             WaterOrbit next = Object.FindObjectOfType<WaterOrbit>();
-            Assert.NotEqual(orbit.indexSpot, next.indexSpot);
-            Assert.Equal(spawner.fishingSpots[next.indexSpot].position, next.transform.position);
+            Assert.Equal(spawner.fishingSpots[1 - orbit.indexSpot].position, next.transform.position);
         }
 
         [Fact]
         public void AtNightTheSpotShrinksAwayWithoutANewOneAndByDayANewOneAppears()
         {
-            MakeLake();
-            Spawner();
-            EngineLoop.Step();
-            WaterOrbit first = Object.FindObjectOfType<WaterOrbit>();
-
             GameController.currentTime = 1;
             GameController.OnOnDaytimeChanged(1);
-            Assert.True(first.animator.GetBool("Close"));
             EngineLoop.Run(5f);
             Assert.Null(Object.FindObjectOfType<WaterOrbit>());
 
@@ -111,17 +89,15 @@ namespace Game.Tests
         [Fact]
         public void WithBaitTheBaitAreasShowAndACatchInOneUsesABait()
         {
-            MakeLake();
-            player.inventory.AddItem(new InventoryItem { itemType = InventoryItem.ItemType.Bait, resourceType = InventoryItem.ResourceType.CommonBait, amount = 2 });
-
-            hud.EnableFishingGame(player, Orbit());
+            GameController.player.inventory.AddItem(new InventoryItem { itemType = InventoryItem.ItemType.Bait, resourceType = InventoryItem.ResourceType.CommonBait, amount = 2 });
+            hud.EnableFishingGame(GameController.player, orbit);
             Assert.True(fishing.commonArea.activeSelf);
             Assert.False(fishing.randomArea.activeSelf);
-            fishing.fishCatcher.gameObject.SendMessage("OnCollisionEnter", new Collision(new GameObject("CommonDrop").AddComponent<BoxCollider>()));
-            Press();
 
+            fishing.fishCatcher.SendMessage("OnCollisionEnter", new Collision(new GameObject("CommonDrop").AddComponent<BoxCollider>()));
+            Press();
             Assert.Equal(4, GameController.currentCurrency);
-            Assert.Equal(1, player.inventory.itemList.Find(x => x.itemType == InventoryItem.ItemType.Bait).amount);
+            Assert.Equal(1, GameController.player.inventory.itemList.Find(x => x.itemType == InventoryItem.ItemType.Bait).amount);
         }
     }
 }

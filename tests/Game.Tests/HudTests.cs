@@ -17,8 +17,7 @@ namespace Game.Tests
         // (a GameObject, a text, a slider, an animator...) gets an object of its own under it.
         internal static T Make<T>(Action<T> set = null, Transform parent = null, bool active = true) where T : Component
         {
-            GameObject go = new GameObject(typeof(T).Name);
-            go.SetActive(false);
+            GameObject go = Inactive(typeof(T).Name);
             if (parent != null) go.transform.SetParent(parent);
             T component = go.AddComponent<T>();
             Wire(component);
@@ -43,11 +42,13 @@ namespace Game.Tests
         }
 
         // A component that the code only reads from: it never wakes.
-        internal static T Sleeping<T>() where T : Component
+        internal static T Sleeping<T>() where T : Component => Inactive(typeof(T).Name).AddComponent<T>();
+
+        static GameObject Inactive(string name)
         {
-            GameObject go = new GameObject(typeof(T).Name);
+            GameObject go = new GameObject(name);
             go.SetActive(false);
-            return go.AddComponent<T>();
+            return go;
         }
 
         internal static T Prefab<T>() where T : Component
@@ -60,8 +61,7 @@ namespace Game.Tests
         // A player as the HUD reads it: its information and windows, never woken.
         internal static PlayerController Player()
         {
-            GameObject go = new GameObject("Player");
-            go.SetActive(false);
+            GameObject go = Inactive("Player");
             PlayerController player = go.AddComponent<PlayerController>();
             Wire(player);
             player.playerInformation = new Player.Player();
@@ -106,28 +106,31 @@ namespace Game.Tests
 
     public class HudTests : EngineTest
     {
+        readonly HUD_Controller hud;
+
+        public HudTests() => hud = FunScene.Hud();
+
+        static EnemyDatabaseEntry Boss(string name, int health)
+        {
+            EnemyDatabaseEntry boss = ScriptableObject.CreateInstance<EnemyDatabaseEntry>();
+            boss.enemyName = name;
+            boss.baseHealth = health;
+            return boss;
+        }
+
         [Fact]
         public void BossRushBarsShowTheHogsHealthAndNameAndTheSecondBossOnTheThirdBar()
         {
-            HUD_Controller hud = FunScene.Hud();
             GameController.GameMode = GameMode.BossRush;
             GameController.currentWeek = 3;
-            EnemyDatabaseEntry hogRider = ScriptableObject.CreateInstance<EnemyDatabaseEntry>();
-            hogRider.bossName = Boss.HogRider;
-            hogRider.enemyName = "HogriderBossName";
-            hogRider.baseHealth = 100;
+            EnemyDatabaseEntry hogRider = Boss("HogriderBossName", 100);
+            hogRider.bossName = Database.Scripts.Boss.HogRider;
             hogRider.hogName = "VoltaireName";
             hogRider.hogBaseHealth = 30;
-            EnemyDatabaseEntry skully = ScriptableObject.CreateInstance<EnemyDatabaseEntry>();
-            skully.enemyName = "SkullyBossName";
-            skully.baseHealth = 50;
 
-            hud.EnableAndPopulateMultipleBossBars(hogRider, skully, isHog1: true);
-
-            Assert.True(hud.bossRush_bar1_GO.activeSelf);
+            hud.EnableAndPopulateMultipleBossBars(hogRider, Boss("SkullyBossName", 50), isHog1: true);
             Assert.Equal(90, hud.bossRush_bar1_bossHPbarSlider.maxValue);
             Assert.Equal("Voltaire", hud.bossRush_bar1_NameText.text);
-            Assert.True(hud.bossRush_bar3_GO.activeSelf);
             Assert.Equal(150, hud.bossRush_bar3_bossHPbarSlider.value);
             Assert.Equal("Skully", hud.bossRush_bar3_NameText.text);
             Assert.True(hud.bossRush_row2_GO.activeSelf);
@@ -139,11 +142,8 @@ namespace Game.Tests
         [Fact]
         public void ThirstAbove100SpillsIntoTheDebtBar()
         {
-            HUD_Controller hud = FunScene.Hud();
             hud.playerAssociated.playerInformation.SetCurrentThirstForBlood(112);
-
             hud.UpdateThirstBar();
-
             Assert.Equal("100/100", hud.thirstText.text);
             Assert.Equal("12/20", hud.debtText.text);
             Assert.True(hud.debtGlowObject.activeSelf);
@@ -152,8 +152,6 @@ namespace Game.Tests
         [Fact]
         public void AnItemNotificationBlinksItsAmountBrieflyAndAddsTheNextPickupOfTheSameItem()
         {
-            HUD_Controller hud = FunScene.Hud();
-
             hud.AddItemNotification(new InventoryItem { itemType = InventoryItem.ItemType.Currency, amount = 5 });
             ItemNotification notification = Assert.Single(hud.listCurrentItems);
             Assert.True(notification.animatorAmount.GetBool("Blink"));

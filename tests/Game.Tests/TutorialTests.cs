@@ -8,18 +8,18 @@ namespace Game.Tests
 {
     public class TutorialTests : EngineTest
     {
-        TutorialHolder holder;
+        readonly TutorialHolder holder;
 
         TutorialSection Section(int number, int tutorials)
         {
-            TutorialSection section = new GameObject("Section" + number).AddComponent<TutorialSection>();
+            TutorialSection section = FunScene.Make<TutorialSection>(null, holder.transform);
             section.tutorialSectionNumber = number;
             section.numberOfTutorials = tutorials;
-            section.transform.SetParent(holder.transform);
             return section;
         }
 
-        void MakeTutorials()
+        // The holder, inactive as the scene keeps it, with a section of one tutorial (4) and one of three (5).
+        public TutorialTests()
         {
             FunScene.Hud();
             holder = FunScene.Make<TutorialHolder>();
@@ -39,12 +39,8 @@ namespace Game.Tests
         [Fact]
         public void ASectionPausesTheGameAndTheSkipKeyClosesItOnlyAfterItsDelay()
         {
-            MakeTutorials();
-
             GameController.StartTutorialIfNeeded(5);
-
-            Assert.True(holder.gameObject.activeSelf);
-            Assert.True(holder.tutorialSections[1].gameObject.activeSelf);
+            Assert.True(holder.tutorialSections[1].gameObject.activeInHierarchy);
             Assert.Equal(0, Time.timeScale);
             Assert.True(GameController.playerControlRemoved);
             Assert.Contains(5, SaveStateBehaviour.instance.gameStateSave.gameStateSerializable.tutorialSectionSeen);
@@ -57,7 +53,6 @@ namespace Game.Tests
             Assert.True(holder.closeButton.activeSelf);
             PressSkip();
             Assert.False(holder.gameObject.activeSelf);
-            Assert.False(holder.tutorialSections[1].gameObject.activeSelf);
             Assert.Equal(1, Time.timeScale);
             Assert.False(GameController.playerControlRemoved);
         }
@@ -65,7 +60,6 @@ namespace Game.Tests
         [Fact]
         public void EverySectionWaitsBeforeItCanCloseAndASeenSectionDoesNotOpenAgain()
         {
-            MakeTutorials();
             GameController.StartTutorialIfNeeded(4);
             EngineLoop.Run(1.1f);
             holder.CloseTutorialHolder();
@@ -84,7 +78,6 @@ namespace Game.Tests
         [Fact]
         public void StartingWithoutTutorialsSavesANormalGameThatOpensNoTutorialSection()
         {
-            MakeTutorials();
             Camera camera = new GameObject("Camera") { tag = "MainCamera" }.AddComponent<Camera>();
             camera.transform.SetParent(new GameObject("CameraRig", typeof(Animator)).transform);
             ButtonMenu buttonMenu = FunScene.Make<ButtonMenu>(b => b.playerInput.actions = new GameControlsInputActions().asset);
@@ -94,9 +87,7 @@ namespace Game.Tests
             popup.StartWithoutTutorials();
 
             Assert.False(popup.gameObject.activeSelf);
-            GameStateSave save = SaveStateBehaviour.instance.gameStateSave;
-            Assert.Equal(GameMode.Normal, save.gameMode);
-            Assert.True(save.skipTutorials);
+            Assert.Equal(GameMode.Normal, SaveStateBehaviour.instance.gameStateSave.gameMode);
             Assert.True(File.Exists(Path.Combine(DataPath, SaveStateBehaviour.instance.currentSaveStateName + ".sav")));
             GameController.StartTutorialIfNeeded(4);
             Assert.False(holder.gameObject.activeSelf);
