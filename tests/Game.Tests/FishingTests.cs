@@ -20,7 +20,7 @@ namespace Game.Tests
             GameController.currentBiome = ScriptableObject.CreateInstance<BiomeDatabaseEntry>();
             GameController.currentBiome.weather = ScriptableObject.CreateInstance<WeatherDatabaseEntry>();
             GameController.currentTime = GameController.currentCurrency = 0;
-            GameController.player.playerCameraFollow = FunScene.Sleeping<CameraFollow>();
+            GameController.player.playerCameraFollow = FunScene.Make<CameraFollow>(null, null, false);
             RewardItemDatabaseEntry soulstones = ScriptableObject.CreateInstance<RewardItemDatabaseEntry>();
             soulstones.itemsToGive.Add(new Reward { inventoryType = InventoryItem.ItemType.Currency, amount = 4 });
             List<WeightedRewardItem> catches = new List<WeightedRewardItem> { new WeightedRewardItem { item = soulstones, weight = 1 } };
@@ -48,7 +48,8 @@ namespace Game.Tests
         [Fact]
         public void ThreeCatchesThenThePressAfterClosesTheGameAndTheSpotMovesOn()
         {
-            hud.EnableFishingGame(GameController.player, orbit);
+            orbit.InteractAction(GameController.player);
+            Assert.True(GameController.playerControlRemoved);
             Assert.True(fishing.randomArea.activeSelf);
             Assert.False(fishing.commonArea.activeSelf);
 
@@ -65,6 +66,7 @@ namespace Game.Tests
 
             Press();
             Assert.False(hud.fishingHud.activeSelf);
+            Assert.False(GameController.playerControlRemoved);
             Assert.True(GameController.player.playerInformation.GetCurrentThirstForBlood() > 0);
             EngineLoop.Run(1f);
             Assert.True(orbit == null);

@@ -74,6 +74,7 @@ namespace Game.Tests
             go.AddComponent<PlayerInput>().actions = new PlayerControls().asset;
             GameController.player = player;
             GameController.coopPlayer = null;
+            GameController.dialogIsActive = false;
             return player;
         }
 
