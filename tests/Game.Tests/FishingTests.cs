@@ -16,6 +16,7 @@ namespace Game.Tests
         public FishingTests()
         {
             hud = FunScene.Hud();
+            Random.InitState(1); // a catch's bait or soul drop is rolled: a fixed seed makes the run repeat
             SaveStateBehaviour.instance.gameStateSave.skipTutorials = true;
             GameController.currentBiome = ScriptableObject.CreateInstance<BiomeDatabaseEntry>();
             GameController.currentBiome.weather = ScriptableObject.CreateInstance<WeatherDatabaseEntry>();
