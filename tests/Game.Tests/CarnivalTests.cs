@@ -92,11 +92,10 @@ namespace Game.Tests
                 m.cups = new GameObject[3];
                 for (int i = 0; i < 3; i++)
                 {
-                    m.cups[i] = new GameObject("Cup" + i, typeof(RectTransform), typeof(Image), typeof(Button));
-                    m.cups[i].transform.SetParent(m.transform);
-                    SoloCup cup = m.cups[i].AddComponent<SoloCup>();
+                    SoloCup cup = (m.cups[i] = new GameObject("Cup", typeof(RectTransform), typeof(Image), typeof(Button))).AddComponent<SoloCup>();
+                    cup.transform.SetParent(m.transform);
                     cup.cupMixer = cup.cupMixerController = m;
-                    cup.overObject = m.cups[i].GetComponent<Image>();
+                    cup.overObject = cup.GetComponent<Image>();
                     cup.hasTricket = i == 1;
                 }
             });

@@ -31,6 +31,7 @@ namespace Game.Tests
             GameController.dialogIsActive = false;
 
             dialogs.StartDialog(dialog);
+            DialogStrings.DialogSentencesEN.Remove("FunTestSentence");
         }
 
         static void PressNext()
