@@ -93,9 +93,9 @@ namespace Game.Tests
                 for (int i = 0; i < 3; i++)
                 {
                     SoloCup cup = (m.cups[i] = new GameObject("Cup", typeof(RectTransform), typeof(Image), typeof(Button))).AddComponent<SoloCup>();
-                    cup.transform.SetParent(m.transform);
                     cup.cupMixer = cup.cupMixerController = m;
                     cup.overObject = cup.GetComponent<Image>();
+                    cup.transform.SetParent(m.transform);
                     cup.hasTricket = i == 1;
                 }
             });
