@@ -11,7 +11,7 @@ namespace Game.Tests
         DialogController dialogs;
         DialogsDatabaseEntry dialog;
 
-        void OpenDialog(string sentence)
+        void OpenDialog(string sentence, int tutorialAfter = 0)
         {
             FunScene.Hud();
             DialogStrings.DialogSentencesEN["FunTestSentence"] = sentence;
@@ -26,6 +26,8 @@ namespace Game.Tests
             voltaire.nameIdentifier = "VoltaireName";
             dialog = ScriptableObject.CreateInstance<DialogsDatabaseEntry>();
             dialog.id = 7;
+            dialog.hasGifAnimationAfterDialog = tutorialAfter != 0;
+            dialog.gifAnimationNumber = tutorialAfter;
             dialog.listOfSentences = new List<Sentence> { new Sentence { sentenceIdentifier = "FunTestSentence", speakingCharacter = voltaire } };
             GameController.lastDialogCompleted = 6;
             GameController.dialogIsActive = false;
@@ -82,6 +84,29 @@ namespace Game.Tests
             EngineLoop.Run(0.2f);
             PressNext();
             Assert.False(dialogs.dialogArea.activeSelf);
+        }
+
+        [Fact]
+        public void ADialogWithATutorialAfterItEndsWhenTheTutorialCloses()
+        {
+            OpenDialog("Hi", 4);
+            TutorialHolder holder = dialogs.tutorialHolder = FunScene.Make<TutorialHolder>();
+            TutorialSection section = FunScene.Make<TutorialSection>(null, holder.transform);
+            section.tutorialSectionNumber = 4;
+            section.numberOfTutorials = 1;
+            holder.tutorialSections.Add(section);
+            holder.gameObject.SetActive(false);
+            EngineLoop.Run(0.5f);
+
+            PressNext();
+            Assert.False(dialogs.dialogArea.activeSelf);
+            Assert.True(holder.gameObject.activeSelf);
+            Assert.True(GameController.dialogIsActive);
+            EngineLoop.Run(1.1f);
+            PressNext();
+            Assert.False(holder.gameObject.activeSelf);
+            Assert.False(GameController.dialogIsActive);
+            Assert.Equal(7, GameController.lastDialogCompleted);
         }
     }
 }
