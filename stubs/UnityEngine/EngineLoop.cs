@@ -31,6 +31,7 @@ namespace UnityEngine
             gameObjects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroys.Clear(); assets.Clear();
             Time.ResetClock();
             Application.quitRequested = false;
+            Random.InitState(12345);
             SceneManager.ResetScenes();
             Resources.Clear();
             Input.ResetState();

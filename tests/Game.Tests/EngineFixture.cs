@@ -22,8 +22,8 @@ namespace Game.Tests
 
         public void Dispose()
         {
-            EngineLoop.Reset();
             EngineLoop.ThrowExceptions = false;
+            EngineLoop.Reset();
             if (Directory.Exists(DataPath)) Directory.Delete(DataPath, true);
         }
     }
