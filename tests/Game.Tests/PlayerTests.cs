@@ -55,7 +55,9 @@ namespace Game.Tests
             GameController.currentTime = 0;
             GameController.playerControlRemoved = GameController.coopControlRemoved = false;
             GameController.playerIsPlayingWithGamepad = GameController.dialogIsActive = false;
-            GameController.movementSpeedModifier = 1;
+            GameController.movementSpeedModifier = GameController.xpModifier = 1;
+            GameController.currentIncreaseInventoryUnlocked = -1;
+            GameController.holdTimeInteract = 0.75f;
             GameController.globalCooldownReductionModifier = 0;
             GameController.currentBiome = ScriptableObject.CreateInstance<BiomeDatabaseEntry>();
             GameController.currentBiome.type = BiomeType.SouthernBarrens;
