@@ -170,6 +170,7 @@ namespace Game.Tests
             GameController.player.inventory.AddItem(GameController.GetCarnivalTicketItem(10));
             GameController.gameControllerBehaviour.soundController = FunScene.Make<SoundsController>(null, null, false);
             GameController.GameMode = GameMode.Normal;
+            GameController.playerIsPlayingWithGamepad = false;
 
             booth.InteractAction(GameController.player);
             Assert.Equal("11", trade.currencyText.text);

@@ -12,11 +12,20 @@ namespace Game.Tests
     {
         protected readonly string DataPath;
 
+        // The folders of a run are kept until the next run starts: the game saves at nightfall on a
+        // thread of its own, which may still be writing when a test ends.
+        static readonly string Root = Path.Combine(Path.GetTempPath(), "game-tests");
+
+        static EngineTest()
+        {
+            if (Directory.Exists(Root)) Directory.Delete(Root, true);
+        }
+
         protected EngineTest()
         {
             EngineLoop.Reset();
             EngineLoop.ThrowExceptions = true;
-            DataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+            DataPath = Path.Combine(Root, Guid.NewGuid().ToString("N"));
             Application.persistentDataPathOverride = DataPath;
         }
 
@@ -24,7 +33,6 @@ namespace Game.Tests
         {
             EngineLoop.ThrowExceptions = false;
             EngineLoop.Reset();
-            if (Directory.Exists(DataPath)) Directory.Delete(DataPath, true);
         }
     }
 }
