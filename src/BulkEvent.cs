@@ -264,7 +264,7 @@ public class BulkEvent : EventInstance
         }
         else
         {
-            // Any stage besides chillin and completed shows the deliver prompt.
+            // Any stage besides the start and completed shows the deliver prompt.
             ui_deliver.gameObject.SetActive(true);
         }
 

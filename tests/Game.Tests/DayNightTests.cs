@@ -29,7 +29,7 @@ namespace Game.Tests
             GameController.currentDayForSpawnMath = 1;
             GameController.coopPlayer = null;
             GameController.dialogIsActive = false;
-            GameController.canGoToDay = false;
+            GameController.canGoToDay = GameController.allEnemiesWereSpawned = false;
             GameController.vegetablesPlanted = new();
             GameController.enemiesSpawned = new();
             GameController.earlyAccessPlayer = false;

@@ -8,15 +8,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class DraculaTests : EngineTest, System.IDisposable
+    public class DraculaTests : EngineTest
     {
-        // These nights run to their end; the flag it leaves is read unset by DayNightTests' night.
-        void System.IDisposable.Dispose()
-        {
-            GameController.allEnemiesWereSpawned = false;
-            Dispose();
-        }
-
         EnemyBehaviour dracula;
         List<DraculaStatue> statues;
 
