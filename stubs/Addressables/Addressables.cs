@@ -67,7 +67,7 @@ namespace UnityEngine.AddressableAssets
             {
                 if (current == null)
                 {
-                    var go = new GameObject("Addressables") { hideFlags = HideFlags.HideAndDontSave };
+                    var go = new GameObject("Addressables");
                     Object.DontDestroyOnLoad(go);
                     current = go.AddComponent<Runner>();
                 }

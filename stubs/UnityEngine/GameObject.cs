@@ -135,11 +135,6 @@ namespace UnityEngine
 
         public static GameObject Find(string name) =>
             EngineLoop.AllGameObjects().FirstOrDefault(g => g.activeInHierarchy && g.name == name);
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject FindGameObjectWithTag(string tag) =>
-            EngineLoop.AllGameObjects().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) =>
-            EngineLoop.AllGameObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
 
         internal GameObject CloneHierarchy(Dictionary<Object, Object> map)
         {

@@ -17,7 +17,6 @@ namespace UnityEngine
         internal bool destroyed;
 
         public virtual string name { get => objectName; set => objectName = value; }
-        public HideFlags hideFlags { get; set; }
 
         public int GetInstanceID() => instanceId;
 
@@ -98,7 +97,6 @@ namespace UnityEngine
             if (IsNull(obj)) return;
             EngineLoop.ScheduleDestroy(obj, t);
         }
-        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) obj.DestroyNow(); }
 
         internal virtual void DestroyNow() { destroyed = true; }
 
@@ -117,7 +115,4 @@ namespace UnityEngine
             EngineLoop.FindObjects(typeof(T), includeInactive).Cast<T>().ToArray();
         public static Object[] FindObjectsOfType(Type type) => EngineLoop.FindObjects(type, false).ToArray();
     }
-
-    [Flags]
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
 }

@@ -16,14 +16,7 @@ namespace UnityEngine.SceneManagement
         internal Scene(int handle, string name) { this.handle = handle; sceneName = name; }
 
         public string name => sceneName;
-        public bool IsValid() => handle != 0;
-        public bool isLoaded => SceneManager.IsLoaded(this);
         public int buildIndex => SceneManager.BuildIndexOf(sceneName);
-        public GameObject[] GetRootGameObjects()
-        {
-            Scene self = this;
-            return Object.FindObjectsOfType<Transform>(true).Where(t => t.parent == null && t.gameObject.scene == self).Select(t => t.gameObject).ToArray();
-        }
 
         public static bool operator ==(Scene a, Scene b) => a.handle == b.handle;
         public static bool operator !=(Scene a, Scene b) => a.handle != b.handle;
@@ -48,7 +41,6 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() => active;
 
-        internal static bool IsLoaded(Scene s) => loaded.Contains(s) || s == DontDestroyOnLoadScene;
         internal static int BuildIndexOf(string name) => BuildScenes.IndexOf(name);
 
         // Unity loads a scene at the start of the next frame.
@@ -76,7 +68,6 @@ namespace UnityEngine.SceneManagement
                     EngineLoop.DestroySceneObjects();
                     loaded.Clear();
                     active = scene;
-                    Time.MarkLevelLoad();
                 }
                 loaded.Add(scene);
                 op?.Finish();

@@ -15,10 +15,7 @@ namespace UnityEngine
         public static float fixedTime { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
-        public static float realtimeSinceStartup => unscaledTime;
-        public static float timeSinceLevelLoad => time - levelLoadTime;
         public static int frameCount { get; private set; }
-        static float levelLoadTime;
 
         internal static void Advance(float dt)
         {
@@ -31,11 +28,10 @@ namespace UnityEngine
 
         internal static void AdvanceFixed() { fixedTime += fixedDeltaTime; deltaTime = fixedDeltaTime; }
         internal static void RestoreDelta() { deltaTime = unscaledDeltaTime * timeScale; }
-        internal static void MarkLevelLoad() => levelLoadTime = time;
 
         internal static void ResetClock()
         {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = fixedTime = levelLoadTime = 0f;
+            time = deltaTime = unscaledTime = unscaledDeltaTime = fixedTime = 0f;
             frameCount = 0; timeScale = 1f; fixedDeltaTime = 0.02f;
         }
     }
@@ -97,7 +93,5 @@ namespace UnityEngine
         public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
 }
