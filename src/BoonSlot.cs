@@ -271,7 +271,7 @@ public class BoonSlot : MonoBehaviour
             {
                 if (!GameController.HasEnoughDarkCrystals(_nextBoon.cost))
                 {
-                    boonController.hud_Controller.EnableNoMoreSoulstoneText();
+                    boonController.hud_Controller.EnableNoDarkCrystalsText();
                     return;
                 }
             }
