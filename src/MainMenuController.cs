@@ -537,9 +537,8 @@ public class MainMenuController : MonoBehaviour
 
                 break;
             case MenuState.GameModePicker:
-                // Locked blocks moving right from the last mode; with three modes and the cursor
-                // at 1, moving right to 2 is still allowed.
-                if (_currentPosition == gameModes.Count-1 && gameModesLocked)
+                // Locked blocks moving right from 1, the one mode that stays reachable.
+                if (_currentPosition == 1 && gameModesLocked)
                 {
                     return;
                 }
@@ -904,9 +903,9 @@ public class MainMenuController : MonoBehaviour
 
     public void GameModesLocked()
     {
-        // Locking disables only index 0; index 2 is enabled again on unlock, so both ends of the
-        // list are treated as the locked modes.
+        // Both ends of the list are the locked modes; GameModesUnlocked enables them again.
         gameModes[0].enabled = false;
+        gameModes[2].enabled = false;
         gameModesLocked = true;
         buttonMenu.LockedModes(true);
     }

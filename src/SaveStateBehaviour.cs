@@ -924,13 +924,14 @@ public class SaveStateBehaviour : MonoBehaviour
             else
             {
                 AudioListener.volume = optionsStateSave.gameOptionsSerializable.volumeMaster;
-                // While the NewEarlyAccessPlayer pref is 0 or missing, music is forced to full
-                // volume (log 1 = 0 dB) and saved.
+                // Once, while the NewEarlyAccessPlayer pref is 0 or missing, music is forced to full
+                // volume (log 1 = 0 dB) and saved; the pref is then set, so later starts keep the volume.
                 if (PlayerPrefs.GetInt("NewEarlyAccessPlayer") == 0)
                 {
                     DatabasesController.instance.audioMixer.SetFloat("Music", Mathf.Log(1f) * 20);
                     optionsStateSave.gameOptionsSerializable.volumeMusic = 1;
                     SaveOptionsState();
+                    PlayerPrefs.SetInt("NewEarlyAccessPlayer", 1);
                 }
                 else
                 {

@@ -110,6 +110,7 @@ namespace Game.Tests
             var (menu, buttons, slot) = MainMenu();
             EngineLoop.Run(1f);
             Assert.True(menu.gameModesLocked);
+            Assert.False(menu.gameModes[0].enabled || menu.gameModes[2].enabled);
 
             buttons.Continue();
             Assert.Equal(MenuState.SaveSlots, menu.currentState);
@@ -117,6 +118,10 @@ namespace Game.Tests
             slot.ClickOnThisSlot();
             Assert.Equal(MenuState.GameModePicker, menu.currentState);
             Assert.True(buttons.gameModePicker.activeSelf);
+            EngineLoop.Run(0.3f);
+            menu._currentPosition = 1;
+            menu.RightClicked();
+            Assert.Equal(1, menu._currentPosition);
 
             buttons.StartNormalMode();
             Assert.Equal(MenuState.Loading, menu.currentState);
@@ -128,7 +133,7 @@ namespace Game.Tests
             Assert.Null(loaded);
             Assert.True(EngineLoop.RunUntil(() => loaded != null, 2f));
             Assert.Equal("GameScene", loaded);
-            Assert.InRange(Time.time, 25.1f, 25.2f);
+            Assert.InRange(Time.time, 25.4f, 25.5f);
         }
 
         [Fact]
@@ -139,6 +144,7 @@ namespace Game.Tests
             var (menu, buttons, slot) = MainMenu();
             EngineLoop.Run(1f);
             Assert.False(menu.gameModesLocked);
+            Assert.True(menu.gameModes[0].enabled && menu.gameModes[2].enabled);
 
             buttons.Continue();
             Assert.False(buttons.layoutButtons.activeSelf);

@@ -75,6 +75,13 @@ namespace Game.Tests
             return options;
         }
 
+        // The main menu's start (MainMenuController.Start), which applies the saved options.
+        static void StartMainMenu(OptionsController options)
+        {
+            MenuTestsWorld.MainMenu().menu._optionsController = options;
+            EngineLoop.Step();
+        }
+
         float Music()
         {
             mixer.GetFloat("Music", out float value);
@@ -87,6 +94,7 @@ namespace Game.Tests
             SaveStateBehaviour save = MakeMenu();
             save.optionsStateSave.gameOptionsSerializable.countryIdentifier = "FR";
             OptionsController options = OpenOptions();
+            StartMainMenu(options);
 
             options.sliderAllSounds.value = 0.3f;
             options.sliderMusic.value = 0.5f;
@@ -100,6 +108,16 @@ namespace Game.Tests
             Assert.Equal(0.5f, saved.volumeMusic);
             Assert.Equal(0.7f, saved.volumeSFX);
             Assert.Equal("FR", saved.countryIdentifier);
+
+            // A restart of the main menu keeps the music volume; only the first start forces it to full.
+            MakeMenu();
+            StartMainMenu(OpenOptions());
+            Assert.Equal(Mathf.Log(0.5f) * 20, Music(), 4);
+            Assert.Equal(0.5f, SaveSystem.LoadOptionsStateWithJson("options").gameOptionsSerializable.volumeMusic);
+            PlayerPrefs.SetInt("NewEarlyAccessPlayer", 0);
+            MakeMenu();
+            StartMainMenu(OpenOptions());
+            Assert.Equal(0f, Music());
         }
 
         [Fact]
