@@ -104,6 +104,7 @@ public class Alchemy_Controller : MonoBehaviour
 
         foreach (Transform child in slotsContainer)
         {
+            child.gameObject.SetActive(false);
             Destroy(child.gameObject);
         }
 

@@ -140,6 +140,7 @@ public class Boon_Controller : MonoBehaviour
     {
         foreach (Transform child in slotsContainer)
         {
+            child.gameObject.SetActive(false);
             Destroy(child.gameObject);
         }
 
@@ -176,6 +177,7 @@ public class Boon_Controller : MonoBehaviour
     {
         foreach (Transform child in passivesSlotsContainer)
         {
+            child.gameObject.SetActive(false);
             Destroy(child.gameObject);
         }
 

@@ -156,9 +156,11 @@ public class ConstructibleWindow_Controller : MonoBehaviour
         int currentRow = 0;
         int currentCol = 0;
         // Unity's Destroy is deferred to the end of the frame, so the old children still exist
-        // while the new slots are appended after them.
+        // while the new slots are appended after them. Deactivating them first runs their
+        // OnDisable, which turns off the shared Hold action, before the new slots turn it on.
         foreach (Transform child in slotsContainer)
         {
+            child.gameObject.SetActive(false);
             Destroy(child.gameObject);
         }
 

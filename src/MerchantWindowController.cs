@@ -183,9 +183,11 @@ public class MerchantWindowController : MonoBehaviour
         int linhas = 0;
         int colunas = 0;
         // Destroy is deferred to the end of the frame, so old slots remain as children this frame
-        // while the new ones are added.
+        // while the new ones are added. Deactivating them first runs their OnDisable, which turns
+        // off the shared Hold action, before the new slots turn it on.
         foreach (Transform slot in slotsContainer)
         {
+            slot.gameObject.SetActive(false);
             Destroy(slot.gameObject);
         }
         _slotsList = new List<MerchantSlot>();

@@ -174,7 +174,9 @@ public class TicketTradeWindow_Controller : MonoBehaviour
         foreach (Transform t in slotsContainer)
         {
             // Destroy is deferred to the end of the frame, so the old children still exist while
-            // the new ones are added.
+            // the new ones are added. Deactivating them first runs their OnDisable, which turns
+            // off the shared Hold action, before the new slots turn it on.
+            t.gameObject.SetActive(false);
             Destroy(t.gameObject);
         }
         _slotsList = new List<TicketTradeSlot>();
