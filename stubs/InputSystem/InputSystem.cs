@@ -44,6 +44,7 @@ namespace UnityEngine.InputSystem
         public static void RemoveDevice(InputDevice device)
         {
             if (!deviceList.Remove(device)) return;
+            PlayerInput.DeviceRemoved(device);
             onDeviceChange?.Invoke(device, InputDeviceChange.Removed);
         }
 
@@ -63,6 +64,7 @@ namespace UnityEngine.InputSystem
             string control = string.Join("/", parts.Skip(path.StartsWith("<") ? 1 : 2));
             string changed = device.Write(control, value);
             device.MakeCurrent();
+            PlayerInput.DeviceUsed(device);
             foreach (InputAction action in enabledActions.ToArray())
                 if (action.enabled) action.ControlChanged(device, changed);
         }

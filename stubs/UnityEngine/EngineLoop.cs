@@ -97,7 +97,7 @@ namespace UnityEngine
             return go;
         }
 
-        static IEnumerable<Behaviour> Live() =>
+        internal static IEnumerable<Behaviour> Live() =>
             behaviours.ToArray().Where(b => !b.destroyed && b.enabled && b.gameObject != null && b.gameObject.activeInHierarchy);
 
         internal static void Register(GameObject go) { if (!gameObjects.Contains(go)) gameObjects.Add(go); }

@@ -54,9 +54,13 @@ namespace UnityEngine
         public static string dataPath => AppContext.BaseDirectory;
         public static string version { get; set; } = "1.0";
 
-        /// <summary>True once the game asked to quit; the host decides what to do with it.</summary>
+        /// <summary>True once the game asked to quit; the live components were sent OnApplicationQuit, and the host decides the rest.</summary>
         public static bool quitRequested { get; internal set; }
-        public static void Quit() { quitRequested = true; }
+        public static void Quit()
+        {
+            quitRequested = true;
+            foreach (Behaviour b in EngineLoop.Live()) EngineLoop.Message(b, "OnApplicationQuit");
+        }
 
         /// <summary>The last address that the game asked to open; nothing is opened.</summary>
         public static string lastOpenedURL { get; private set; }

@@ -14,9 +14,10 @@ namespace Game.Tests
         readonly HUD_Controller hud;
         readonly GamepadConnectedPopupController popup;
 
-        // The game scene's part that hands gamepads out: the player with its PlayerInput, the game
-        // controller with the gamepad cursor and the connect popup (hidden), the input listener with
-        // its assign button, and the player's HUD that the prompts ask.
+        // The game scene's part that hands gamepads out: the player with its PlayerInput (its controls
+        // changes wired to the game controller), the game controller with the gamepad cursor and the
+        // connect popup (hidden), the input listener with its assign button, and the player's HUD that
+        // the prompts ask.
         public KeyboardOrGamepadTests()
         {
             new GameObject("SaveState").AddComponent<SaveStateBehaviour>();
@@ -28,6 +29,7 @@ namespace Game.Tests
             GameController.playerIsPlayingWithGamepad = false;
             var game = GameController.gameControllerBehaviour = Off<GameControllerBehaviour>();
             game.gamepadCursor = Hidden("GamepadCursor");
+            player.GetComponent<PlayerInput>().onControlsChanged += game.OnDeviceChange;
             popup = game.gamepadConnectedPopupController = Fill(Off<GamepadConnectedPopupController>());
             foreach (GameObject panel in new[] { popup.popupGamepadConnected, popup.popupPlayer, popup.popupCoop, popup.popupPlayerConnected, popup.popupCoopConnected })
                 panel.SetActive(false);
@@ -79,7 +81,7 @@ namespace Game.Tests
             Assert.Equal("E", keysLabel.text);
             Assert.True(keyboardHint.activeSelf && !gamepadHint.activeSelf);
 
-            InputSystem.AddDevice<Gamepad>();
+            Gamepad pad = InputSystem.AddDevice<Gamepad>();
             EngineLoop.Run(0.2f);
             Assert.True(popup.popupGamepadConnected.activeSelf && popup.popupPlayer.activeSelf && popup.popupCoop.activeSelf);
 
@@ -89,12 +91,19 @@ namespace Game.Tests
             Assert.Equal(GameStrings.GetUIString("Tutorial_Movement_01_GP"), textLabel.text);
             Assert.Equal("<sprite name=\"/buttonSouth\">", keysLabel.text);
             Assert.True(gamepadHint.activeSelf && !keyboardHint.activeSelf);
+            Assert.True(GameController.gameControllerBehaviour.gamepadCursor.activeSelf && !Cursor.visible);
 
             EngineLoop.Run(0.3f);
             Assert.False(popup.popupGamepadConnected.activeSelf || popup.popupPlayer.activeSelf || popup.popupCoop.activeSelf);
             Assert.True(popup.popupPlayerConnected.activeSelf);
             EngineLoop.Run(4.5f);
             Assert.False(popup.popupPlayerConnected.activeSelf);
+
+            InputSystem.RemoveDevice(pad);
+            Assert.False(GameController.playerIsPlayingWithGamepad);
+            Assert.True(!GameController.gameControllerBehaviour.gamepadCursor.activeSelf && Cursor.visible);
+            Assert.Same(sprite.keyboardSprite, image.sprite);
+            Assert.True(keyboardHint.activeSelf && !gamepadHint.activeSelf);
         }
 
         [Fact]

@@ -39,8 +39,9 @@ namespace Game.Tests
             return component;
         }
 
-        // The main menu: the save state kept from the boot, the camera rig, the menu and its buttons,
-        // and save slot one under the hidden save slots panel.
+        // The main menu: the save state kept from the boot, the camera rig, the menu and its buttons
+        // (its PlayerInput's controls changes and lost devices wired to the menu), and save slot one
+        // under the hidden save slots panel.
         internal static (MainMenuController menu, ButtonMenu buttons, SaveSlot slot) MainMenu()
         {
             new GameObject("SaveState").AddComponent<SaveStateBehaviour>();
@@ -61,6 +62,8 @@ namespace Game.Tests
             var menu = Off<MainMenuController>();
             menu.buttonMenu = buttons;
             menu.menuInput = menu.menuPlayerInput = input;
+            input.onControlsChanged += menu.OnDeviceChange;
+            input.onDeviceLost += menu.OnDeviceLost;
             menu.menuElements = new List<UIElement_Clickable> { Off<UIElement_Clickable>("NewGame"), Off<UIElement_Clickable>("Options"), Off<UIElement_Clickable>("Exit") };
             menu.optionsElements = new List<GameObject> { Off<UIElement_Clickable>("Video").gameObject };
             menu.closeButton = Off<UIElement_Clickable>("Close");
@@ -207,6 +210,13 @@ namespace Game.Tests
             Assert.Equal(MenuState.Menu, menu.currentState);
             Assert.Equal(0, menu._currentPosition);
             Assert.True(menu.socialButtonsLayout.activeSelf);
+
+            Press("<Keyboard>/downArrow");
+            Assert.True(menu.rebindKeyboard.activeSelf && !menu.rebindGamepad.activeSelf && Cursor.visible && !GameController.playerIsPlayingWithGamepad);
+            Press("<Gamepad>/dpad/down");
+            Assert.True(menu.rebindGamepad.activeSelf && !menu.rebindKeyboard.activeSelf && !Cursor.visible && GameController.playerIsPlayingWithGamepad);
+            InputSystem.RemoveDevice(pad);
+            Assert.True(menu.rebindKeyboard.activeSelf && !menu.rebindGamepad.activeSelf && Cursor.visible && !GameController.playerIsPlayingWithGamepad);
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System.IO;
 using Database.Scripts;
 using TMPro;
 using UnityEngine;
@@ -82,7 +83,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void VolumesGoToTheListenerAndTheMixerAndAreSavedWhenTheScreenCloses()
+        public void VolumesGoToTheListenerAndTheMixerAndAreSavedWhenTheScreenClosesAndOnExit()
         {
             SaveStateBehaviour save = MakeMenu();
             save.optionsStateSave.gameOptionsSerializable.countryIdentifier = "FR";
@@ -100,6 +101,10 @@ namespace Game.Tests
             Assert.Equal(0.5f, saved.volumeMusic);
             Assert.Equal(0.7f, saved.volumeSFX);
             Assert.Equal("FR", saved.countryIdentifier);
+
+            File.Delete(DataPath + "/options.config");
+            MenuTestsWorld.Off<ButtonMenu>().Exit();
+            Assert.Equal(0.3f, SaveSystem.LoadOptionsStateWithJson("options").gameOptionsSerializable.volumeMaster);
         }
 
         [Fact]
