@@ -4,14 +4,10 @@
 // it is written by hand in that generated form, with the maps and actions that the scripts use, each
 // bound to keyboard and mouse (group "Keyboard") and to a gamepad (group "Gamepad").
 // The asset is built with the Input System's setup calls where the generated class embeds its JSON.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.InputSystem;
-using UnityEngine.InputSystem.Utilities;
 
-public partial class @GameControlsInputActions : IInputActionCollection, IDisposable
+public partial class @GameControlsInputActions
 {
     public InputActionAsset asset { get; }
 
@@ -26,8 +22,6 @@ public partial class @GameControlsInputActions : IInputActionCollection, IDispos
         Add(menu, "Right", InputActionType.Button, "<Keyboard>/rightArrow", "<Gamepad>/dpad/right");
         Add(menu, "Select", InputActionType.Button, "<Keyboard>/enter", "<Gamepad>/buttonSouth");
         Add(menu, "Back", InputActionType.Button, "<Keyboard>/escape", "<Gamepad>/buttonEast");
-        Add(menu, "DeleteSaveFile", InputActionType.Button, "<Keyboard>/delete", "<Gamepad>/buttonWest");
-        Add(menu, "Twitter", InputActionType.Button, "<Keyboard>/t", "<Gamepad>/leftShoulder");
         Add(menu, "Discord", InputActionType.Button, "<Keyboard>/d", "<Gamepad>/buttonNorth");
         Add(menu, "SpeedUp", InputActionType.Button, "<Keyboard>/space", "<Gamepad>/buttonSouth");
         Add(menu, "SkipLoading", InputActionType.Button, "<Keyboard>/space", "<Gamepad>/buttonSouth");
@@ -42,11 +36,8 @@ public partial class @GameControlsInputActions : IInputActionCollection, IDispos
         m_Menu_Right = m_Menu.FindAction("Right", throwIfNotFound: true);
         m_Menu_Select = m_Menu.FindAction("Select", throwIfNotFound: true);
         m_Menu_Back = m_Menu.FindAction("Back", throwIfNotFound: true);
-        m_Menu_DeleteSaveFile = m_Menu.FindAction("DeleteSaveFile", throwIfNotFound: true);
-        m_Menu_Twitter = m_Menu.FindAction("Twitter", throwIfNotFound: true);
         m_Menu_Discord = m_Menu.FindAction("Discord", throwIfNotFound: true);
         m_Menu_SpeedUp = m_Menu.FindAction("SpeedUp", throwIfNotFound: true);
-        m_Menu_SkipLoading = m_Menu.FindAction("SkipLoading", throwIfNotFound: true);
         // GameControls
         m_GameControls = asset.FindActionMap("GameControls", throwIfNotFound: true);
         m_GameControls_Pause = m_GameControls.FindAction("Pause", throwIfNotFound: true);
@@ -60,42 +51,6 @@ public partial class @GameControlsInputActions : IInputActionCollection, IDispos
         if (gamepad != null) action.AddBinding(gamepad, groups: "Gamepad");
     }
 
-    public void Dispose()
-    {
-        UnityEngine.Object.Destroy(asset);
-    }
-
-    public ReadOnlyArray<InputDevice>? devices
-    {
-        get => asset.devices;
-        set => asset.devices = value;
-    }
-
-    public bool Contains(InputAction action)
-    {
-        return asset.Contains(action);
-    }
-
-    public IEnumerator<InputAction> GetEnumerator()
-    {
-        return asset.GetEnumerator();
-    }
-
-    IEnumerator IEnumerable.GetEnumerator()
-    {
-        return GetEnumerator();
-    }
-
-    public void Enable()
-    {
-        asset.Enable();
-    }
-
-    public void Disable()
-    {
-        asset.Disable();
-    }
-
     // Menu
     private readonly InputActionMap m_Menu;
     private readonly InputAction m_Menu_Up;
@@ -104,11 +59,8 @@ public partial class @GameControlsInputActions : IInputActionCollection, IDispos
     private readonly InputAction m_Menu_Right;
     private readonly InputAction m_Menu_Select;
     private readonly InputAction m_Menu_Back;
-    private readonly InputAction m_Menu_DeleteSaveFile;
-    private readonly InputAction m_Menu_Twitter;
     private readonly InputAction m_Menu_Discord;
     private readonly InputAction m_Menu_SpeedUp;
-    private readonly InputAction m_Menu_SkipLoading;
     public struct MenuActions
     {
         private @GameControlsInputActions m_Wrapper;
@@ -119,16 +71,11 @@ public partial class @GameControlsInputActions : IInputActionCollection, IDispos
         public InputAction @Right => m_Wrapper.m_Menu_Right;
         public InputAction @Select => m_Wrapper.m_Menu_Select;
         public InputAction @Back => m_Wrapper.m_Menu_Back;
-        public InputAction @DeleteSaveFile => m_Wrapper.m_Menu_DeleteSaveFile;
-        public InputAction @Twitter => m_Wrapper.m_Menu_Twitter;
         public InputAction @Discord => m_Wrapper.m_Menu_Discord;
         public InputAction @SpeedUp => m_Wrapper.m_Menu_SpeedUp;
-        public InputAction @SkipLoading => m_Wrapper.m_Menu_SkipLoading;
         public InputActionMap Get() { return m_Wrapper.m_Menu; }
         public void Enable() { Get().Enable(); }
         public void Disable() { Get().Disable(); }
-        public bool enabled => Get().enabled;
-        public static implicit operator InputActionMap(MenuActions set) { return set.Get(); }
     }
     public MenuActions @Menu => new MenuActions(this);
 
@@ -145,8 +92,6 @@ public partial class @GameControlsInputActions : IInputActionCollection, IDispos
         public InputActionMap Get() { return m_Wrapper.m_GameControls; }
         public void Enable() { Get().Enable(); }
         public void Disable() { Get().Disable(); }
-        public bool enabled => Get().enabled;
-        public static implicit operator InputActionMap(GameControlsActions set) { return set.Get(); }
     }
     public GameControlsActions @GameControls => new GameControlsActions(this);
 }
