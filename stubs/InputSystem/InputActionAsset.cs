@@ -1,5 +1,5 @@
-// Stand-in for the Input System's action collections (UnityEngine.InputSystem: IInputActionCollection,
-// InputActionMap, InputActionAsset, InputActionReference). An asset holds maps of actions, finds them by
+// Stand-in for the Input System's action collections (UnityEngine.InputSystem: InputActionMap,
+// InputActionAsset, InputActionReference). An asset holds maps of actions, finds them by
 // name ("action" or "map/action"), enables and disables them together, and limits them to the devices
 // it is given (a PlayerInput gives its own).
 using System;
@@ -10,15 +10,7 @@ using UnityEngine.InputSystem.Utilities;
 
 namespace UnityEngine.InputSystem
 {
-    public interface IInputActionCollection : IEnumerable<InputAction>
-    {
-        ReadOnlyArray<InputDevice>? devices { get; set; }
-        bool Contains(InputAction action);
-        void Enable();
-        void Disable();
-    }
-
-    public sealed class InputActionMap : IInputActionCollection
+    public sealed class InputActionMap : IEnumerable<InputAction>
     {
         internal readonly List<InputAction> actionList = new List<InputAction>();
 
@@ -26,27 +18,22 @@ namespace UnityEngine.InputSystem
 
         public string name { get; }
         public InputActionAsset asset { get; internal set; }
-        public ReadOnlyArray<InputAction> actions => new ReadOnlyArray<InputAction>(actionList.ToArray());
-        public bool enabled => actionList.Any(a => a.enabled);
-        public ReadOnlyArray<InputDevice>? devices { get => asset?.devices; set { if (asset != null) asset.devices = value; } }
         public InputAction this[string actionNameOrId] => FindAction(actionNameOrId, true);
 
         public InputAction FindAction(string actionNameOrId, bool throwIfNotFound = false) =>
             actionList.FirstOrDefault(a => string.Equals(a.name, actionNameOrId, StringComparison.OrdinalIgnoreCase))
             ?? (throwIfNotFound ? throw new ArgumentException("No action '" + actionNameOrId + "' in map '" + name + "'") : (InputAction)null);
 
-        public bool Contains(InputAction action) => actionList.Contains(action);
         public void Enable() { foreach (InputAction a in actionList) a.Enable(); }
         public void Disable() { foreach (InputAction a in actionList) a.Disable(); }
         public IEnumerator<InputAction> GetEnumerator() => actionList.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    public class InputActionAsset : ScriptableObject, IInputActionCollection
+    public class InputActionAsset : ScriptableObject, IEnumerable<InputAction>
     {
         readonly List<InputActionMap> maps = new List<InputActionMap>();
 
-        public ReadOnlyArray<InputActionMap> actionMaps => new ReadOnlyArray<InputActionMap>(maps.ToArray());
         public ReadOnlyArray<InputDevice>? devices { get; set; }
         public InputAction this[string actionNameOrId] => FindAction(actionNameOrId, true);
 
@@ -70,7 +57,6 @@ namespace UnityEngine.InputSystem
             return action;
         }
 
-        public bool Contains(InputAction action) => maps.Any(m => m.Contains(action));
         public void Enable() { foreach (InputActionMap m in maps) m.Enable(); }
         public void Disable() { foreach (InputActionMap m in maps) m.Disable(); }
         public IEnumerator<InputAction> GetEnumerator() => maps.SelectMany(m => m).GetEnumerator();
