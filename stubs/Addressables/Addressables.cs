@@ -111,7 +111,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         internal AsyncOperationHandle(Operation op) { this.op = op; }
 
         public bool IsDone => op.status != AsyncOperationStatus.None;
-        public AsyncOperationStatus Status => op.status;
         public TObject Result => op.result;
 
         // A callback added after the operation is done runs at once.

@@ -118,8 +118,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineLoop.AddInvoke(this, methodName, time, repeatRate);
         public void CancelInvoke() => EngineLoop.CancelInvoke(this, null);
         public void CancelInvoke(string methodName) => EngineLoop.CancelInvoke(this, methodName);
-        public bool IsInvoking(string methodName) => EngineLoop.IsInvoking(this, methodName);
-        public bool IsInvoking() => EngineLoop.IsInvoking(this, null);
 
         public static void print(object message) => Debug.Log(message);
     }

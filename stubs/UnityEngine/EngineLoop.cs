@@ -264,8 +264,6 @@ namespace UnityEngine
             invokes.Add(new InvokeEntry { owner = owner, method = method, at = Time.time + delay, repeat = repeat });
         internal static void CancelInvoke(MonoBehaviour owner, string method) =>
             invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-        internal static bool IsInvoking(MonoBehaviour owner, string method) =>
-            invokes.Any(i => i.owner == (object)owner && (method == null || i.method == method));
 
         static void RunInvokes()
         {

@@ -17,8 +17,6 @@ namespace UnityEngine.EventSystems
         // The first enabled EventSystem, as in Unity.
         public static EventSystem current => systems.Count > 0 ? systems[0] : null;
 
-        public GameObject currentSelectedGameObject => selected;
-
         public void SetSelectedGameObject(GameObject selected, BaseEventData pointer) => this.selected = selected;
 
         protected virtual void OnEnable() => systems.Add(this);

@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.ParticleSystem with its main and emission modules (structs that write
 // through to their system, as in Unity), ParticleSystemRenderer, ParticleCollisionEvent and
-// ParticlePhysicsExtensions. Nothing is simulated: the system keeps what the code sets, and the
-// collision events are the ones that a run records.
+// ParticlePhysicsExtensions. Nothing is simulated: the system keeps what the code sets, and its
+// particles meet nothing, so there are no collision events.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -11,7 +11,6 @@ namespace UnityEngine
         MinMaxGradient startColor = new MinMaxGradient(Color.white);
         bool emissionEnabled = true;
         Burst[] bursts = new Burst[0];
-        Dictionary<GameObject, List<ParticleCollisionEvent>> collisions = new Dictionary<GameObject, List<ParticleCollisionEvent>>();
 
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
@@ -21,18 +20,10 @@ namespace UnityEngine
         public MainModule main => new MainModule(this);
         public EmissionModule emission => new EmissionModule(this);
 
-        /// <summary>A run records where the particles met another object, before it sends OnParticleCollision.</summary>
-        public void RecordCollision(GameObject other, Vector3 intersection)
-        {
-            if (!collisions.TryGetValue(other, out var list)) collisions[other] = list = new List<ParticleCollisionEvent>();
-            list.Add(new ParticleCollisionEvent { intersection = intersection });
-        }
-
         internal int GetCollisionEvents(GameObject other, List<ParticleCollisionEvent> events)
         {
             events.Clear();
-            if (collisions.TryGetValue(other, out var list)) events.AddRange(list);
-            return events.Count;
+            return 0;
         }
 
         public struct MainModule
@@ -49,14 +40,7 @@ namespace UnityEngine
             internal EmissionModule(ParticleSystem system) { this.system = system; }
 
             public bool enabled { get => system.emissionEnabled; set => system.emissionEnabled = value; }
-            public int burstCount => system.bursts.Length;
             public void SetBursts(Burst[] bursts) { system.bursts = (Burst[])bursts.Clone(); }
-            public int GetBursts(Burst[] bursts)
-            {
-                int n = Mathf.Min(bursts.Length, system.bursts.Length);
-                System.Array.Copy(system.bursts, bursts, n);
-                return n;
-            }
         }
 
         public struct MinMaxGradient

@@ -36,7 +36,6 @@ namespace UnityEngine
         Vector3[] positions = new Vector3[2];
 
         public void SetPosition(int index, Vector3 position) => positions[index] = position;
-        public Vector3 GetPosition(int index) => positions[index];
     }
 
     public class Material : Object
