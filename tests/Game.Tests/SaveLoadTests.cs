@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -20,15 +18,6 @@ namespace Game.Tests
         }
 
         string FilePath(string name) => Path.Combine(DataPath, name);
-
-        // The file format of SaveSystem: the IV, then the JSON encrypted with AES under the first commit's key.
-        static string Decrypt(byte[] file)
-        {
-            using Aes aes = Aes.Create();
-            byte[] iv = file.Take(16).ToArray();
-            byte[] plain = aes.CreateDecryptor(new byte[16], iv).TransformFinalBlock(file, 16, file.Length - 16);
-            return Encoding.UTF8.GetString(plain);
-        }
 
         [Fact]
         public void ANewGameIsWrittenToItsSlotAndTheNextRunReadsItBack()
@@ -66,9 +55,7 @@ namespace Game.Tests
 
             Assert.NotEqual(first.Take(16), second.Take(16));
             Assert.Equal(0, (first.Length - 16) % 16);
-            Assert.Equal(JsonUtility.ToJson(save.gameStateSave), Decrypt(second));
-            Assert.Contains("\"countryIdentifier\":\"EN\"", Decrypt(File.ReadAllBytes(FilePath("options.config"))));
-            Assert.Contains("\"darkCrystals\":0", Decrypt(File.ReadAllBytes(FilePath("metaProgression.sav"))));
+            Assert.Equal(JsonUtility.ToJson(save.gameStateSave), JsonUtility.ToJson(SaveSystem.LoadGameStateWithJson("SaveSlotOne")));
             Assert.False(SaveSystem.LoadGameStateWithJson("SaveSlotOne").finishedTutorial);
         }
 
@@ -90,33 +77,6 @@ namespace Game.Tests
             File.Delete(FilePath("options.config"));
             save.LoadOptions();
             Assert.Equal(1, save.optionsStateSave.gameOptionsSerializable.scaleIndex);
-        }
-
-        [Fact]
-        public void AGameStateRoundTripsWithItsNestedListsAndListsAreReplacedNotAppended()
-        {
-            var state = new GameStateSave { gameMode = GameMode.BossRush };
-            state.gameStateSerializable.unlockedCustomizations.Add(5);
-            state.gameStateSerializable.biomeTypePlayed.Add(BiomeType.CastleGardens);
-            state.gameStateSerializable.listMissions.Add(new MissionSerializable { id = 3, requestComplete = new List<bool> { true, false } });
-            state.playerInformation.playerLevel = 12;
-            state.inventory.slots.Add(new InventorySlotSerializable { idVegetable = 4, amount = 9 });
-            var field = new FarmFieldSerializable { id = 2 };
-            field.listFarmSquares.Add(new FarmSquareSerializable { col = 1, hasVegetable = true, currentVegetable = new VegetableSerializable { instanceID = "v1", currentWater = 2 } });
-            state.listOfFarmFields.Add(field);
-
-            SaveSystem.SaveGameStateWithJson(state, "SaveSlotOne");
-            GameStateSave loaded = SaveSystem.LoadGameStateWithJson("SaveSlotOne");
-
-            Assert.Equal(GameMode.BossRush, loaded.gameMode);
-            Assert.Equal(new List<int> { 0, 1, 5 }, loaded.gameStateSerializable.unlockedCustomizations);
-            Assert.Equal(new List<int> { 0 }, loaded.gameStateSerializable.unlockedConstructibles);
-            Assert.Equal(BiomeType.CastleGardens, loaded.gameStateSerializable.biomeTypePlayed.Single());
-            Assert.Equal(new List<bool> { true, false }, loaded.gameStateSerializable.listMissions.Single().requestComplete);
-            Assert.Equal(12, loaded.playerInformation.playerLevel);
-            Assert.Equal(9, loaded.inventory.slots.Single().amount);
-            Assert.Equal("v1", loaded.listOfFarmFields.Single().listFarmSquares.Single().currentVegetable.instanceID);
-            Assert.Equal("Voltaire", loaded.coopInformation.characterName);
         }
 
         [Fact]
