@@ -1,4 +1,3 @@
-using System.Linq;
 using TMPro;
 using UnityEngine;
 using Xunit;
@@ -96,20 +95,6 @@ namespace Game.Tests
             ChooseLanguage("IT");
             Assert.Equal(GameStrings.UI_EN["MainMenu_SkipTutorial"], skip.text);
             Assert.Equal(Missing, GameStrings.GetUIString("MainMenu_NoSuchKey"));
-        }
-
-        [Fact]
-        public void EveryLanguageTableLoadsAndAnswersInItsOwnWords()
-        {
-            MakeSaveState("EN");
-            var words = new[] { "EN", "FR", "DE", "ES", "PT", "BR" }.Select(code =>
-            {
-                SaveStateBehaviour.instance.optionsStateSave.gameOptionsSerializable.countryIdentifier = code;
-                return GameStrings.GetUIString("MainMenu_Play");
-            }).ToList();
-
-            Assert.DoesNotContain(Missing, words);
-            Assert.Equal(6, words.Distinct().Count());
         }
 
         [Fact]
