@@ -117,6 +117,8 @@ namespace Game.Tests
             window.hud_Controller = hud;
             window.overGO = window.vegetableContainerOver = window.defaultInfoContainerOver = MerchantWorld.Go();
             window.holdButton = window.gameObject.AddComponent<Animator>();
+            window.holdSlider = window.gameObject.AddComponent<Slider>();
+            window.nameSlotText = window.defaultText = MerchantWorld.Text(window);
             window.noCurrencyColor = Color.red;
         }
 
@@ -129,17 +131,56 @@ namespace Game.Tests
 
         MerchantSlot[] Slots() => window.slotsContainer.GetComponentsInChildren<MerchantSlot>();
 
+        // The player hovers the first slot and holds the mouse button until the hold bar fills.
+        void HoldOnFirstSlot()
+        {
+            Slots()[0].OnPointerEnterEvent();
+            InputSystem.SetControl("<Mouse>/leftButton", 1);
+            EngineLoop.Run(1f);
+            InputSystem.SetControl("<Mouse>/leftButton", 0);
+        }
+
         [Fact]
-        public void TheMerchantWindowListsTheWaresLeftOfTheSellerFoundInTheEventDatabase()
+        public void TheMerchantWindowListsTheWaresLeftAndHoldingOnThemBuysThemUntilTheEmptyStoreEndsTheEvent()
         {
             MakeMerchant();
-            GameController.currentCurrency = 5;
+            GameController.currentCurrency = 14;
+            GameController.gameControllerBehaviour = MerchantWorld.Add<GameControllerBehaviour>(null, false);
+            SoundsController sounds = GameController.gameControllerBehaviour.soundController = MerchantWorld.Add<SoundsController>(null, false);
+            sounds.MyAudioSource = sounds.gameObject.AddComponent<AudioSource>();
+            SteamScript.instanceSteamScript = MerchantWorld.Add<SteamScript>(null, false);
+            merchant.ui_Talk = MerchantWorld.Add<UI_ResourcesInformation>(null, false);
+            merchant.eventController = MerchantWorld.Add<Event_Controller>();
+            merchant.eventController.stage = EventStage.EventOngoing;
+            var goodbye = ScriptableObject.CreateInstance<DialogsDatabaseEntry>();
+            goodbye.listOfSentences = new List<Sentence> { new Sentence { sentenceIdentifier = "DialogEvent_Merchat_Default_EmptyShop", speakingCharacter = ScriptableObject.CreateInstance<CharactersDatabaseEntry>() } };
+            merchant.merchantRequest.emptyStoreDialog = new List<DialogsDatabaseEntry> { goodbye };
+            var dialog = MerchantWorld.Add<DialogController>(null, false);
+            dialog.sentenceText = dialog.characterNameText = MerchantWorld.Text(dialog);
+            dialog.faceImage = dialog.gameObject.AddComponent<Image>();
+            dialog.dialogArea = MerchantWorld.Go(null, false);
+            dialog.audioSourceGroup = dialog.gameObject.AddComponent<AudioSourceGroup>();
+            dialog.audioSourceGroup.typingSources = new[] { dialog.gameObject.AddComponent<AudioSource>() };
+            dialog.gameObject.SetActive(true);
 
             window.hud_Controller.OpenMerchantWindow(merchant);
 
             Assert.Equal(new[] { "Fa/3/2", "Kő/8/1" }, Slots().Select(s => s.nameText.text + "/" + s.costCurrencyText.text + "/" + s.amountLeftText.text));
-            Assert.Equal("5", window.currencyText.text);
+            Assert.Equal("14", window.currencyText.text);
             Assert.True(GameController.playerControlRemoved);
+
+            HoldOnFirstSlot();
+            HoldOnFirstSlot();
+            Assert.Equal(2, MerchantWorld.Held(RT.Wood));
+            Assert.Equal(new[] { "Kő/8/1" }, Slots().Select(s => s.nameText.text + "/" + s.costCurrencyText.text + "/" + s.amountLeftText.text));
+
+            window.CloseWindow();
+            window.hud_Controller.OpenMerchantWindow(merchant);
+            HoldOnFirstSlot();
+            Assert.Equal(1, MerchantWorld.Held(RT.Stone));
+            Assert.Equal(0, GameController.currentCurrency);
+            Assert.False(window.gameObject.activeSelf);
+            Assert.Equal(EventStage.EventCompleted, merchant.eventController.stage);
         }
 
         [Fact]
