@@ -2,6 +2,7 @@ using System.Linq;
 using Database.Scripts;
 using TMPro;
 using UnityEngine;
+using UnityEngine.InputSystem;
 using UnityEngine.UI;
 using Xunit;
 using W = Game.Tests.MerchantWorld;
@@ -56,7 +57,7 @@ namespace Game.Tests
             var window = hud.constructiblesWindow = W.Add<ConstructibleWindow_Controller>(null, false);
             window.prefabSlot = slot;
             window.slotsContainer = W.Go(window.transform).transform;
-            window.currencyText = window.over_unlockText = W.Text(window);
+            window.currencyText = window.over_unlockText = window.over_nameText = window.over_descText = W.Text(window);
             window.overGO = W.Go(window.transform);
             window.hud_Controller = hud;
             window.holdButton = window.gameObject.AddComponent<Animator>();
@@ -65,19 +66,39 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AtAnEmptyPlotTheInteractionOpensTheBlueprintsWindowWithTheUnlockedOnesFirst()
+        public void AtAnEmptyPlotTheInteractionOpensTheBlueprintsWindowWithTheUnlockedOnesFirstAndHoldingUnlocksAndPlacesThem()
         {
             MakeFarm();
             SaveStateBehaviour.instance.gameStateSave.gameStateSerializable.unlockedConstructibles.Add(collector.id);
             GameController.currentCurrency = 3;
             ConstructibleWindow_Controller window = MakeWindow();
+            window.holdSlider = W.Add<Slider>(window.transform);
+            GameController.gameControllerBehaviour.soundController = W.Add<AudioSource>().gameObject.AddComponent<SoundsController>();
+            shrine.constructionPrefab = EngineLoop.MakePrefab(W.Go());
+            shrine.constructionPrefab.AddComponent<ConstructibleWorldInstance>().worldConstruction = shrine;
             var player = GameController.player;
-
-            var plot = W.Add<ConstructibleController>();
-            plot.interactCanvas = W.Add<UI_ResourcesInformation>(plot.transform, false).gameObject;
-            plot.spriteRendererPreview = W.Add<SpriteRenderer>(plot.transform);
-            plot.spriteRendererNoConstruction = W.Add<SpriteRenderer>(plot.transform);
-            plot.SendMessage("OnTriggerEnter", player.gameObject.AddComponent<BoxCollider>());
+            var playerCollider = player.gameObject.AddComponent<BoxCollider>();
+            ConstructibleController Plot()
+            {
+                var p = W.Add<ConstructibleController>();
+                p.interactCanvas = W.Add<UI_ResourcesInformation>(p.transform, false).gameObject;
+                p.spriteRendererPreview = W.Add<SpriteRenderer>(p.transform);
+                p.spriteRendererNoConstruction = W.Add<SpriteRenderer>(p.transform);
+                p.spriteRenderer = p.gameObject.AddComponent<SpriteRenderer>();
+                p.gameObject.AddComponent<BoxCollider>();
+                p.SendMessage("OnTriggerEnter", playerCollider);
+                return p;
+            }
+            // The player hovers a slot and holds the mouse button until the window's bar fills.
+            ConstructibleSlot[] Hold(int slot)
+            {
+                window.slotsContainer.GetComponentsInChildren<ConstructibleSlot>()[slot].OnPointerEnterEvent();
+                InputSystem.SetControl("<Mouse>/leftButton", 1);
+                EngineLoop.Run(1f);
+                InputSystem.SetControl("<Mouse>/leftButton", 0);
+                return window.slotsContainer.GetComponentsInChildren<ConstructibleSlot>();
+            }
+            var plot = Plot();
             Assert.True(plot.interactCanvas.activeSelf);
 
             plot.Interact(player);
@@ -90,6 +111,22 @@ namespace Game.Tests
             Assert.Same(plot, window.currentConstructible);
             Assert.False(plot.interactCanvas.activeSelf);
             Assert.True(GameController.playerControlRemoved);
+
+            // The unlock rebuilds the grid; the shrine, now owned, is placed from the new grid.
+            GameController.currentCurrency = 23;
+            Assert.Equal(new[] { true, true, true }, Hold(2).Select(s => s.isOwned));
+            Assert.Equal(3, GameController.currentCurrency);
+            Hold(1);
+            Assert.Equal(ConstructibleStage.UnderConstruction, plot.stage);
+            Assert.Same(shrine, plot.constructible.worldConstruction);
+            Assert.False(window.gameObject.activeSelf || GameController.playerControlRemoved);
+
+            // Opened again at another plot, the window places a blueprint as well.
+            var plot2 = Plot();
+            plot2.Interact(player);
+            Hold(1);
+            Assert.Equal(ConstructibleStage.UnderConstruction, plot2.stage);
+            Assert.Same(shrine, plot2.constructible.worldConstruction);
         }
 
         [Fact]
