@@ -160,29 +160,43 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheTicketBoothTradesTenTicketsForACarnivalBoxByHoldingOverItsSlot()
+        public void TheTicketBoothTradesTenTicketsForACarnivalBoxByHoldingOverItsSlotAgainAfterReopening()
         {
             TicketTradeWindow_Controller trade = hud.ticketTrade = Game<TicketTradeWindow_Controller>(b => b.ticketTrade = true, t =>
             {
                 t.hud_Controller = hud;
                 t.prefabSlot = FunScene.Prefab<TicketTradeSlot>();
             });
-            GameController.player.inventory.AddItem(GameController.GetCarnivalTicketItem(10));
+            GameController.player.inventory.AddItem(GameController.GetCarnivalTicketItem(20));
             GameController.gameControllerBehaviour.soundController = FunScene.Make<SoundsController>(null, null, false);
             GameController.GameMode = GameMode.Normal;
             GameController.playerIsPlayingWithGamepad = false;
 
             booth.InteractAction(GameController.player);
-            Assert.Equal("11", trade.currencyText.text);
+            Assert.Equal("21", trade.currencyText.text);
             TicketTradeSlot[] slots = trade.slotsContainer.GetComponentsInChildren<TicketTradeSlot>();
             Assert.Equal(3, slots.Length);
             slots[0].OnPointerEnterEvent();
             InputSystem.SetControl("<Mouse>/leftButton", 1);
             EngineLoop.Run(1f);
+            InputSystem.SetControl("<Mouse>/leftButton", 0);
+            Assert.Equal(11, Tickets());
+            Assert.Equal("11", trade.currencyText.text);
 
-            Assert.Equal(1, Tickets());
-            Assert.Single(GameController.player.inventory.itemList, x => x.itemType == InventoryItem.ItemType.CarnivalBox);
-            Assert.Equal("1", trade.currencyText.text);
+            // Closed and opened again, the window builds its grid anew and the new slots still trade.
+            Press("<Keyboard>/escape");
+            Assert.False(trade.gameObject.activeSelf);
+            booth.InteractAction(GameController.player);
+            EngineLoop.Run(0.3f);
+            slots = trade.slotsContainer.GetComponentsInChildren<TicketTradeSlot>();
+            Assert.Equal(3, slots.Length);
+            slots[0].OnPointerEnterEvent();
+            InputSystem.SetControl("<Mouse>/leftButton", 1);
+            EngineLoop.Run(1f);
+
+            Assert.Equal(0, Tickets());
+            Assert.Equal(2, GameController.player.inventory.itemList.Find(x => x.itemType == InventoryItem.ItemType.CarnivalBox).amount);
+            Assert.Equal("0", trade.currencyText.text);
         }
 
         [Fact]
