@@ -45,8 +45,10 @@ namespace Game.Tests
         }
 
         // The player with its inventory and a HUD that shows toasts and hides its holders for windows.
+        // The player uses the mouse and no dialog is open, whatever an earlier test left in the game's statics.
         public static HUD_Controller Hud()
         {
+            GameController.playerIsPlayingWithGamepad = GameController.dialogIsActive = false;
             var player = Add<PlayerController>(null, false);
             player.gameObject.AddComponent<PlayerInput>().actions = new PlayerControls().asset;
             player.gameObject.tag = "Player";
