@@ -201,9 +201,13 @@ public class ActionEvent : EventInstance
             
                 ui_Talk.gameObject.SetActive(false);
                 rewardItems = new List<Reward>();
-                // Find returns null if the rewards have no Experience entry, and that null is then
-                // passed to GiveReward.
-                rewardItems.Add(actionRequest.rewards.Find(x => x.rewardType == RewardType.Experience));
+                // Find returns null if the rewards have no Experience entry, so only a found entry
+                // is added.
+                var experienceReward = actionRequest.rewards.Find(x => x.rewardType == RewardType.Experience);
+                if (experienceReward != null)
+                {
+                    rewardItems.Add(experienceReward);
+                }
 
 
                 var foundItemRewards = actionRequest.rewards.FindAll(x => x.rewardType != RewardType.Experience);
