@@ -34,9 +34,9 @@ public class AlchemyDatabase : ScriptableObject
             {
                 alchemyRecipes.Add(obj);
             }
-            else
+            else if (count < resourcesWithoutIndex.Count)
             {
-                // Throws when there are more free indices than -1 assets, for example when two
+                // Skipped when there are more free indices than -1 assets, for example when two
                 // recipes share an id; it also writes the new id into the asset.
                 resourcesWithoutIndex[count].id = i;
                 obj = resourcesWithoutIndex[count];
