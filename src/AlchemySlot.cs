@@ -513,7 +513,7 @@ public class AlchemySlot : MonoBehaviour
         public void CancelHoldAnimation()
         {
             // Does nothing while the slot is inactive, and the bar keeps its current value.
-            if (!gameObject.activeInHierarchy) return;
+            if (!gameObject.activeInHierarchy || _alchemyController.holdButton == null) return;
             
             _alchemyController.holdButton.SetBool("isHolding", false);
 
