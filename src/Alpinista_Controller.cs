@@ -136,7 +136,7 @@ public class Alpinista_Controller : MonoBehaviour
     {
         if (CanClick())
         {
-            if (isOverButtonClaim)
+            if (isOverButtonClaim || score > 25)
             {
                 return;
             }
