@@ -47,7 +47,7 @@ namespace Attacks
             
             // This turns the hitbox's forward axis toward the attacking player.
             Quaternion newLocation =
-                Quaternion.LookRotation(playerThatAttacks.transform.position - transform.position, Vector3.zero);
+                Quaternion.LookRotation(playerThatAttacks.transform.position - transform.position, Vector3.up);
             transform.rotation = newLocation;
             
             //LIFESPAN
