@@ -21,6 +21,7 @@ public class AuraController : MonoBehaviour
 
     private List<Enemy> _listEnemiesInsideArea;
 
+    private int _baseDamage;
     private float _secondsBlazing;
     private float _secondsHellscream;
     private bool _doubleEffect = false;
@@ -123,9 +124,9 @@ public class AuraController : MonoBehaviour
                     continue;
                 }
 
-                // The scare coroutine runs on this aura, so it stops if the aura is disabled or
-                // destroyed mid-scare.
-                StartCoroutine(enemy.ScareThisEnemyForXSeconds(2f, transform.position));
+                // The scare coroutine runs on the enemy, so it ends even if the aura is disabled
+                // or destroyed mid-scare.
+                enemy.StartCoroutine(enemy.ScareThisEnemyForXSeconds(2f, transform.position));
             }
 
             // Read again each cycle, so halving it in SetDoubleEffect takes effect after the
@@ -139,6 +140,7 @@ public class AuraController : MonoBehaviour
     /// </summary>
     public void SetDoubleEffect()
     {
+        if (!_doubleEffect) _baseDamage = damage;
         _doubleEffect = true;
         switch (auraType)
         {
@@ -155,18 +157,17 @@ public class AuraController : MonoBehaviour
     
     public void ResetDoubleEffect()
     {
-        _doubleEffect = false;
         switch (auraType)
         {
             case AuraType.Blazing:
-                // Restores damage to 1 instead of the value before doubling, so this only undoes
-                // the doubling when the base damage is 1.
-                damage = 1;
+                // Restores damage to its value before the first doubling; without one it stays.
+                if (_doubleEffect) damage = _baseDamage;
                 break;
             case AuraType.Hellscream:
                 _secondsHellscream = 2f;
                 break;
         }
+        _doubleEffect = false;
 
         transform.localScale = _originalLocalScale;
     }
