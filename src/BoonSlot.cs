@@ -370,8 +370,8 @@ public class BoonSlot : MonoBehaviour
 
     /// <summary>
     /// Records the unlock first, then charges the cost in the currency that matches
-    /// isPermanentPassive, then advances _nextBoon along the nextBuff chain. _currentBoon is never
-    /// updated here, so the level shown on the left of the slash keeps its old value.
+    /// isPermanentPassive, then advances _nextBoon along the nextBuff chain. _currentBoon becomes
+    /// the boon just bought, so the level shown on the left of the slash is the new one.
     /// </summary>
     private void UnlockNextBoon()
     {
@@ -385,6 +385,7 @@ public class BoonSlot : MonoBehaviour
             GameController.UseCurrency(_nextBoon.cost);
         }
 
+        _currentBoon = _nextBoon;
         _nextBoon = _nextBoon.nextBuff;
         if (_nextBoon != null)
         {
@@ -428,8 +429,7 @@ public class BoonSlot : MonoBehaviour
         else
         {
             
-            // The end of the chain has been reached. This branch reads _currentBoon.level, so it
-            // assumes _currentBoon is not null.
+            // The end of the chain has been reached; _currentBoon is the boon just bought.
             slotName.text = _currentBoon.level + "/" + _currentBoon.maxLevel;
             costText.text = "";
             unlockedGos.SetActive(true);
