@@ -369,9 +369,8 @@ public class Boon_Controller : MonoBehaviour
 
         if (!boonSlot.CanUnlockBoon()) //Locked by level
         {
-            // This reads _currentBoon without a null check, so for a locked slot it assumes a boon
-            // has already been bought.
-            if (boonSlot._currentBoon.maxLevel != boonSlot._currentBoon.level)
+            // A locked slot with no bought boon yet counts as not maxed out.
+            if (boonSlot._currentBoon == null || boonSlot._currentBoon.maxLevel != boonSlot._currentBoon.level)
             {
                 //The next boon can't be unlocked because it will make this go over the player level requirement
                 if (boonSlot.maxLevel < boonSlot._nextBoon.playerLevelThatUnlocks)
