@@ -185,8 +185,12 @@ public class BulkEvent : EventInstance
                 
                 rewardItems = new List<Reward>();
                 // The reward is the experience entry plus one random non-experience entry; Find
-                // returns null when there is no experience entry.
-                rewardItems.Add(request.rewards.Find(x => x.rewardType == RewardType.Experience));
+                // returns null when there is no experience entry, and then none is added.
+                Reward experienceReward = request.rewards.Find(x => x.rewardType == RewardType.Experience);
+                if (experienceReward != null)
+                {
+                    rewardItems.Add(experienceReward);
+                }
                 List<Reward> listBeforeRandom = request.rewards.FindAll(x => x.rewardType != RewardType.Experience);
                 rewardItems.Add(listBeforeRandom[UnityEngine.Random.Range(0, listBeforeRandom.Count)]);
 
