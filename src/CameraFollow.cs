@@ -36,7 +36,7 @@ public class CameraFollow : MonoBehaviour
         if (SaveStateBehaviour.instance.optionsStateSave.gameOptionsSerializable.disableSmoothCamera)
         {
             // A factor this large pushes the Lerp weight past 1, and Lerp clamps that to 1, so the
-            // camera snaps to the target. At 0.02 s per fixed step, 999 gives 19.98 (clamped to
+            // camera snaps to the target. At 0.02 s per frame, 999 gives 19.98 (clamped to
             // 1), while 6 gives 0.12, closing 12% of the gap each frame.
             smoothness = 999;
             return;
@@ -51,7 +51,7 @@ public class CameraFollow : MonoBehaviour
         if (GameStateManager.Instance.CurrentGameState == GameState.Pause) return;
         
         cameraPosition = targetObject.position + initalOffset + offset;
-        transform.position = Vector3.Lerp(transform.position, cameraPosition, smoothness * Time.fixedDeltaTime);
+        transform.position = Vector3.Lerp(transform.position, cameraPosition, smoothness * Time.deltaTime);
     }
 
     public System.Collections.IEnumerator FocusFishing(Transform target, PlayerController playerDidAction)
