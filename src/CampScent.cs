@@ -32,7 +32,7 @@ public class CampScent : MonoBehaviour
         {
             // Stops within 1 unit of the target, so the emission switches off just before the
             // agent reaches the exact point.
-            if (_navMeshAgent.remainingDistance < 1f)
+            if (!_navMeshAgent.pathPending && _navMeshAgent.remainingDistance < 1f)
             {
                 _canMove                                = false;
                 _dustEmission.enabled       = false;
