@@ -26,9 +26,10 @@ public class CharactersDatabase : ScriptableObject
         var withId = charactersList.Where(i => i.id != -1 && i.id < charactersList.Count).OrderBy(i => i.id).ToList();
         var withIdButOutOfRange =
             charactersList.Where(i => i.id != -1 && !(i.id < charactersList.Count)).OrderBy(i => i.id).ToList();
-        // Gaps left by duplicate or out-of-range ids can outnumber these entries and make
-        // withoutId[count] throw.
-        var withoutId = charactersList.Where(i => i.id <= -1).ToList();
+        // Entries repeating an id already taken fill gaps like unnumbered ones.
+        var duplicateIds = withId.Where(i => i.id >= 0).GroupBy(i => i.id).SelectMany(g => g.Skip(1)).ToList();
+        // Gaps left by out-of-range ids can outnumber these entries; those gaps stay unfilled.
+        var withoutId = charactersList.Where(i => i.id <= -1).Concat(duplicateIds).ToList();
 
         int count = 0;
         for (int i = 0; i < charactersList.Count; i++)
@@ -38,7 +39,7 @@ public class CharactersDatabase : ScriptableObject
             {
                 characters.Add(occurrence);
             }
-            else
+            else if (count < withoutId.Count)
             {
                 // The id is written back onto the asset.
                 withoutId[count].id = i;
