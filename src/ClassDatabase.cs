@@ -26,7 +26,7 @@ public class ClassDatabase : ScriptableObject
             .ToList();
         var withIdButOutOfRange =
             classesList.Where(i => i.id != -1 && !(i.id < classesList.Count)).OrderBy(i => i.id).ToList();
-        // If there are fewer unnumbered entries than free slots, withoutId[count] throws.
+        // If there are fewer unnumbered entries than free slots, the remaining slots stay empty.
         var withoutId = classesList.Where(i => i.id <= -1).ToList();
 
         int count = 0;
@@ -37,7 +37,7 @@ public class ClassDatabase : ScriptableObject
             {
                 classes.Add(occurrence);
             }
-            else
+            else if (count < withoutId.Count)
             {
                 // The id is stored on the asset itself.
                 withoutId[count].id = i;
