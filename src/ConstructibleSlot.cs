@@ -113,9 +113,10 @@ public class ConstructibleSlot : MonoBehaviour
     
     private void CancelHolding(InputAction.CallbackContext obj)
     {
-        // Releases reach every slot, and they all act on the window's one coroutine. When the
-        // unlock cost can't be paid, the release is ignored and a running fill still completes.
-        if (!GameController.HasEnoughCurrency(construction.unlockCost)) return;
+        // Releases reach every slot, and they all act on the window's one coroutine. The hovered
+        // owned slot always cancels; otherwise, when the unlock cost can't be paid, the release is
+        // ignored and a running fill still completes.
+        if (!(isOwned && selected) && !GameController.HasEnoughCurrency(construction.unlockCost)) return;
         CancelHoldAnimation();
     }
     
