@@ -44,7 +44,7 @@ public class ConstructiblesDatabase : ScriptableObject
                 constructions.Add(f);
             }
 
-            else
+            else if (newIdCount < whithoutIds.Count)
             {
                 // This writes the new id onto the asset itself, not just onto the list entry.
                 whithoutIds[newIdCount].id = i;
