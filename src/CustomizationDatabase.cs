@@ -45,7 +45,7 @@ public class CustomizationDatabase : ScriptableObject
                 customizations.Add(f);
             }
             
-            else
+            else if (newIdCount < whithoutIds.Count)
             {
                 // Fills a gap by giving the next unnumbered entry this index as its id.
                 whithoutIds[newIdCount].id = i;
