@@ -68,9 +68,10 @@ public class Dartvine : MonoBehaviour
         newAttack.GetComponent<VegetableDartAttackBehaviour>().direction =
             (Quaternion.AngleAxis(angle, Vector3.up) * _currentEnemyForDefensivePlant.transform.position - newAttack.transform.position)
             .normalized;
-        // Flattening y after normalizing shortens the vector. Speed shrinks with the height
+        // Flatten y, then normalize again so horizontal speed does not depend on the height
         // difference between dart and target.
         newAttack.GetComponent<VegetableDartAttackBehaviour>().direction.y = 0;
+        newAttack.GetComponent<VegetableDartAttackBehaviour>().direction.Normalize();
     }
 
     private GameObject GetClosestEnemy()
