@@ -43,7 +43,12 @@ namespace Database.Scripts
 
                 // Ids below -1 other than -1 count here too, so they are renumbered; ids -1 to -N
                 // pass neither filter above. If ids 0..Count-1 have gaps but too few unnumbered
-                // entries remain, this indexes past noIdFilled.
+                // entries remain, the remaining gaps are left unfilled.
+                if (currentNoId >= noIdFilled.Count)
+                {
+                    continue;
+                }
+
                 noIdFilled[currentNoId].id = i;
                 entryToAdd = noIdFilled[currentNoId];
                 currentNoId++;
