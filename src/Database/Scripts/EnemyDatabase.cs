@@ -34,17 +34,17 @@ namespace Database.Scripts
 
             int takenFreeAbilityId = 0;
             
-            // Every slot 0..count-1 gets either the entry already holding that id or the next
-            // entry without an id. Example: four entries with ids 0, 2, -1, -1 become 0, 2, then
-            // the first -1 becomes 1 and the second becomes 3.
+            // Every slot 0..count-1 gets either the entries already holding that id or, while any
+            // remain, the next entry without an id. Example: four entries with ids 0, 2, -1, -1
+            // become 0, 2, then the first -1 becomes 1 and the second becomes 3.
             for (int i = 0; i < enemiesList.Count; i++)
             {
                 EnemyDatabaseEntry entry = enemiesListWithIdAssigned.Find(e => e.id == i);
                 if (entry != null)
                 {
-                    enemies.Add(entry);
+                    enemies.AddRange(enemiesListWithIdAssigned.FindAll(e => e.id == i));
                 }
-                else
+                else if (takenFreeAbilityId < enemiesListWithoutId.Count)
                 {
                     // This writes the new id back into the entry asset itself, not just into this
                     // list.
