@@ -28,7 +28,7 @@ namespace Database.Scripts
             var withIdButOutOfRange =
                 SkillsList.Where(i => i.id != -1 && !(i.id < SkillsList.Count)).OrderBy(i => int.Parse(i.name.Substring(0, i.name.IndexOf('-')))).ToList();
             // Entries with id -1 or lower fill the free slots. If there are more free slots than
-            // such entries, indexing throws.
+            // such entries, the remaining slots are skipped.
             var withoutId = SkillsList.Where(i => i.id <= -1).ToList();
 
             int count = 0;
@@ -39,7 +39,7 @@ namespace Database.Scripts
                 {
                     skills.Add(occurrence);
                 }
-                else
+                else if (count < withoutId.Count)
                 {
                     withoutId[count].id = i;
                     occurrence = withoutId[count];
