@@ -11,7 +11,7 @@ namespace Database.Scripts
         public List<VegetableDatabaseEntry> items;
         /// <summary>
         /// Rebuilds items from Resources/Vegetables so that list index equals itemID for every id
-        /// below the count.
+        /// below the count, as long as there are enough unset-id assets to fill the gaps.
         /// </summary>
         [ContextMenu("Add Vegetables - Set Ids")]
     
@@ -38,8 +38,8 @@ namespace Database.Scripts
             int index = 0;
             
             // Each gap is filled by the next asset whose id is -1 or lower, and its itemID is
-            // rewritten. Fewer such assets than gaps, for example from two assets sharing an id,
-            // throws an index error.
+            // rewritten. With fewer such assets than gaps, for example from two assets sharing an id,
+            // the remaining gaps are skipped.
             for (int i = 0; i < vegetablesList.Count; i++)
             {
                 var item = notOutsideIDs.Find(e => e.itemID == i);
@@ -51,6 +51,11 @@ namespace Database.Scripts
                     continue;
                 }
                 
+                if (index >= nonDefinedIds.Count)
+                {
+                    continue;
+                }
+
                 nonDefinedIds[index].itemID = i;
                 item = nonDefinedIds[index];
                 index++;
