@@ -209,6 +209,7 @@ public class DialogController : MonoBehaviour
 		{
 			return;
 		}
+		this._rewardSentences = null;
 		List<Sentence> list = this._currentDialog.listOfSentences;
 		this.VerifyIfHasPartialDialog(ref list);
 		this.dialogArea.gameObject.SetActive(true);
@@ -216,14 +217,16 @@ public class DialogController : MonoBehaviour
 		if (rewards)
 		{
 			// Sentence 1 is treated as the reward template. With 3 missions it is appended twice,
-			// giving sentences 1–3 with one sentence per mission. This adds to the dialog's own
-			// list, so the growth persists if that dialog is played again.
+			// giving sentences 1–3 with one sentence per mission. This adds to a copy of the
+			// dialog's list, which is used until the next dialog opens.
 			if (this._databaseMissionForRandomDialogBeforeReward.Count > 1)
 			{
+				list = new List<Sentence>(list);
 				for (int i = 1; i < this._databaseMissionForRandomDialogBeforeReward.Count; i++)
 				{
 					list.Add(list[1]);
 				}
+				this._rewardSentences = list;
 			}
 		}
 		this._currentSentence = 0;
@@ -716,6 +719,11 @@ public class DialogController : MonoBehaviour
 	/// </summary>
 	private void VerifyIfHasPartialDialog(ref List<Sentence> listOfSentences)
 	{
+		if (this._rewardSentences != null)
+		{
+			listOfSentences = this._rewardSentences;
+			return;
+		}
 		if (!this._currentDialog.hasPartialDialog)
 		{
 			return;
@@ -780,6 +788,8 @@ public class DialogController : MonoBehaviour
 	private bool _canGoToNextSentence;
 
 	private List<MissionsDatabaseEntry> _databaseMissionForRandomDialogBeforeReward;
+
+	private List<Sentence> _rewardSentences;
 
 	private int _currentSentence;
 
