@@ -46,7 +46,7 @@ public class DialogsDatabase : ScriptableObject
                 dialogs.Add(f);
             }
             
-            else
+            else if (newIdCount < whithoutIds.Count)
             {
                 // Assigns the missing id to the asset itself.
                 whithoutIds[newIdCount].id = i;
