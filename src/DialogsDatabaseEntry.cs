@@ -76,25 +76,24 @@ public class DialogsDatabaseEntry : ScriptableObject
     {
         if (listOfSentences == null) return;
 
-        // Ids are matched against positions 0..Count-1, but a sentence without an id gets the
-        // position plus one, so generated ids start at 1 while PopulateSentences also numbers from
-        // 1.
+        // Ids are matched against positions 1..Count, and a sentence without an id gets the
+        // position, so generated ids start at 1 as PopulateSentences also numbers from 1.
         var dialogsList = listOfSentences.OrderBy(i => i.id).ToList();
 
-        var withId = dialogsList.Where(i => i.id != 0 && i.id < dialogsList.Count).OrderBy(i => i.id).ToList();
+        var withId = dialogsList.Where(i => i.id > 0 && i.id <= dialogsList.Count).OrderBy(i => i.id).ToList();
         // Zero and negative ids count as unset. Only these are renumbered, and only in place: the
         // list field itself is never reordered.
         var withoutId = dialogsList.Where(i => i.id <= 0).ToList();
 
         int count = 0;
-        for (int i = 0; i < dialogsList.Count; i++)
+        for (int i = 1; i <= dialogsList.Count; i++)
         {
             // Each position with no sentence holding that id uses up the next unset sentence. This
             // throws if there are fewer unset sentences than free positions, for example when some
-            // ids are Count or higher.
+            // ids are higher than Count.
             if (withId.Find(e => e.id == i) == null)
             {
-                withoutId[count].id = i + 1;
+                withoutId[count].id = i;
                 count++;
             }
         }
