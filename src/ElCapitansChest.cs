@@ -54,9 +54,9 @@ public class ElCapitansChest : MonoBehaviour
     {
         if (!enemyMode) return;
 
-        // remainingDistance can be read before the path is computed, so this check depends on the
-        // agent having a path by then.
-        if (agent.remainingDistance <= .5f && !_didDamageToHouse)
+        // remainingDistance can be read before the path is computed, so this check waits until the
+        // path is no longer pending.
+        if (!agent.pathPending && agent.remainingDistance <= .5f && !_didDamageToHouse)
         {
             // Set before house damage so the house is hit at most once.
             _didDamageToHouse = true;
