@@ -39,6 +39,11 @@ namespace Enemies
             OnGameStateChanged(GameStateManager.Instance.CurrentGameState);
         }
         
+        void OnDisable()
+        {
+            GameStateManager.Instance.OnGameStateChanged -= OnGameStateChanged;
+        }
+        
         private void OnGameStateChanged(GameState newGameState)
         {
             _gameState = newGameState;
