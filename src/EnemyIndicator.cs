@@ -55,9 +55,9 @@ public class EnemyIndicator : MonoBehaviour
 
         if (enemy == null)
         {
-            // A destroyed enemy counts as not visible, so the arrow stays active, and the
-            // Behaviour methods then read `enemy.transform`.
-            return false;
+            // A destroyed enemy counts as visible, so the arrow is hidden and the
+            // Behaviour methods do not run.
+            return true;
         }
 
         return GameController.IsRenderVisible(camera, enemy.GetComponent<Renderer>());
