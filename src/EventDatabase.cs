@@ -58,6 +58,11 @@ public class EventDatabase : ScriptableObject
             //no filled id - gap
             //so without an id, an id is assigned
             
+            if (m >= unfilled.Count)
+            {
+                continue;
+            }
+            
             unfilled[m].id = i;
             // The id is written straight onto the asset, so the change persists in the editor.
             quest = unfilled[m];
