@@ -882,9 +882,13 @@ namespace Fields
                         }
                     }
                 }
-                // This runs even if the database lookup or the prefab failed, in which case
-                // _currentVegetable would still be null.
-                _currentVegetable.DeserializeVegetable(farmSquareSerializable.currentVegetable);
+                // If the database lookup or the prefab failed, _currentVegetable is still null
+                // and the tile is loaded without a crop.
+                if(_currentVegetable != null) {
+                    _currentVegetable.DeserializeVegetable(farmSquareSerializable.currentVegetable);
+                } else {
+                    _hasVegetable = false;
+                }
             }
 
             if(currentState == FieldSlotState.UnpreparedUnavailable) {
