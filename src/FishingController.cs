@@ -926,13 +926,15 @@ public class FishingController : MonoBehaviour
                     this.InstantiateCurrency();
                 }
                 break;
-            // Resources drop a single world item regardless of amount, while seeds, vegetables,
-            // currency and bait drop one object per unit.
+            // Resources, seeds, vegetables, currency and bait all drop one object per unit.
             case InventoryItem.ItemType.Resource:
                 resourceDatabaseEntry = GameController.databasesController.resourcesDatabase.resources.FirstOrDefault(x => x.resourceType == inventoryItem.resourceType);
                 if (resourceDatabaseEntry != null)
                 {
-                    this.InstantiateWorldItem(resourceDatabaseEntry.resourcePrefab);
+                    for (int i = 0; i < inventoryItem.amount; i++)
+                    {
+                        this.InstantiateWorldItem(resourceDatabaseEntry.resourcePrefab);
+                    }
                 }
                 break;
             case InventoryItem.ItemType.Bait:
