@@ -16,8 +16,12 @@ public class FishingSpotSpawner : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        GameController.OnDaytimeChanged += OnDaytimeChanged;
         StartCoroutine(EnableRandomFishingSpot(waitToEnable:false));
+    }
+
+    private void OnEnable()
+    {
+        GameController.OnDaytimeChanged += OnDaytimeChanged;
     }
 
     private void OnDisable()
@@ -35,9 +39,9 @@ public class FishingSpotSpawner : MonoBehaviour
     {
         if (time == ((int)TimePeriod.Night))
         {
-            // Skips shrinking if the orbit is already shrinking, so its coroutine is not started
-            // twice.
-            if (currentWaterOrbit.coroutineShrinking == null) StartCoroutine(currentWaterOrbit.ShrinkAndDestroy(enableNewSpot:false));
+            // Skips shrinking when there is no orbit (the spawner was re-enabled by day) or it is
+            // already shrinking, so its coroutine is not started twice.
+            if (currentWaterOrbit != null && currentWaterOrbit.coroutineShrinking == null) StartCoroutine(currentWaterOrbit.ShrinkAndDestroy(enableNewSpot:false));
             currentWaterOrbit = null;
         }
         else StartCoroutine(EnableRandomFishingSpot(waitToEnable:false));
@@ -55,14 +59,15 @@ public class FishingSpotSpawner : MonoBehaviour
             yield return new WaitForSeconds(3f);
         }
 
+        if (fishingSpots.Count == 0) yield break;
+
         int randomIndex;
-        // Rerolls until the index differs from previousIndex. With a single spot and previousIndex
-        // 0 this never ends, and with an empty list Random.Range returns 0, which then fails on
-        // indexing.
+        // Rerolls until the index differs from previousIndex. With a single spot that spot is
+        // reused.
         do
         {
             randomIndex = Random.Range(0, fishingSpots.Count);
-        } while (randomIndex == previousIndex);
+        } while (randomIndex == previousIndex && fishingSpots.Count > 1);
            
         
         GameObject waterOrbitGO = Instantiate(prefabWaterOrbit);
