@@ -55,6 +55,11 @@ public class FollowersDatabase : ScriptableObject
             //no filled id - gap
             //so without an id, an id is assigned
             
+            if (m >= unfilled.Count)
+            {
+                continue;
+            }
+            
             unfilled[m].id = i;
             quest = unfilled[m];
             m++;
