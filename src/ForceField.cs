@@ -62,7 +62,7 @@ public class ForceField : MonoBehaviour
 
             // The controller is off by day and on by night.
             forceFieldController.enabled = false;
-            ExplosionFX.SetActive(true);
+            ExplosionFX.SetActive(false);
             hp_Canvas.gameObject.transform.localPosition = new Vector3(hp_Canvas.gameObject.transform.localPosition.x, yHpCanvasDuringDay, hp_Canvas.gameObject.transform.localPosition.z);
         }
         else
