@@ -143,13 +143,13 @@ public class GroveKeeperAttack : MonoBehaviour
             yield break;
         }
         
-        var _nodeInList = rootsList[listIndex].FirstOrDefault(x => x.GetComponent<RootBehaviour>().nodeId == parentId);
+        var _nodeInList = rootsList[listIndex].FirstOrDefault(x => x != null && x.GetComponent<RootBehaviour>().nodeId == parentId);
 
         if (_nodeInList != null)
         {
             // If a child of that parent still exists, the regrown node turns 80 to 109 degrees,
             // mirrored by SpawnNewNode.
-            if (rootsList[listIndex].FirstOrDefault(x => x.GetComponent<RootBehaviour>().parentId == parentId) != null)
+            if (rootsList[listIndex].FirstOrDefault(x => x != null && x.GetComponent<RootBehaviour>().parentId == parentId) != null)
             {
                 
                 SpawnNewNode(_nodeInList.GetComponent<RootBehaviour>().nextNodePosition.position, listIndex, parentId, Random.Range(80, 110), true);
