@@ -41,11 +41,15 @@ public class HP_Canvas : MonoBehaviour
                     sliderHP.value = 0f;
                 }
 
-                // Growth ends only when the two sliders become exactly equal.
+                // Growth ends when the two sliders become exactly equal.
                 if ((sliderAnim.value) == (sliderHP.value))
                 {
                     isGrowing = false;
                 }
+            }
+            else
+            {
+                isGrowing = false;
             }
         }
         else if (isDecresing)
@@ -155,6 +159,7 @@ public class HP_Canvas : MonoBehaviour
                 sliderAnim.maxValue = max;
                 sliderHP.value = currentHP;
 
+                isGrowing = false;
                 isDecresing = true;
                 pct = 1f;
                 start = currentHP;
@@ -190,6 +195,7 @@ public class HP_Canvas : MonoBehaviour
                 pct = 1f;
                 start = currentHP;
                 end = sliderAnim.value;
+                isGrowing = false;
                 isDecresing = true;
             }
         }
