@@ -30,8 +30,8 @@ public class HybridVegetableDatabase : ScriptableObject
         // order.
         List<HybridVegetableDatabaseEntry> vegetablesList = list.OrderBy(i => i.id).ToList();
         
-        // Ids inside 0..Count-1 keep their slot. If two entries share an id, only the first is
-        // placed.
+        // Ids inside 0..Count-1 keep their slot. If two entries share an id, only the first keeps
+        // it; the others are treated as unassigned.
         List<HybridVegetableDatabaseEntry> filledId = vegetablesList.Where(i => i.id != -1 && i.id < vegetablesList.Count).OrderBy(i => i.id).ToList();
         
         // Ids at or past the count keep their value and are appended after the run.
@@ -40,6 +40,7 @@ public class HybridVegetableDatabase : ScriptableObject
         // Negative ids, not just -1, count as unassigned. The entry class starts id at 0, so a new
         // asset lands in slot 0 instead of here.
         List<HybridVegetableDatabaseEntry> unfilled =  vegetablesList.Where(i => i.id <= -1).ToList();
+        unfilled.AddRange(filledId.GroupBy(e => e.id).SelectMany(g => g.Skip(1)));
         
         int m = 0; 
         for (int i = 0; i < vegetablesList.Count; i++)
@@ -56,6 +57,10 @@ public class HybridVegetableDatabase : ScriptableObject
             
             //no filled id - gap
             //so without an id, an id is assigned
+            if (m >= unfilled.Count)
+            {
+                continue;
+            }
             
             unfilled[m].id = i;
             quest = unfilled[m];
