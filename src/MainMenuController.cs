@@ -864,10 +864,10 @@ public class MainMenuController : MonoBehaviour
 
         while (!asyncLoad.isDone)
         {
-            // With activation held back, load progress stops at 0.9 and isDone stays false, so the
-            // 0.95 threshold below is only reached once activation has been allowed; until then
-            // the loop yields every frame.
-            if (asyncLoad.progress >= 0.95f)
+            // With activation held back, load progress stops at 0.9 and isDone stays false, so
+            // activation is allowed once progress reaches 0.9; until then the loop yields every
+            // frame.
+            if (asyncLoad.progress >= 0.9f)
             {
                 asyncLoad.allowSceneActivation = true;
             }
