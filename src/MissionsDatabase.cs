@@ -54,6 +54,11 @@ public class MissionsDatabase : ScriptableObject
             //no filled id - gap
             //so without an id, an id is assigned
             
+            if (m >= unfilled.Count)
+            {
+                continue;
+            }
+            
             unfilled[m].id = i;
             quest = unfilled[m];
             m++;
