@@ -666,10 +666,18 @@ public class OverPlant : MonoBehaviour
 
 	public void CancelHoldAnimation()
 	{
-		// A cancel while the panel is hidden does nothing, so no drain coroutine starts on an
-		// invisible slider.
+		// A cancel while the panel is hidden stops the hold without starting a drain coroutine on
+		// an invisible slider.
 		if (!layoutMainOver.activeInHierarchy)
 		{
+			holdButton.SetBool("isHolding", value: false);
+			if (holdCoroutine != null)
+			{
+				StopCoroutine(holdCoroutine);
+				holdCoroutine = null;
+			}
+			holdSlider.value = 0f;
+			valorHolded = 0f;
 			return;
 		}
 		holdButton.SetBool("isHolding", value: false);
