@@ -295,9 +295,10 @@ public class PauseMenuWindow : MonoBehaviour
             case PauseMenuState.PauseMenu:
                 uiElementClickables[_currentPosition].PointerDownGamePad();
 
+                var pressedOptions = uiElementClickables[_currentPosition].name.Contains("Options");
                 _currentPosition = 0;
                 
-                if (uiElementClickables[_currentPosition].name.Contains("Options"))
+                if (pressedOptions)
                 {
                     _currentState = PauseMenuState.Options;
                     optionsElements[_currentPosition].GetComponent<UIElement_Clickable>()?.PointerEnterGamePad();
