@@ -13,12 +13,13 @@ public class PlayRandomClip : MonoBehaviour
     public AudioClip[] AudioList;
     public AudioSource MyAudio;
     private int index;
+    private Coroutine chain;
     public bool ShouldNotLoop = false;
     void OnEnable()
     {
         MyAudio = GetComponent<AudioSource>();
         // Each time the object is enabled, a new chain starts.
-        StartCoroutine(GetRandomClip());
+        chain = StartCoroutine(GetRandomClip());
     }
 
     void Update()
@@ -27,6 +28,11 @@ public class PlayRandomClip : MonoBehaviour
 
     public void FadeMusicOut()
     {
+        if (chain != null)
+        {
+            StopCoroutine(chain);
+            chain = null;
+        }
         StartCoroutine(FadeOut(MyAudio, 2.0f));
     }
 
@@ -43,7 +49,7 @@ public class PlayRandomClip : MonoBehaviour
             // Uses realtime, so the next clip is timed correctly while timeScale is 0 and when a
             // paused game would otherwise delay it.
             yield return new WaitForSecondsRealtime(MyAudio.clip.length);
-            StartCoroutine(GetRandomClip());
+            chain = StartCoroutine(GetRandomClip());
         }
     }
 
