@@ -716,7 +716,8 @@ namespace Player
                             // The copy's attack is built at the player's target and then shifted
                             // by the mirror offset. The extras below start from the player's
                             // position plus that same offset, and they use the same aim direction.
-                            attackGameObject.transform.position += currentMimicPlayer.offset;
+                            if (attackGameObject != null)
+                                attackGameObject.transform.position += currentMimicPlayer.offset;
 
                             if (_numberOfExtraPrimaryRangedAttacks > 0)
                             {
