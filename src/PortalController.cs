@@ -57,13 +57,30 @@ public class PortalController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A time of 1 clears both occupancy flags and hides the prompt before the portal deactivates
-	/// itself. While inactive it gets no trigger exits, so stale flags would otherwise survive.
+	/// A time of 1 clears both occupancy flags and the players' portal flags and hides the prompt
+	/// before the portal deactivates itself. While inactive it gets no trigger exits, so stale
+	/// flags would otherwise survive.
 	/// </summary>
 	private void OnDayTimeChanged(int time)
 	{
 		if (time == 1)
 		{
+			foreach (PlayerController player in new[] { GameController.player, GameController.coopPlayer })
+			{
+				if (player == null || !(player.isCoopPlayer ? coopOnTrigger : playerOnTrigger)) continue;
+				if (carnivalTeleport)
+				{
+					player.thisPlayerCanInteractWithCarnivalPortal = false;
+				}
+				else if (exitCarnivalTeleport)
+				{
+					player.thisPlayerCanInteractWithExitCarnivalPortal = false;
+				}
+				else
+				{
+					player.thisPlayerCanInteractWithPortal = false;
+				}
+			}
 			coopOnTrigger = false;
 			playerOnTrigger = false;
 			hoverInteract.SetActive(value: false);
