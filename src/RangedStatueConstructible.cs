@@ -36,12 +36,12 @@ public class RangedStatueConstructible : ConstructibleWorldInstance
         
     private void ChangedDay(int time)
     {
-        // Time 1 starts the attack loop. Any other time stops it and, if still locked, shows the
-        // materials needed.
+        // Time 1 starts the attack loop once built. Any other time stops it and, if still locked,
+        // shows the materials needed.
         if (time == 1)
         {
             ui_needMaterial.SetActive(false);
-            _attackCoroutine = StartCoroutine(CanAttack());
+            if (unlocked) _attackCoroutine = StartCoroutine(CanAttack());
             return; // day is over
         }
         
