@@ -37,10 +37,10 @@ public class ResourceDatabase : ScriptableObject
             {
                 resources.Add(obj);
             }
-            else
+            else if (count < resourcesWithoutIndex.Count)
             {
-                // Throws if more indices are free than there are unassigned assets, for example
-                // when two assets share one id.
+                // Skipped once no unassigned asset is left, for example when more indices are free
+                // because two assets share one id.
                 resourcesWithoutIndex[count].id = i;
                 obj = resourcesWithoutIndex[count];
                 count++;
