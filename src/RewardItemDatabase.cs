@@ -40,6 +40,7 @@ public class RewardItemDatabase : ScriptableObject
 
             // A gap in the id range is filled by the next entry without an id, which takes that
             // index as its id. Example: ids 0, 2, -1 give the -1 entry id 1.
+            if (indexOfNewItems >= newItems.Count) continue;
             newItems[indexOfNewItems].id = i;
             var item = newItems[indexOfNewItems];
             indexOfNewItems++;
