@@ -28,12 +28,12 @@ public static class SaveSystem
             // loader to decrypt it.
             var IV = aesAlgorithm.IV;
             
-            _dataStream = new FileStream(path, FileMode.Create);
+            var dataStream = new FileStream(path, FileMode.Create);
             // The IV is written first and unencrypted; the load methods read exactly IV.Length
             // bytes back before decrypting, so this order must stay the same on both sides.
-            _dataStream.Write(IV, 0, IV.Length);
+            dataStream.Write(IV, 0, IV.Length);
 
-            var cryptoStream = new CryptoStream(_dataStream,
+            var cryptoStream = new CryptoStream(dataStream,
                 aesAlgorithm.CreateEncryptor(_savedKey, aesAlgorithm.IV), CryptoStreamMode.Write);
             
             var json = JsonUtility.ToJson(gss);
@@ -45,7 +45,7 @@ public static class SaveSystem
 
             writer.Close();
             cryptoStream.Close();
-            _dataStream.Close();
+            dataStream.Close();
         }
         catch (System.Exception e)
         {
