@@ -147,6 +147,11 @@ public class Scarecrow : MonoBehaviour
         if (hp <= 0)
             return;
         
+        if (GameController.currentTime == 1)
+        {
+            GameController.EnemiesChangeTarget(this);
+        }
+
         Instantiate(hitMarker, new Vector3(transform.position.x, 2f, transform.position.z), hitMarker.transform.rotation);
         Destroy(gameObject);
     }
