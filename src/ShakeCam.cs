@@ -8,6 +8,7 @@ public class ShakeCam : MonoBehaviour
     public float shakeAmount = 0.7f;
     public float decreaseFactor = 1.0f;
     Vector3 originalPos = Vector3.zero;
+    bool originalPosCaptured;
 
     void Awake()
     {
@@ -22,22 +23,21 @@ public class ShakeCam : MonoBehaviour
         // The rest position is captured on every enable, so moving the camera while disabled
         // changes where shakes settle.
         originalPos = camTransform.localPosition;
+        originalPosCaptured = true;
     }
 
     void Update()
     {
-        // A zero rest position is treated as not captured yet, so a camera whose local position
-        // really is the origin never shakes.
-        if (originalPos == Vector3.zero)
+        // Nothing is done until the rest position has been captured.
+        if (!originalPosCaptured)
         {
             return;
         }
 
         if (shakeDuration > 0)
         {
-            // The offset is applied to this object's own transform, not to camTransform, so both
-            // must be the same object for the shake to show.
-            gameObject.transform.localPosition = originalPos + Random.insideUnitSphere * shakeAmount;
+            // The offset is applied to camTransform.
+            camTransform.localPosition = originalPos + Random.insideUnitSphere * shakeAmount;
             shakeDuration -= Time.deltaTime * decreaseFactor;
             // Amplitude fades at the same rate as duration; with shakeAmount 0.7 and
             // decreaseFactor 1 it reaches zero after 0.7 seconds even if the duration is longer.
@@ -52,7 +52,7 @@ public class ShakeCam : MonoBehaviour
             // Clamping to zero and snapping back each frame keeps the camera at its rest position
             // between shakes.
             shakeDuration = 0f;
-            gameObject.transform.localPosition = originalPos;
+            camTransform.localPosition = originalPos;
         }
     }
 }
