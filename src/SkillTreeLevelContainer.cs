@@ -255,12 +255,16 @@ public class SkillTreeLevelContainer : MonoBehaviour
                 break;
             
             case 1:
+                if (isClassLevel)
+                    break;
                 option2Element.PointerEnterGamePad();
                 skillTree.SetSelectorPosition(option2Element.gameObject, moveScroll);
 
                 break;
             
             case 2:
+                if (isClassLevel)
+                    break;
                 option3Element.PointerEnterGamePad();
                 skillTree.SetSelectorPosition(option3Element.gameObject, moveScroll);
 
@@ -279,11 +283,15 @@ public class SkillTreeLevelContainer : MonoBehaviour
                 break;
             
             case 1:
+                if (isClassLevel)
+                    break;
                 option2Element.PointerExitGamePad();
                 
                 break;
             
             case 2:
+                if (isClassLevel)
+                    break;
                 option3Element.PointerExitGamePad();
                 
                 break;
