@@ -40,6 +40,7 @@ public class SlimeEnemy : MonoBehaviour
         if (enemyState == EnemyState.Dead)
         {
             _dead = true;
+            _currentScale = transform.localScale.x;
             var _newSlimeEnemy = Instantiate(slimeEnemyPrefab, transform.position, Quaternion.identity);
             // Each generation is 80% of the previous one, so scale 1 becomes 0.8, then 0.64.
             _newSlimeEnemy.transform.localScale = new Vector3(_currentScale * 0.8f, _currentScale * 0.8f, _currentScale * 0.8f);
