@@ -84,6 +84,10 @@ public class SlotHitObject : MonoBehaviour
                 return;
             }
             slot.TriggerExit(playerController);
+            if (playerController.interactableSlot != slot)
+            {
+                return;
+            }
             // Clearing the target also stops any running action animation, so a hold does not go
             // on after the player walks away.
             if (playerController.isCoopPlayer)
