@@ -229,8 +229,8 @@ public class SoulCollectorConstructible : ConstructibleWorldInstance
     }
 
     /// <summary>
-    /// Drops the item near the player when the inventory is full. Only one world unit is spawned,
-    /// whatever inventoryItem.amount is.
+    /// Drops the item near the player when the inventory is full. The spawned world item carries
+    /// the whole inventoryItem.amount.
     /// </summary>
     public void InstantiateInventoryItem(InventoryItem inventoryItem)
     {
@@ -241,7 +241,7 @@ public class SoulCollectorConstructible : ConstructibleWorldInstance
         {
             var resource = Instantiate(resourceDatabaseEntry.resourcePrefab);
             // Assumes the prefab's first child carries the ItemWorld.
-            resource.transform.GetChild(0).GetComponent<ItemWorld>().SetItem(1);
+            resource.transform.GetChild(0).GetComponent<ItemWorld>().SetItem(inventoryItem.amount);
 
             var transformPosition = player.transform.position;
             // Spawns 3 units above the player so the item falls into view.
