@@ -134,7 +134,7 @@ public class TutorialHolder : MonoBehaviour
             GameController.RegainControl();
         }
 
-        if (moveDashSection || tutorialAfterDeath)
+        if (moveDashSection.activeSelf || tutorialAfterDeath.activeSelf)
         {
             GameController.gameControllerBehaviour.SpawnMailboxRaven();
         }
