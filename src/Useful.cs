@@ -66,9 +66,8 @@ public static class Useful
         try
         {
             T[] t1111 = g.GetComponentsInChildren<T>();
-            if (t1111 == null || ParentHasToo && t1111.Length < 2)
+            if (t1111 != null && t1111.Length > (ParentHasToo ? 1 : 0))
             {
-                int s = int.Parse("sd");
                 return true;
             }
             return false;
