@@ -270,7 +270,7 @@ namespace Vegetable
                         foreach (var enemy in enemiesInRange)
                         {
                             if(enemy.enemyInformation.boss) continue;
-                            StartCoroutine(enemy.ScareThisEnemyForXSeconds(3f, plantSprite.transform.position));
+                            enemy.StartCoroutine(enemy.ScareThisEnemyForXSeconds(3f, plantSprite.transform.position));
                         }
 
                         plantSprite.GetComponent<Animator>().SetBool("Melee",true);
@@ -313,7 +313,7 @@ namespace Vegetable
                             if (_vegetableStateManager.currentBuffs.Contains(VegetableBuff.DoubleAmmoRangedPlant))
                             {
                                 // With the double-ammo buff, a second projectile is fired with its
-                                // target point rotated 10 degrees around the world origin.
+                                // aim rotated 10 degrees around its spawn point.
                                 ShootProjectile(10f);
                             }
                             plantSprite.GetComponent<Animator>()
@@ -352,8 +352,7 @@ namespace Vegetable
 
         /// <summary>
         /// Gooey and Hellvine projectiles spawn 5 units up; all others spawn 2 units up. The aim
-        /// vector is flattened to the ground plane after it is normalized, so its length can end up
-        /// below 1.
+        /// vector is flattened to the ground plane and normalized again, so its length stays 1.
         /// </summary>
         private void ShootProjectile(float angle)
         {
@@ -374,25 +373,28 @@ namespace Vegetable
             if (projectileAttack.GetComponent<VegetableAttackBehaviour>())
             {
                 var atkObj = projectileAttack.GetComponent<VegetableAttackBehaviour>();
-                // The angle rotates the enemy position around the world origin, not around the
-                // plant, so any offset angle depends on where the enemy stands on the map.
-                atkObj.direction = ((Quaternion.AngleAxis(angle, Vector3.up)) * _currentEnemyForDefensivePlant.transform.position) -  projectileAttack.transform.position;
+                // The angle rotates the aim vector around the projectile's spawn point, so an
+                // offset shot keeps the same angle from the main shot wherever the enemy stands.
+                atkObj.direction = Quaternion.AngleAxis(angle, Vector3.up) * (_currentEnemyForDefensivePlant.transform.position - projectileAttack.transform.position);
                 atkObj.direction = atkObj.direction.normalized;
                 projectileAttack.GetComponent<VegetableAttackBehaviour>().direction.y = 0;
+                projectileAttack.GetComponent<VegetableAttackBehaviour>().direction.Normalize();
             }
             else if (projectileAttack.GetComponent<VegetableDartAttackBehaviour>())
             {
                 var atkObj = projectileAttack.GetComponent<VegetableDartAttackBehaviour>();
-                atkObj.direction = ((Quaternion.AngleAxis(angle, Vector3.up)) * _currentEnemyForDefensivePlant.transform.position) -  projectileAttack.transform.position;
+                atkObj.direction = Quaternion.AngleAxis(angle, Vector3.up) * (_currentEnemyForDefensivePlant.transform.position - projectileAttack.transform.position);
                 atkObj.direction = atkObj.direction.normalized;
                 projectileAttack.GetComponent<VegetableDartAttackBehaviour>().direction.y = 0;
+                projectileAttack.GetComponent<VegetableDartAttackBehaviour>().direction.Normalize();
             }
             else if (projectileAttack.GetComponent<VegetableAOEAttackBehaviour>())
             {
                 var atkObj = projectileAttack.GetComponent<VegetableAOEAttackBehaviour>();
-                atkObj.direction = ((Quaternion.AngleAxis(angle, Vector3.up)) * _currentEnemyForDefensivePlant.transform.position) -  projectileAttack.transform.position;
+                atkObj.direction = Quaternion.AngleAxis(angle, Vector3.up) * (_currentEnemyForDefensivePlant.transform.position - projectileAttack.transform.position);
                 atkObj.direction = atkObj.direction.normalized;
                 projectileAttack.GetComponent<VegetableAOEAttackBehaviour>().direction.y = 0;
+                projectileAttack.GetComponent<VegetableAOEAttackBehaviour>().direction.Normalize();
             }
             else if (projectileAttack.GetComponent<VegetableGooeyAttackBehaviour>() || projectileAttack.GetComponent<VegetableHellvineAttackBehaviour>())
             {
@@ -400,16 +402,16 @@ namespace Vegetable
                 var hellvineObj = projectileAttack.GetComponent<VegetableHellvineAttackBehaviour>();
                 if (gooeyObj)
                 {
-                    gooeyObj.direction = ((Quaternion.AngleAxis(angle, Vector3.up)) * _currentEnemyForDefensivePlant.transform.position) -  projectileAttack.transform.position;
+                    gooeyObj.direction = Quaternion.AngleAxis(angle, Vector3.up) * (_currentEnemyForDefensivePlant.transform.position - projectileAttack.transform.position);
                     gooeyObj.direction = gooeyObj.direction.normalized;
-                    gooeyObj.direction = new Vector3(gooeyObj.direction.x, 0, gooeyObj.direction.z);
+                    gooeyObj.direction = new Vector3(gooeyObj.direction.x, 0, gooeyObj.direction.z).normalized;
                     gooeyObj.ApplyForce(true);
                 }
                 else if (hellvineObj)
                 {
-                    hellvineObj.direction = ((Quaternion.AngleAxis(angle, Vector3.up)) * _currentEnemyForDefensivePlant.transform.position) -  projectileAttack.transform.position;
+                    hellvineObj.direction = Quaternion.AngleAxis(angle, Vector3.up) * (_currentEnemyForDefensivePlant.transform.position - projectileAttack.transform.position);
                     hellvineObj.direction = hellvineObj.direction.normalized;
-                    hellvineObj.direction = new Vector3(hellvineObj.direction.x, 0, hellvineObj.direction.z);
+                    hellvineObj.direction = new Vector3(hellvineObj.direction.x, 0, hellvineObj.direction.z).normalized;
                     hellvineObj.ApplyForce(true);
                 }
             }
@@ -848,6 +850,16 @@ namespace Vegetable
 
             plantSprite.transform.localScale = new Vector3(serializableVegetable.localScaleX,
                 serializableVegetable.localScaleY, serializableVegetable.localScaleZ);
+
+            currentSize = 0;
+            for (int i = 1; i < sizesList.Count; i++)
+            {
+                if (Mathf.Abs(sizesList[i] - serializableVegetable.localScaleX) <
+                    Mathf.Abs(sizesList[currentSize] - serializableVegetable.localScaleX))
+                {
+                    currentSize = i;
+                }
+            }
 
             foreach (var sprite in spritesToScale)
             {
