@@ -43,6 +43,11 @@ public class VegetableAOEAttackBehaviour : MonoBehaviour
         OnGameStateChanged(GameStateManager.Instance.CurrentGameState);
     }
 
+    private void OnDisable()
+    {
+        GameStateManager.Instance.OnGameStateChanged -= OnGameStateChanged;
+    }
+
     private void OnGameStateChanged(GameState newGameState)
     {
         _gameState = newGameState;
