@@ -39,6 +39,11 @@ public class VegetableAttackBehaviour : MonoBehaviour
         OnGameStateChanged(GameStateManager.Instance.CurrentGameState);
     }
 
+    private void OnDisable()
+    {
+        GameStateManager.Instance.OnGameStateChanged -= OnGameStateChanged;
+    }
+
     void OnGameStateChanged(GameState newGameState)
     {
         _gameState = newGameState;
