@@ -32,10 +32,10 @@ public class VegetableAttackCritter : MonoBehaviour
             return;
         }
 
-        // If no other enemy exists, GetClosestEnemy returns null and the SetDestination below
-        // throws.
+        // If no other enemy exists, GetClosestEnemy returns null and the critter waits a frame.
         if (_closestEnemy && _closestEnemy.GetComponent<EnemyBehaviour>().IsDead())
             _closestEnemy = GetClosestEnemy();
+        if (_closestEnemy == null) return;
 
         _agent.SetDestination(_closestEnemy.transform.position);
         var direction = (_agent.destination - transform.position).normalized;
