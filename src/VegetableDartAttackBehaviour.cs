@@ -20,6 +20,11 @@ public class VegetableDartAttackBehaviour : MonoBehaviour
         OnGameStateChanged(GameStateManager.Instance.CurrentGameState);
         Invoke("DestroyByTime", 1f);
     }
+
+    private void OnDisable()
+    {
+        GameStateManager.Instance.OnGameStateChanged -= OnGameStateChanged;
+    }
     void OnGameStateChanged(GameState newGameState)
     {
         _gameState = newGameState;
