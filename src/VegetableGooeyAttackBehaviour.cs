@@ -34,6 +34,11 @@ public class VegetableGooeyAttackBehaviour : MonoBehaviour
         gravityObject.SetActive(false);
     }
 
+    private void OnDisable()
+    {
+        GameStateManager.Instance.OnGameStateChanged                    -= OnGameStateChanged;
+    }
+
     void Start()
     {
         _listEnemiesInsideArea      = new List<Enemy>();
