@@ -1015,6 +1015,7 @@ public class VeggiepediaController : MonoBehaviour
         nameVeggieText.text = GameStrings.GetUIString(vegetable.itemName + "Plant");
         veggieImage.sprite = vegetable.veggiepediaFrameSprite;
         descVeggieText.text = GameStrings.GetUIString(vegetable.itemName + "Desc");
+        descConsumeEffectText.text = "";
 
         // An empty effect list means the crop is sold or converted, not eaten. The text shows
         // either a random vegetable or currency.
@@ -1720,6 +1721,7 @@ public class VeggiepediaController : MonoBehaviour
             if (SaveStateBehaviour.instance.gameStateSave.listVeggiesUnlocked.Contains(enemy.vegetableThatThisEnemyIsAttracted.itemID))
             {
                 vegetableClickedInMobPage = enemy.vegetableThatThisEnemyIsAttracted;
+                enemyFocusImage.color = Color.white;
                 
                 enemyFocusImage.sprite = enemy.vegetableThatThisEnemyIsAttracted.plantSprite;
                 enemyFocusText.text = GameStrings.GetUIString(enemy.vegetableThatThisEnemyIsAttracted.itemName + "Plant");
@@ -1777,8 +1779,8 @@ public class VeggiepediaController : MonoBehaviour
             }
             else
             {
-                // The dimmed color stays on the image. It is not reset to white in the unlocked
-                // branch above.
+                // The dimmed color stays on the image until the unlocked branch above resets it
+                // to white.
                 enemyFocusImage.color = new Color(0f,0f,0f,0.5882353f);
                 enemyFocusImage.sprite = enemy.vegetableThatThisEnemyIsAttracted.plantSprite;
                 enemyFocusText.text = GameStrings.GetUIString("Veggiepedia_LockedCharacter");
@@ -2225,6 +2227,7 @@ public class VeggiepediaController : MonoBehaviour
     private void DisableOversGOs()
     {
         cropOverGO.SetActive(false);
+        cropOverBerryGO.SetActive(false);
         enemyVegOverGO.SetActive(false);
 
         buff1over.SetActive(false);
