@@ -47,7 +47,7 @@ public class Vinecrow : MonoBehaviour
                     // A new scare coroutine starts every cycle, so effects can overlap on the same
                     // enemy.
                     if (!enemyO.enemyInformation.boss)
-                        StartCoroutine(enemyO.ScareThisEnemyForXSeconds(3f,plantSprite.transform.position));
+                        enemyO.StartCoroutine(enemyO.ScareThisEnemyForXSeconds(3f,plantSprite.transform.position));
                 }
                 
                 plantSprite.GetComponent<Animator>().SetBool("Melee", true);
