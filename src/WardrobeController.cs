@@ -697,13 +697,16 @@ public class WardrobeController : MonoBehaviour
     }
 
     /// <summary>
-    /// A costume change rebuilds the costume grid, which resets the gamepad cursor to the first
-    /// cell.
+    /// A costume change rebuilds the costume grid while it is shown, which resets the gamepad
+    /// cursor to the first cell.
     /// </summary>
     private void CostumeChangedEvent()
     {
         DisableOver();
-        PopulateGrid();
+        if (_isOnWardrobe)
+        {
+            PopulateGrid();
+        }
     }
 
     /// <summary>
