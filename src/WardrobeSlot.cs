@@ -570,6 +570,7 @@ public class WardrobeSlot : MonoBehaviour
     public void OnPointerExitEvent()
     {
         wardrobeController.DisableOver();
+        if (selected) CancelHoldAnimation();
         selected = false;
     }
 }
