@@ -39,6 +39,7 @@ public class WeatherDatabase : ScriptableObject
 
             // A missing id is given to the next entry without one. Example: ids 0, 2, -1 give the
             // -1 entry id 1.
+            if (indexOfNewItems >= newItems.Count) continue;
             newItems[indexOfNewItems].id = i;
             var item = newItems[indexOfNewItems];
             indexOfNewItems++;
