@@ -37,8 +37,10 @@ public class WorldConstructionDatabase : ScriptableObject
                 continue;
             }
 
-            // Each missing index goes to the next entry without an id. Example: with ids 0, 2 and
-            // -1, the -1 entry becomes id 1.
+            if (indexOfNewItems >= newItems.Count) continue;
+
+            // Each missing index goes to the next entry without an id, while any remain. Example:
+            // with ids 0, 2 and -1, the -1 entry becomes id 1.
             newItems[indexOfNewItems].id = i;
             var item = newItems[indexOfNewItems];
             indexOfNewItems++;
