@@ -27,8 +27,8 @@ public class BuffModifiersDatabase : ScriptableObject
             .ToList();
         var withIdButOutOfRange =
             buffModifiersList.Where(i => i.id != -1 && !(i.id < buffModifiersList.Count)).OrderBy(i => i.id).ToList();
-        // This throws if gaps outnumber unnumbered entries, for example when two entries share an
-        // id or some ids are out of range.
+        // Gaps that outnumber unnumbered entries, for example when two entries share an id or some
+        // ids are out of range, are left unfilled.
         var withoutId = buffModifiersList.Where(i => i.id <= -1).ToList();
 
         int count = 0;
@@ -39,7 +39,7 @@ public class BuffModifiersDatabase : ScriptableObject
             {
                 buffModifiers.Add(occurrence);
             }
-            else
+            else if (count < withoutId.Count)
             {
                 // The new id is written to the asset itself, so it persists once the asset is
                 // saved.
