@@ -26,8 +26,8 @@ public class BuffVegetableDatabase : ScriptableObject
             .ToList();
         var withIdButOutOfRange =
             vegetablesList.Where(i => i.id != -1 && !(i.id < vegetablesList.Count)).OrderBy(i => i.id).ToList();
-        // If gaps outnumber unnumbered entries, indexing withoutId throws. Duplicate ids leave
-        // such gaps.
+        // If gaps outnumber unnumbered entries, the remaining gaps are left unfilled. Duplicate ids
+        // leave such gaps.
         var withoutId = vegetablesList.Where(i => i.id <= -1).ToList();
 
         int count = 0;
@@ -38,7 +38,7 @@ public class BuffVegetableDatabase : ScriptableObject
             {
                 buffVegetables.Add(occurrence);
             }
-            else
+            else if (count < withoutId.Count)
             {
                 // Assigning the id mutates the loaded asset, so the number sticks to the entry.
                 withoutId[count].id = i;
