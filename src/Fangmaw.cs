@@ -66,9 +66,10 @@ public class Fangmaw : MonoBehaviour
         newAttack.transform.position = plantSprite.transform.position + new Vector3(0, 2, 0);
         newAttack.GetComponent<VegetableAttackBehaviour>().direction =
             (Quaternion.AngleAxis(angle, Vector3.up) * _currentEnemyForDefensivePlant.transform.position - newAttack.transform.position).normalized;
-        // Zeroing y after normalizing shortens the vector, which slows the projectile when the
-        // target is lower down.
+        // y is zeroed, then the vector is normalized again, so the projectile keeps its speed
+        // when the target is lower down.
         newAttack.GetComponent<VegetableAttackBehaviour>().direction.y = 0;
+        newAttack.GetComponent<VegetableAttackBehaviour>().direction.Normalize();
     }
 
     private GameObject GetClosestEnemy()
