@@ -72,6 +72,7 @@ public class Vineplant : MonoBehaviour
         // Flattened to the ground plane, so shots do not climb or dip toward targets at other
         // heights.
         attackProjectile.GetComponent<VegetableAttackBehaviour>().direction.y = 0;
+        attackProjectile.GetComponent<VegetableAttackBehaviour>().direction.Normalize();
     }
 
     private GameObject GetClosestEnemy()
