@@ -247,8 +247,13 @@ public class PacifistEvent : EventInstance
                 }
                 
                 rewardItems = new List<Reward>();
-                // Same reward rule as the bulk request: experience plus one random other reward.
-                rewardItems.Add(request.rewards.Find(x => x.rewardType == RewardType.Experience));
+                // Same reward rule as the bulk request: experience plus one random other reward;
+                // Find returns null when there is no experience entry, and then none is added.
+                Reward experienceReward = request.rewards.Find(x => x.rewardType == RewardType.Experience);
+                if (experienceReward != null)
+                {
+                    rewardItems.Add(experienceReward);
+                }
                 List<Reward> listBeforeRandom = request.rewards.FindAll(x => x.rewardType != RewardType.Experience);
                 rewardItems.Add(listBeforeRandom[UnityEngine.Random.Range(0, listBeforeRandom.Count)]);
 
