@@ -18,7 +18,7 @@ public class Tornado : MonoBehaviour
     {
         // Within 1 unit of the target it re-rolls, so it never stays still. The random point is
         // taken within 200 of its current position.
-        if (_agent.remainingDistance < 1)
+        if (!_agent.pathPending && _agent.remainingDistance < 1)
         {
             SetNewDestination();
         }
