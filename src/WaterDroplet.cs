@@ -46,7 +46,7 @@ public class WaterDroplet : MonoBehaviour
         {
             // A zero destination means none has been picked yet; within 1 unit of the target it
             // picks a new one so it keeps wandering.
-            if (_destination != Vector3.zero && _agent.remainingDistance <= 1)
+            if (_destination != Vector3.zero && !_agent.pathPending && _agent.remainingDistance <= 1)
             {
                 GetNewDestination();
             }
