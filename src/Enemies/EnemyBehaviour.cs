@@ -1940,10 +1940,9 @@ namespace Enemies
 			Vector3 sample = new Vector3(objectHelpRotation.transform.position.x, transform.position.y,
 			                             objectHelpRotation.transform.position.z);
 			// The enemy eases toward the helper point by a fraction of the gap each frame, here 3
-			// × fixedDeltaTime. At the default fixed step of 0.02 s that is 6% of the remaining
-			// distance per frame, whatever the actual frame rate. El Capitan moves by transform
-			// here because its NavMeshAgent is disabled in InitializeBosses.
-			transform.position = Vector3.Lerp(transform.position, sample, 3 * Time.fixedDeltaTime);
+			// × deltaTime, so its speed does not depend on the frame rate. El Capitan moves by
+			// transform here because its NavMeshAgent is disabled in InitializeBosses.
+			transform.position = Vector3.Lerp(transform.position, sample, 3 * Time.deltaTime);
 			
 		}
 
