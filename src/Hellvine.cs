@@ -66,9 +66,9 @@ public class Hellvine : MonoBehaviour
     // The angle rotates the enemy's world position about the origin, not about the plant, so only
     // 0 aims straight at the enemy.
     projectile.GetComponent<VegetableHellvineAttackBehaviour>().direction = ((Quaternion.AngleAxis(angle, Vector3.up) * _currentEnemyForDefensivePlant.transform.position) - projectile.transform.position).normalized;
-    // Flattening after normalizing leaves the vector shorter than 1, so a steep shot travels
-    // slower horizontally.
+    // Flattened, then normalized again, so a steep shot keeps its horizontal speed.
     projectile.GetComponent<VegetableHellvineAttackBehaviour>().direction.y = 0;
+    projectile.GetComponent<VegetableHellvineAttackBehaviour>().direction.Normalize();
   }
 
   private GameObject GetClosestEnemy()
