@@ -24,16 +24,18 @@ namespace Player
         {
             switch (inventoryItem.itemType)
             {
-                // A Resource, CarnivalInvitation or CarnivalBox spawns exactly one world object
-                // whatever the amount is. The types that loop spawn one object per unit, each set
-                // to quantity 1.
+                // A CarnivalInvitation or CarnivalBox spawns exactly one world object whatever the
+                // amount is. The types that loop spawn one object per unit, each set to quantity 1.
                 case InventoryItem.ItemType.Resource:
                 {
                     ResourceDatabaseEntry resource = GameController.databasesController.resourcesDatabase.resources
                         .FirstOrDefault(x => x.resourceType == inventoryItem.resourceType);
                     if (resource != null)
                     {
-                        InstantiateWorldItem(resource.resourcePrefab);
+                        for (int i = 0; i < inventoryItem.amount; i++)
+                        {
+                            InstantiateWorldItem(resource.resourcePrefab);
+                        }
                     }
                     break;
                 }
