@@ -138,10 +138,14 @@ namespace Game.Tests
             return (BulkEvent)slot.currentEvent;
         }
 
-        [Fact]
-        public void ADeliveryVisitorAsksForWoodTakesItAtTheEndOfTheHoldAndPaysItsReward()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void ADeliveryVisitorAsksForWoodTakesItAtTheEndOfTheHoldAndPaysItsReward(bool paysExperience)
         {
             BulkEvent bulk = ArriveBulk();
+            // A request may list no experience entry; then only its other reward is paid.
+            if (!paysExperience) request.rewards.RemoveAll(r => r.rewardType == RewardType.Experience);
             Assert.Same(request, bulk.request);
             Assert.True(bulk.ui_popup.activeSelf);
 
@@ -160,7 +164,7 @@ namespace Game.Tests
 
             Assert.Equal(2, V.Held(player, RT.Wood));
             Assert.Equal(6, V.Held(player, RT.Stone));
-            Assert.Equal(40, player.playerInformation.experiencePoints);
+            Assert.Equal(paysExperience ? 40 : 0, player.playerInformation.experiencePoints);
             Assert.Equal(EventStage.EventCompleted, slot.stage);
             V.CloseDialog();
             Assert.False(slot.eventIsActive);
@@ -279,10 +283,13 @@ namespace Game.Tests
         void Give(int v, int amount) => player.inventory.AddItem(GameController.GetVegetableInventoryItem(v == 1 ? rent.vegetable1 : v == 2 ? rent.vegetable2 : rent.vegetable3, amount));
         int Has(Database.Scripts.VegetableDatabaseEntry veg) => player.inventory.HowMuchAmountHasOfThisItem(GameController.GetVegetableInventoryItem(veg, 1));
 
-        [Fact]
-        public void InPacifistModeTheLandlordAsksTheWeeksRentTakesItAtTheEndOfTheHoldAndDropsSoulstones()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void InPacifistModeTheLandlordAsksTheWeeksRentTakesItAtTheEndOfTheHoldAndDropsSoulstones(bool paysExperience)
         {
             PacifistEvent landlord = ArriveLandlord();
+            if (!paysExperience) rent.rewards.RemoveAll(r => r.rewardType == RewardType.Experience);
             Assert.Same(rent, landlord.request);
             Assert.Equal(new[] { 3, 4, 5 }, new[] { landlord.amountToDeliverVegetable1, landlord.amountToDeliverVegetable2, landlord.amountToDeliverVegetable3 });
             Assert.True(landlord.ui_popup.activeSelf && !landlord.ui_popup2.activeSelf);
@@ -301,7 +308,7 @@ namespace Game.Tests
 
             Assert.Equal(new[] { 0, 2, 0 }, new[] { Has(rent.vegetable1), Has(rent.vegetable2), Has(rent.vegetable3) });
             Assert.Equal(4, Object.FindObjectsOfType<ItemWorld>().Length);
-            Assert.Equal(25, player.playerInformation.experiencePoints);
+            Assert.Equal(paysExperience ? 25 : 0, player.playerInformation.experiencePoints);
             Assert.Equal(EventStage.EventCompleted, slot.stage);
             V.CloseDialog();
             Assert.False(slot.eventIsActive);
@@ -396,10 +403,13 @@ namespace Game.Tests
             return (ActionEvent)slot.currentEvent;
         }
 
-        [Fact]
-        public void TheLostPetVisitorHidesHisPetInADigSpotTheDugUpPetIsCaughtAtHimAndHePaysTheReward()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void TheLostPetVisitorHidesHisPetInADigSpotTheDugUpPetIsCaughtAtHimAndHePaysTheReward(bool paysExperience)
         {
             ActionEvent owner = ArriveLostPet(out DigSlot spot);
+            if (!paysExperience) owner.actionRequest.rewards.RemoveAll(r => r.rewardType == RewardType.Experience);
             Assert.Same(owner.startSpritePopup, owner.ui_popupImage.sprite);
 
             V.Interact(owner, player);
@@ -420,7 +430,7 @@ namespace Game.Tests
 
             V.Interact(owner, player);
             Assert.Equal(3, V.Held(player, RT.Wood));
-            Assert.Equal(15, player.playerInformation.experiencePoints);
+            Assert.Equal(paysExperience ? 15 : 0, player.playerInformation.experiencePoints);
             EngineLoop.Run(0.1f);
             Assert.Equal(ActionStage.CompletedAndRewardClaimed, owner.actionStage);
             Assert.Equal(EventStage.EventCompleted, slot.stage);

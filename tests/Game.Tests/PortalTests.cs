@@ -59,6 +59,7 @@ namespace Game.Tests
             GameController.ChangeCurrentTime();
             Assert.False(portal.gameObject.activeSelf);
             Assert.False(portal.playerOnTrigger || portal.hoverInteract.activeSelf);
+            Assert.False(player.thisPlayerCanInteractWithPortal);
         }
 
         [Theory]
