@@ -87,6 +87,17 @@ namespace Game.Tests
             GameController.currentTime = 0;
             GameController.OnOnDaytimeChanged(0);
             Assert.NotNull(Object.FindObjectOfType<WaterOrbit>());
+
+            // Switched off and on again (its orbit goes with it), the spawner still follows the day.
+            spawner.gameObject.SetActive(false);
+            spawner.gameObject.SetActive(true);
+            EngineLoop.Step();
+            Assert.Null(Object.FindObjectOfType<WaterOrbit>());
+            GameController.currentTime = 1;
+            GameController.OnOnDaytimeChanged(1);
+            GameController.currentTime = 0;
+            GameController.OnOnDaytimeChanged(0);
+            Assert.NotNull(Object.FindObjectOfType<WaterOrbit>());
         }
 
         [Fact]

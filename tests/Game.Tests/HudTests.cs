@@ -163,5 +163,21 @@ namespace Game.Tests
             Assert.Single(hud.listCurrentItems);
             Assert.Equal("x7", notification.amountText.text);
         }
+
+        [Fact]
+        public void AHitAfterAHealAtFullHealthDropsTheHealthBarAndItsTrail()
+        {
+            GameController.showUI = true;
+            HP_Canvas bar = FunScene.Make<HP_Canvas>();
+            bar.SetMaxHP(5);
+            // A heal that finds the bar already full (a full dome refilled) has nothing to fill.
+            bar.RecoverHP(5, 5);
+            EngineLoop.Run(1f);
+
+            bar.UpdateCurrentHP(4, 5);
+            EngineLoop.Run(1f);
+            Assert.Equal(4, bar.sliderHP.value);
+            Assert.Equal(4, bar.sliderAnim.value);
+        }
     }
 }

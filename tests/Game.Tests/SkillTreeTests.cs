@@ -110,5 +110,27 @@ namespace Game.Tests
             Assert.False(GameController.overgrowth);
             Assert.Equal(1, coop.playerInformation.skillPoints);
         }
+
+        [Fact]
+        public void ResettingTheTreeKeepsTheBlazingAurasOwnDamageAndUndoesOnlyTheEnchantedDoubling()
+        {
+            var p = StartPlayer(PlayerTestWorld.Skill(7, 1, SkillEffect.ChangePassive), PlayerTestWorld.Skill(8, 1, SkillEffect.ChangePassive));
+            GameController.databasesController.skillsDatabase.skills[0].passiveEffect = PassiveEffect.BlazingAura;
+            GameController.databasesController.skillsDatabase.skills[1].passiveEffect = PassiveEffect.DoubleAuraEffectAndSize;
+            var blazing = p.blazingAura.GetComponent<AuraController>();
+            blazing.auraType = AuraType.Blazing;
+            blazing.damage = 3;
+
+            // Never doubled: the reset leaves the aura's damage as it was.
+            p.LearnSkill(7);
+            p.ResetSkillTree();
+            Assert.Equal(3, blazing.damage);
+
+            // Doubled by day, before the aura ever started: the reset brings it back to 3.
+            p.LearnSkill(8);
+            Assert.Equal(6, blazing.damage);
+            p.ResetSkillTree();
+            Assert.Equal(3, blazing.damage);
+        }
     }
 }
