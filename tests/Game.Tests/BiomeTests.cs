@@ -92,11 +92,17 @@ namespace Game.Tests
         {
             var db = W.Databases();
             db.weatherDatabase = ScriptableObject.CreateInstance<WeatherDatabase>();
-            foreach (WeatherType type in new[] { WeatherType.ClearSkies, WeatherType.Rainstorm, WeatherType.DryWinds })
+            WeatherDatabaseEntry[] assets = new[] { WeatherType.ClearSkies, WeatherType.Rainstorm, WeatherType.DryWinds }
+                .Select(type => Biome(BiomeType.HuntsmanGrove, type).weather).ToArray();
+            // Dry winds is numbered past the count, so one free id is left without an unnumbered asset to take it.
+            assets[0].id = 0;
+            assets[2].id = 5;
+            foreach (WeatherDatabaseEntry asset in assets)
             {
-                Resources.Add("Weather", Biome(BiomeType.HuntsmanGrove, type).weather);
+                Resources.Add("Weather", asset);
             }
             db.weatherDatabase.AddWeatherToDatabaseAndSetIds();
+            Assert.Equal(new[] { 0, 1, 5 }, db.weatherDatabase.weather.Select(w => w.id));
             GameController.currentBiome = Biome(BiomeType.HuntsmanGrove, WeatherType.Rainstorm);
             GameController.currentWeather = -1;
             GameController.currentTime = 0;

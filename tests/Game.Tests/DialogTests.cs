@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.InputSystem;
@@ -107,6 +108,51 @@ namespace Game.Tests
             Assert.False(holder.gameObject.activeSelf);
             Assert.False(GameController.dialogIsActive);
             Assert.Equal(7, GameController.lastDialogCompleted);
+        }
+
+        [Fact]
+        public void TheRewardDialogForTwoMissionsPlaysThroughAgainWithItsOwnSentencesUnchanged()
+        {
+            OpenDialog("Hi");
+            EngineLoop.Run(1f);
+            PressNext();
+            // The dialog becomes the reward dialog: an intro, then the reward line that is shown once per mission.
+            dialog.isDialogToReceiveReward = true;
+            dialog.listOfSentences.Add(new Sentence { sentenceIdentifier = "DialogRewardReceived_01", speakingCharacter = dialog.listOfSentences[0].speakingCharacter });
+            GameController.databasesController.dialogsDatabase = ScriptableObject.CreateInstance<DialogsDatabase>();
+            GameController.databasesController.dialogsDatabase.dialogs = new List<DialogsDatabaseEntry> { dialog };
+            var missions = Enumerable.Range(1, 2).Select(amount =>
+            {
+                var mission = ScriptableObject.CreateInstance<MissionsDatabaseEntry>();
+                mission.rewards = new List<Reward> { new Reward { rewardType = RewardType.Experience, amount = amount } };
+                return mission;
+            }).ToList();
+
+            for (int play = 0; play < 2; play++)
+            {
+                dialogs.StartRandomDialogToReceiveReward(new List<MissionsDatabaseEntry>(missions));
+                for (int press = 0; press < 2; press++)
+                {
+                    EngineLoop.Run(1f);
+                    PressNext();
+                }
+                Assert.Equal("Megkaptad 2 XP", dialogs.sentenceText.text);
+                EngineLoop.Run(1f);
+                PressNext();
+                Assert.False(dialogs.dialogArea.activeSelf);
+                Assert.Equal(2, dialog.listOfSentences.Count);
+            }
+        }
+
+        [Fact]
+        public void SettingTheSentenceIdsKeepsTheIdsOneToThreeThatPopulatingTheSentencesGives()
+        {
+            var entry = ScriptableObject.CreateInstance<DialogsDatabaseEntry>();
+            entry.listOfSentences = new List<Sentence> { new Sentence { id = 1 }, new Sentence { id = 2 }, new Sentence { id = 3 } };
+
+            entry.SetSentencesIDs();
+
+            Assert.Equal(new[] { 1, 2, 3 }, entry.listOfSentences.Select(s => s.id));
         }
     }
 }

@@ -211,6 +211,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASavedCropWhoseVegetableIsNotInTheDatabaseLoadsAsASquareWithoutACrop()
+        {
+            PlayerController player = FarmWorld.Day();
+            FarmSquareSerializable saved = PlantedSquare(player).GetFarmSquareSerializable();
+            saved.currentVegetable.idVegetableEntry = 99; // a vegetable this game's database does not hold
+            FarmSquare loaded = FarmWorld.Field().Square(0);
+
+            loaded.DeserializeFarmSquare(saved);
+
+            Assert.Null(loaded._currentVegetable);
+            Assert.False(loaded._hasVegetable);
+        }
+
+        [Fact]
         public void AMissedWateringDelaysTheWateringAndTheHarvestByADay()
         {
             PlayerController player = FarmWorld.Day();
