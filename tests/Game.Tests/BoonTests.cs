@@ -29,16 +29,21 @@ namespace Game.Tests
         {
             var db = W.Databases();
             db.buffModifiersDatabase = ScriptableObject.CreateInstance<BuffModifiersDatabase>();
+            // A boon of one tier, made first so its id 0 follows the -1 of nothing bought.
+            Tier(1, 5, 1, null, BuffModifierType.DomeHealth).maxLevel = 1;
             Tier(1, 10, 1, Tier(2, 40, 5, null));
             const BuffModifierType speed = BuffModifierType.MovementSpeed;
             // A last tier is buyable only when its id follows the bought one's, so the dear tier 2 has a tier 3.
             Tier(1, 10, 1, Tier(2, 40, 1, Tier(3, 90, 1, null, speed), speed), speed);
+            // A boon no tier of which was bought, locked until player level 5.
+            Tier(1, 10, 5, null, BuffModifierType.CurrencyDropped);
             db.buffModifiersDatabase.AddbuffModifiersToDatabaseAndSetIds();
             HUD_Controller hud = W.Hud();
             hud.playerAssociated.playerInformation.playerLevel = 3;
             // The helper's player stays inactive, so its input is paired here as an active one pairs it.
             hud.playerAssociated.GetComponent<PlayerInput>().SwitchCurrentControlScheme("Keyboard");
             GameController.currentXpBoonUnlocked = GameController.currentMovementSpeedBoonUnlocked = -1;
+            GameController.currentDomeHealthBoonUnlocked = GameController.currentCurrencyDroppedUnlocked = -1;
             GameController.xpModifier = 1f;
             GameController.movementSpeedModifier = 0f;
             GameController.gameControllerBehaviour = W.Add<GameControllerBehaviour>(null, false);
@@ -82,6 +87,13 @@ namespace Game.Tests
             Assert.True(xp.unlockedGos.activeSelf && !xp.lockedGos.activeSelf);
             Assert.True(GameController.playerControlRemoved);
 
+            // Hovering the boon locked by level shows its popup with the level it needs.
+            Slot(BuffModifierType.CurrencyDropped).OnPointerEnterEvent();
+            EngineLoop.Run(0.1f);
+            Assert.True(window.overSlot.activeSelf);
+            Assert.Equal(GameStrings.GetUIString("Boons_BoonLockedByLevel").Replace("[X]", "5"), window.lockedText.text);
+            Slot(BuffModifierType.CurrencyDropped).OnPointerExitEvent();
+
             // Each purchase rebuilds the grid; the pointer then enters the new slot under it.
             BoonSlot Hold(BuffModifierType type)
             {
@@ -107,6 +119,10 @@ namespace Game.Tests
             Assert.True(hud.noMoreSoulstonesText.activeSelf);
             Assert.Equal(5, GameController.currentCurrency);
             Assert.Equal(0.1f, GameController.movementSpeedModifier, 4);
+
+            // Buying the only tier of a boon shows it at its new, top level.
+            Assert.Equal("1/1", Hold(BuffModifierType.DomeHealth).slotName.text);
+            Assert.Equal(0, GameController.currentCurrency);
         }
     }
 }

@@ -116,6 +116,14 @@ namespace Game.Tests
             GameController.currentCurrency = 23;
             Assert.Equal(new[] { true, true, true }, Hold(2).Select(s => s.isOwned));
             Assert.Equal(3, GameController.currentCurrency);
+            // A short tap on the owned shrine, with less currency than any unlock, places nothing.
+            window.slotsContainer.GetComponentsInChildren<ConstructibleSlot>()[1].OnPointerEnterEvent();
+            InputSystem.SetControl("<Mouse>/leftButton", 1);
+            EngineLoop.Run(0.1f);
+            InputSystem.SetControl("<Mouse>/leftButton", 0);
+            EngineLoop.Run(1f);
+            Assert.NotEqual(ConstructibleStage.UnderConstruction, plot.stage);
+            Assert.True(window.gameObject.activeSelf);
             Hold(1);
             Assert.Equal(ConstructibleStage.UnderConstruction, plot.stage);
             Assert.Same(shrine, plot.constructible.worldConstruction);

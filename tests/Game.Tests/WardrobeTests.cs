@@ -86,8 +86,18 @@ namespace Game.Tests
             Assert.True(slots[0].selectedText.activeSelf);
             Assert.Equal("100", slots[1].costText.text);
 
+            // A hold that leaves the slot before the bar fills buys nothing, even once released.
             slots[1].OnPointerEnterEvent();
             EngineLoop.Run(0.3f);
+            InputSystem.SetControl("<Mouse>/leftButton", 1);
+            EngineLoop.Run(0.2f);
+            slots[1].OnPointerExitEvent();
+            InputSystem.SetControl("<Mouse>/leftButton", 0);
+            EngineLoop.Run(2f);
+            Assert.Equal(150, GameController.currentCurrency);
+            Assert.Empty(GameController.classesUnlocked);
+
+            slots[1].OnPointerEnterEvent();
             InputSystem.SetControl("<Mouse>/leftButton", 1);
             EngineLoop.Run(1f);
             Assert.Equal(50, GameController.currentCurrency);
