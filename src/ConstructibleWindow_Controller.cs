@@ -184,7 +184,7 @@ public class ConstructibleWindow_Controller : MonoBehaviour
         // Rows round up and cols are capped at _maxPerLine. For example, 7 entries give 3 rows and
         // 3 cols, leaving only [2,0] filled in the last row. 2 entries give 1 row and 2 cols.
         _rows = ((int)Mathf.Ceil((float)(listUnlocked.Count + listNotUnlocked.Count) / (float)_maxPerLine));
-        _cols = (listUnlocked.Count + listNotUnlocked.Count) > (int)(_maxPerLine - 1) ? _maxPerLine : (listUnlocked.Count + listNotUnlocked.Count);
+        _cols = (listUnlocked.Count + listNotUnlocked.Count) > (_maxPerLine - 1) ? _maxPerLine : (listUnlocked.Count + listNotUnlocked.Count);
         // Only the last row can hold null cells, because cells are filled row by row with no gaps.
         // The navigation handlers rely on this.
         matrix = new UIElement_Clickable[_rows, _cols];

@@ -211,7 +211,7 @@ public class MerchantWindowController : MonoBehaviour
         _rows = (int)Mathf.Ceil((float)itensReadyToSpawn.Count / (float)_maxPerLine);
         // Columns are the full line width once there are at least _maxPerLine items, otherwise
         // just the item count. Example: 2 items gives 2 columns, 5 items gives 3.
-        _cols = itensReadyToSpawn.Count > _maxPerLine - 1 ? _maxPerLine : (int)itensReadyToSpawn.Count;
+        _cols = itensReadyToSpawn.Count > _maxPerLine - 1 ? _maxPerLine : itensReadyToSpawn.Count;
         matrix = new UIElement_Clickable[_rows, _cols];
         foreach (MerchantItemSerializable item in itensReadyToSpawn)
         {

@@ -172,7 +172,7 @@ public class OverPlant : MonoBehaviour
 		}
 		// This closes the popup on the vegetable's own square. If that square is this pop-up, the
 		// panel it just opened is closed again.
-		if ((bool)vegetable.vegetable && (bool)vegetable.vegetable.CurrentSquare && (bool)vegetable.vegetable.CurrentSquare.overPlant)
+		if (vegetable.vegetable && vegetable.vegetable.CurrentSquare && vegetable.vegetable.CurrentSquare.overPlant)
 		{
 			Debug.Log("CLOSE");
 			vegetable.vegetable.CurrentSquare.overPlant.CloseOver();
@@ -412,7 +412,7 @@ public class OverPlant : MonoBehaviour
 		layoutIconReady.SetActive(value: false);
 		layoutIconWater.SetActive(value: false);
 		layoutMainOver.SetActive(value: false);
-		if ((bool)player)
+		if (player)
 		{
 			player.SetOverPlant(null);
 		}
@@ -709,7 +709,7 @@ public class OverPlant : MonoBehaviour
 	/// </summary>
 	private void OnDisable()
 	{
-		if ((bool)player)
+		if (player)
 		{
 			player.SetOverPlant(null);
 		}

@@ -210,7 +210,7 @@ public class PortalController : MonoBehaviour
 	public void StartInteract(PlayerController playerController)
 	{
 		UI_ResourcesInformation component = hoverInteract.GetComponent<UI_ResourcesInformation>();
-		if ((bool)component)
+		if (component)
 		{
 			component.player = playerController;
 			component.StartHoldAnimation();
@@ -219,7 +219,7 @@ public class PortalController : MonoBehaviour
 
 	public void EndInteract()
 	{
-		if ((bool)hoverInteract.GetComponent<UI_ResourcesInformation>())
+		if (hoverInteract.GetComponent<UI_ResourcesInformation>())
 		{
 			hoverInteract.GetComponent<UI_ResourcesInformation>().CancelHoldAnimation();
 		}

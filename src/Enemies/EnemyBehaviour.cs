@@ -465,14 +465,14 @@ namespace Enemies
 
 				if (shouldBeFliped)
 				{
-					((Transform)gameObject.transform.GetChild(0).gameObject.transform).transform.localRotation = Quaternion.Euler(-30f, 225f, 0f);
+					gameObject.transform.GetChild(0).localRotation = Quaternion.Euler(-30f, 225f, 0f);
 					// The HP canvas is counter-rotated so that its text is not mirrored when the
 					// sprite flips.
 					enemyInstance.hpCanvas.transform.localEulerAngles                                           = new Vector3(0f, 180f, 0f);
 				}
 				else
 				{
-					((Transform)gameObject.transform.GetChild(0).gameObject.transform).transform.localRotation = Quaternion.Euler(30f, 45f, 0f);
+					gameObject.transform.GetChild(0).localRotation = Quaternion.Euler(30f, 45f, 0f);
 					enemyInstance.hpCanvas.transform.localEulerAngles                                           = new Vector3(0f, 0f, 0f);
 				}
 			}
@@ -491,12 +491,12 @@ namespace Enemies
 
 				if (shouldBeFliped)
 				{
-					((Transform)gameObject.transform.GetChild(0).gameObject.transform).transform.localRotation = Quaternion.Euler(-30f, 225f, 0f);
+					gameObject.transform.GetChild(0).localRotation = Quaternion.Euler(-30f, 225f, 0f);
 					enemyInstance.hpCanvas.transform.localEulerAngles                                           = new Vector3(0f, 180f, 0f);
 				}
 				else
 				{
-					((Transform)gameObject.transform.GetChild(0).gameObject.transform).transform.localRotation = Quaternion.Euler(30f, 45f, 0f);
+					gameObject.transform.GetChild(0).localRotation = Quaternion.Euler(30f, 45f, 0f);
 					enemyInstance.hpCanvas.transform.localEulerAngles                                           = new Vector3(0f, 0f, 0f);
 				}
 			}

@@ -495,15 +495,15 @@ namespace Fields
                 GameObject droppedBait = null;
                 if (idBaitDroppedOrRare == 0)
                 {
-                    droppedBait = (Instantiate(prefabCommonBaitDrop) as GameObject);
+                    droppedBait = Instantiate(prefabCommonBaitDrop);
                 }
                 if (idBaitDroppedOrRare == 1)
                 {
-                    droppedBait = (Instantiate(prefabUncommonBaitDrop) as GameObject);
+                    droppedBait = Instantiate(prefabUncommonBaitDrop);
                 }
                 if (idBaitDroppedOrRare == 2)
                 {
-                    droppedBait = (Instantiate(prefabRareBaitDrop) as GameObject);
+                    droppedBait = Instantiate(prefabRareBaitDrop);
                 }
                 droppedBait.transform.GetChild(0).GetComponent<ItemWorld>().itemType = InventoryItem.ItemType.Bait;
                 if(idBaitDroppedOrRare == 0)
@@ -539,7 +539,7 @@ namespace Fields
                 // The index is only ever 0 or 1, so prefabsResourcesDrop needs at least two
                 // entries, and any entry past the second is never picked.
                 var item1 = prefabsResourcesDrop[UnityEngine.Random.Range(0, 2)];
-                GameObject droppedBait = (Instantiate(item1) as GameObject);
+                GameObject droppedBait = Instantiate(item1);
 
                 droppedBait.transform.GetChild(0).GetComponent<ItemWorld>().SetItem(1);
                 droppedBait.transform.position = new Vector3(transform.position.x, transform.position.y + 3, transform.position.z);

@@ -545,7 +545,7 @@ namespace Player
                             Vineplant vineplantBehaviour = attackGameObject.GetComponent<Vineplant>();
                             // The Vineplant setup only runs when the spawned prefab has the
                             // component.
-                            if ((bool)vineplantBehaviour)
+                            if (vineplantBehaviour)
                             {
                                 vineplantBehaviour.attackDatabaseEntry = currentAttack;
                                 vineplantBehaviour.lifeSpanModifier = _secondaryAttackLifeSpanModifier;
@@ -701,7 +701,7 @@ namespace Player
                                             playerPosition.y, playerPosition.z + point.z),
                                         Quaternion.identity);
                                     Vineplant vineplantBehaviour = attackGameObject.GetComponent<Vineplant>();
-                                    if ((bool)vineplantBehaviour)
+                                    if (vineplantBehaviour)
                                     {
                                         vineplantBehaviour.attackDatabaseEntry = currentAttack;
                                         vineplantBehaviour.lifeSpanModifier = _secondaryAttackLifeSpanModifier;

@@ -536,9 +536,8 @@ namespace Player
                 // gives 25 + 5 = 30 slots.
                 inventory.maxItems = 25 + (int)GameController.GetCurrentUnlockedBoonByType(BuffModifierType.IncreaseInventory).valueToBeAddedToModifier;
             }
-            // The cast selects the Action<InventoryItem> delegate form of UseItem, so each
-            // inventory item calls back into this controller when used.
-            inventory.InstantiateInventory((Action<InventoryItem>)UseItem);
+            // Each inventory item calls back into this controller when used.
+            inventory.InstantiateInventory(UseItem);
             // The UI is bound only after InstantiateInventory, so it sees the inventory at its
             // final size.
             inventoryUI.SetInventory(inventory);
