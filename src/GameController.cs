@@ -1010,7 +1010,7 @@ public static class GameController
         }
 
         // An assigned mission is dropped silently when four missions are already active.
-        if (currentMissionsList.Count >= 4)
+        if (currentMissionsList.Count >= MAX_QUESTS)
         {
             return;
         }
@@ -1153,7 +1153,7 @@ public static class GameController
         if (currentMissionsList == null)
             currentMissionsList = new List<MissionSerializable>();
 
-        if (currentMissionsList.Count >= 4)
+        if (currentMissionsList.Count >= MAX_QUESTS)
         {
             return false;
         }

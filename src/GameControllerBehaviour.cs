@@ -1365,7 +1365,7 @@ public class GameControllerBehaviour : MonoBehaviour
             {
                 // A new daily or weekly mission is only offered while fewer than four missions are
                 // active.
-                if (GameController.currentMissionsList.Count < 4)
+                if (GameController.currentMissionsList.Count < GameController.MAX_QUESTS)
                 {
                     mailbox.notificationMark.SetActive(true);
                     StartCoroutine(mailbox.SetMailboxActive());
@@ -1907,7 +1907,7 @@ public class GameControllerBehaviour : MonoBehaviour
         }
         
         // Each biome change costs 5 currency.
-        GameController.UseCurrency(5);
+        GameController.UseCurrency(GameController.SOULSTONES_COST_USE_PORTAL);
 
         // Pacifist Mode 
         if (GameController.GameMode == GameMode.Pacifist && portalWasActive_pacifistMode)

@@ -430,7 +430,7 @@ public class Mailbox : MonoBehaviour
             return;
         }
 
-        if (GameController.currentMissionsList.Count >= 4)
+        if (GameController.currentMissionsList.Count >= GameController.MAX_QUESTS)
         {
             return;
         }
@@ -441,7 +441,7 @@ public class Mailbox : MonoBehaviour
 
     public void NewWeek()
     {
-        if (GameController.currentMissionsList.Count >= 4)
+        if (GameController.currentMissionsList.Count >= GameController.MAX_QUESTS)
         {
             return;
         }

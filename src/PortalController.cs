@@ -122,7 +122,7 @@ public class PortalController : MonoBehaviour
 			{
 				uI_ResourcesInformation.interactionActionText.color = Color.white;
 			}
-			else if (GameController.GetCurrencyAmount() >= 5)
+			else if (GameController.GetCurrencyAmount() >= GameController.SOULSTONES_COST_USE_PORTAL)
 			{
 				uI_ResourcesInformation.interactionActionText.color = Color.white;
 			}
@@ -176,7 +176,7 @@ public class PortalController : MonoBehaviour
 		// The paid portal needs at least 5 currency. This method only checks the amount and does
 		// not spend it. When the player is short, the message goes to the HUD of whichever player
 		// interacted.
-		if (GameController.GetCurrencyAmount() < 5 && !carnivalTeleport && !exitCarnivalTeleport)
+		if (GameController.GetCurrencyAmount() < GameController.SOULSTONES_COST_USE_PORTAL && !carnivalTeleport && !exitCarnivalTeleport)
 		{
 			if (playerController.isCoopPlayer)
 			{
