@@ -191,9 +191,9 @@ public class DialogController : MonoBehaviour
 			GameController.GiveReward(this._currentDialog.reward, GameController.player, true, -1, true);
 		}
 		this._databaseMissionForRandomDialogBeforeReward = databaseMission;
-		foreach (MissionsDatabaseEntry missionsDatabaseEntry2 in this._databaseMissionForRandomDialogBeforeReward)
+		foreach (MissionsDatabaseEntry mission in this._databaseMissionForRandomDialogBeforeReward)
 		{
-			Debug.Log(missionsDatabaseEntry2.missionName);
+			Debug.Log(mission.missionName);
 		}
 		this.InstantiateDialog(true);
 		this.SetControls();
@@ -210,8 +210,8 @@ public class DialogController : MonoBehaviour
 			return;
 		}
 		this._rewardSentences = null;
-		List<Sentence> list = this._currentDialog.listOfSentences;
-		this.VerifyIfHasPartialDialog(ref list);
+		List<Sentence> sentences = this._currentDialog.listOfSentences;
+		this.VerifyIfHasPartialDialog(ref sentences);
 		this.dialogArea.gameObject.SetActive(true);
 		GameController.CloseQuestWindow();
 		if (rewards)
@@ -221,12 +221,12 @@ public class DialogController : MonoBehaviour
 			// dialog's list, which is used until the next dialog opens.
 			if (this._databaseMissionForRandomDialogBeforeReward.Count > 1)
 			{
-				list = new List<Sentence>(list);
+				sentences = new List<Sentence>(sentences);
 				for (int i = 1; i < this._databaseMissionForRandomDialogBeforeReward.Count; i++)
 				{
-					list.Add(list[1]);
+					sentences.Add(sentences[1]);
 				}
-				this._rewardSentences = list;
+				this._rewardSentences = sentences;
 			}
 		}
 		this._currentSentence = 0;
@@ -245,11 +245,11 @@ public class DialogController : MonoBehaviour
 		{
 			return;
 		}
-		List<Sentence> list = this._currentDialog.listOfSentences;
-		this.VerifyIfHasPartialDialog(ref list);
+		List<Sentence> sentences = this._currentDialog.listOfSentences;
+		this.VerifyIfHasPartialDialog(ref sentences);
 		// The sentence list is chosen again on every advance, because partial-dialog flags can
 		// change while the dialog is open.
-		if (this._currentSentence == list.Count - 1)
+		if (this._currentSentence == sentences.Count - 1)
 		{
 			if (this._currentDialog.hasGifAnimationAfterDialog)
 			{
@@ -278,7 +278,7 @@ public class DialogController : MonoBehaviour
 		this.SetDialogUi();
 		// This only holds when _currentSentence is one past the end. Otherwise the mission list
 		// stays filled until EndDialog replaces it.
-		if (this._currentSentence == list.Count && this._databaseMissionForRandomDialogBeforeReward.Count > 0)
+		if (this._currentSentence == sentences.Count && this._databaseMissionForRandomDialogBeforeReward.Count > 0)
 		{
 			this._databaseMissionForRandomDialogBeforeReward.Clear();
 		}
@@ -292,9 +292,9 @@ public class DialogController : MonoBehaviour
 	/// </summary>
 	private void SetDialogUi()
 	{
-		List<Sentence> list = this._currentDialog.listOfSentences;
-		this.VerifyIfHasPartialDialog(ref list);
-		string text = GameStrings.GetDialogString(list[this._currentSentence].sentenceIdentifier);
+		List<Sentence> sentences = this._currentDialog.listOfSentences;
+		this.VerifyIfHasPartialDialog(ref sentences);
+		string text = GameStrings.GetDialogString(sentences[this._currentSentence].sentenceIdentifier);
 		// Sentence n takes mission n-1 because sentence 0 is the intro. This depends on the
 		// sentences that InstantiateDialog appended.
 		if (this._databaseMissionForRandomDialogBeforeReward != null && this._databaseMissionForRandomDialogBeforeReward.Count > 0 && (text.Contains("[X]") || text.Contains("[REWARD]")))
@@ -384,39 +384,39 @@ public class DialogController : MonoBehaviour
 						// After every reward except the last, the template line is appended again
 						// with new [X]/[REWARD] tokens. For three rewards the text becomes three
 						// lines.
-						text = text + "\r\n" + GameStrings.GetDialogString(list[this._currentSentence].sentenceIdentifier);
+						text = text + "\r\n" + GameStrings.GetDialogString(sentences[this._currentSentence].sentenceIdentifier);
 					}
 				}
 			}
 		}
 		else if (text.Contains("[X]") && text.Contains("[REWARD]") && (this._bulkEvent != null || this._actionEvent != null || this._pacifistEvent != null))
 		{
-			List<Reward> list2 = new List<Reward>();
+			List<Reward> eventRewards = new List<Reward>();
 			if (this._bulkEvent)
 			{
-				list2 = this._bulkEvent.rewardItems;
+				eventRewards = this._bulkEvent.rewardItems;
 			}
 			else if (this._actionEvent)
 			{
-				list2 = this._actionEvent.rewardItems;
+				eventRewards = this._actionEvent.rewardItems;
 			}
 			else if (this._pacifistEvent)
 			{
-				list2 = this._pacifistEvent.rewardItems;
+				eventRewards = this._pacifistEvent.rewardItems;
 			}
-			using (List<Reward>.Enumerator enumerator = list2.GetEnumerator())
+			using (List<Reward>.Enumerator enumerator = eventRewards.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
-					Reward reward2 = enumerator.Current;
-					if (reward2.rewardType == RewardType.Experience)
+					Reward eventReward = enumerator.Current;
+					if (eventReward.rewardType == RewardType.Experience)
 					{
-						text = text.Replace("[X]", reward2.amount.ToString());
+						text = text.Replace("[X]", eventReward.amount.ToString());
 						text = text.Replace("[REWARD]", "XP");
 					}
 					else
 					{
-						if (reward2.amountIsMaxForRandom)
+						if (eventReward.amountIsMaxForRandom)
 						{
 							// Random-amount rewards show the amount rolled by the event, not the
 							// reward's upper limit.
@@ -435,20 +435,20 @@ public class DialogController : MonoBehaviour
 						}
 						else
 						{
-							text = text.Replace("[X]", reward2.amount.ToString());
+							text = text.Replace("[X]", eventReward.amount.ToString());
 						}
-						if (reward2.rewardType == RewardType.InventoryItem)
+						if (eventReward.rewardType == RewardType.InventoryItem)
 						{
-							switch (reward2.inventoryType)
+							switch (eventReward.inventoryType)
 							{
 							case InventoryItem.ItemType.Seed:
-								text = text.Replace("[REWARD]", GameStrings.GetUIString(reward2.vegetable.itemName + "Seed"));
+								text = text.Replace("[REWARD]", GameStrings.GetUIString(eventReward.vegetable.itemName + "Seed"));
 								break;
 							case InventoryItem.ItemType.Vegetable:
-								text = text.Replace("[REWARD]", GameStrings.GetUIString(reward2.vegetable.itemName));
+								text = text.Replace("[REWARD]", GameStrings.GetUIString(eventReward.vegetable.itemName));
 								break;
 							case InventoryItem.ItemType.Resource:
-								switch (reward2.resourceType)
+								switch (eventReward.resourceType)
 								{
 								case InventoryItem.ResourceType.Water:
 									text = text.Replace("[REWARD]", GameStrings.GetUIString("WaterItem"));
@@ -483,7 +483,7 @@ public class DialogController : MonoBehaviour
 								text = text.Replace("[REWARD]", GameStrings.GetUIString("CurrencyItem"));
 								break;
 							case InventoryItem.ItemType.Bait:
-								switch (reward2.resourceType)
+								switch (eventReward.resourceType)
 								{
 								case InventoryItem.ResourceType.CommonBait:
 									text = text.Replace("[REWARD]", GameStrings.GetUIString("BaitItemCommon"));
@@ -502,9 +502,9 @@ public class DialogController : MonoBehaviour
 							}
 						}
 					}
-					if (list2.IndexOf(reward2) != list2.Count - 1)
+					if (eventRewards.IndexOf(eventReward) != eventRewards.Count - 1)
 					{
-						text = text + "\r\n" + GameStrings.GetDialogString(list[this._currentSentence].sentenceIdentifier);
+						text = text + "\r\n" + GameStrings.GetDialogString(sentences[this._currentSentence].sentenceIdentifier);
 					}
 				}
 			}
@@ -534,24 +534,24 @@ public class DialogController : MonoBehaviour
 			// Only the vegetables still short are collected, in order 1–3. The template is chosen
 			// by how many remain, and the remaining items are renumbered from X1. If nothing is
 			// missing, the token is left unreplaced.
-			List<int> list3 = new List<int>();
-			List<string> list4 = new List<string>();
+			List<int> amountsMissing = new List<int>();
+			List<string> itemNamesMissing = new List<string>();
 			if (this._pacifistEvent.amountDeliveredVegetable1 < this._pacifistEvent.amountToDeliverVegetable1)
 			{
-				list3.Add(this._pacifistEvent.amountToDeliverVegetable1 - this._pacifistEvent.amountDeliveredVegetable1);
-				list4.Add(GameStrings.GetUIString(this._pacifistEvent.request.vegetable1.itemName));
+				amountsMissing.Add(this._pacifistEvent.amountToDeliverVegetable1 - this._pacifistEvent.amountDeliveredVegetable1);
+				itemNamesMissing.Add(GameStrings.GetUIString(this._pacifistEvent.request.vegetable1.itemName));
 			}
 			if (this._pacifistEvent.amountDeliveredVegetable2 < this._pacifistEvent.amountToDeliverVegetable2)
 			{
-				list3.Add(this._pacifistEvent.amountToDeliverVegetable2 - this._pacifistEvent.amountDeliveredVegetable2);
-				list4.Add(GameStrings.GetUIString(this._pacifistEvent.request.vegetable2.itemName));
+				amountsMissing.Add(this._pacifistEvent.amountToDeliverVegetable2 - this._pacifistEvent.amountDeliveredVegetable2);
+				itemNamesMissing.Add(GameStrings.GetUIString(this._pacifistEvent.request.vegetable2.itemName));
 			}
 			if (this._pacifistEvent.amountDeliveredVegetable3 < this._pacifistEvent.amountToDeliverVegetable3)
 			{
-				list3.Add(this._pacifistEvent.amountToDeliverVegetable3 - this._pacifistEvent.amountDeliveredVegetable3);
-				list4.Add(GameStrings.GetUIString(this._pacifistEvent.request.vegetable3.itemName));
+				amountsMissing.Add(this._pacifistEvent.amountToDeliverVegetable3 - this._pacifistEvent.amountDeliveredVegetable3);
+				itemNamesMissing.Add(GameStrings.GetUIString(this._pacifistEvent.request.vegetable3.itemName));
 			}
-			switch (list3.Count)
+			switch (amountsMissing.Count)
 			{
 			case 1:
 				text = text.Replace("[XENUMITEMSMISSING]", GameStrings.GetDialogString("DialogEvent_Pacifist_Enum1Items"));
@@ -563,26 +563,26 @@ public class DialogController : MonoBehaviour
 				text = text.Replace("[XENUMITEMSMISSING]", GameStrings.GetDialogString("DialogEvent_Pacifist_Enum3Items"));
 				break;
 			}
-			if (list3.Count >= 1)
+			if (amountsMissing.Count >= 1)
 			{
-				text = text.Replace("[X1]", list3[0].ToString());
-				text = text.Replace("[EVENTITEM1]", list4[0]);
+				text = text.Replace("[X1]", amountsMissing[0].ToString());
+				text = text.Replace("[EVENTITEM1]", itemNamesMissing[0]);
 			}
-			if (list3.Count >= 2)
+			if (amountsMissing.Count >= 2)
 			{
-				text = text.Replace("[X2]", list3[1].ToString());
-				text = text.Replace("[EVENTITEM2]", list4[1]);
+				text = text.Replace("[X2]", amountsMissing[1].ToString());
+				text = text.Replace("[EVENTITEM2]", itemNamesMissing[1]);
 			}
-			if (list3.Count == 3)
+			if (amountsMissing.Count == 3)
 			{
-				text = text.Replace("[X3]", list3[2].ToString());
-				text = text.Replace("[EVENTITEM3]", list4[2]);
+				text = text.Replace("[X3]", amountsMissing[2].ToString());
+				text = text.Replace("[EVENTITEM3]", itemNamesMissing[2]);
 			}
 		}
 		this.PlayDialogue(text);
-		this.characterNameText.text = GameStrings.GetCharacterName(list[this._currentSentence].speakingCharacter.nameIdentifier);
+		this.characterNameText.text = GameStrings.GetCharacterName(sentences[this._currentSentence].speakingCharacter.nameIdentifier);
 		GameController.Fix_Size_For_Content(this.characterNameText.gameObject);
-		this.faceImage.sprite = list[this._currentSentence].speakingCharacter.faceSprite;
+		this.faceImage.sprite = sentences[this._currentSentence].speakingCharacter.faceSprite;
 	}
 
 	/// <summary>
