@@ -33,12 +33,12 @@ public class EventInstance : InteractableSlot
 			this._animator.SetBool("EventCompleted", false);
 			if (this.eventEntry.type != RandomEventType.PacifistDelivery)
 			{
-				int num = this.daysUntilItsGone - 1;
-				this.daysUntilItsGone = num;
+				int daysLeft = this.daysUntilItsGone - 1;
+				this.daysUntilItsGone = daysLeft;
 				// The count is decremented before the test, so the event survives the day it
 				// reaches zero. For example, 2 lets the event last through two further day changes
 				// and ends it on the third.
-				if (num < 0)
+				if (daysLeft < 0)
 				{
 					this.hiddenUI = true;
 					this.ui_popup.SetActive(false);

@@ -209,11 +209,11 @@ public class PortalController : MonoBehaviour
 
 	public void StartInteract(PlayerController playerController)
 	{
-		UI_ResourcesInformation component = hoverInteract.GetComponent<UI_ResourcesInformation>();
-		if (component)
+		UI_ResourcesInformation resourcesInformation = hoverInteract.GetComponent<UI_ResourcesInformation>();
+		if (resourcesInformation)
 		{
-			component.player = playerController;
-			component.StartHoldAnimation();
+			resourcesInformation.player = playerController;
+			resourcesInformation.StartHoldAnimation();
 		}
 	}
 

@@ -65,8 +65,8 @@ public static class Useful
     {
         try
         {
-            T[] t1111 = g.GetComponentsInChildren<T>();
-            if (t1111 != null && t1111.Length > (ParentHasToo ? 1 : 0))
+            T[] components = g.GetComponentsInChildren<T>();
+            if (components != null && components.Length > (ParentHasToo ? 1 : 0))
             {
                 return true;
             }
