@@ -118,7 +118,7 @@ public class ActionEvent : EventInstance
     public override void TriggerEnter(Player.PlayerController playerThatDoesAction)
     {
         //return if time is over
-        if (GameController.currentTime == 1) return;
+        if (GameController.currentTime == (int)TimePeriod.Night) return;
 
         if (hiddenUI) return;
 
@@ -141,7 +141,7 @@ public class ActionEvent : EventInstance
     public override void TriggerExit(Player.PlayerController playerLeaving)
     {
         //return if time is over
-        if (GameController.currentTime == 1) return;
+        if (GameController.currentTime == (int)TimePeriod.Night) return;
 
         //undatify event and UI
         player = null;

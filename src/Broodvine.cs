@@ -47,7 +47,7 @@ public class Broodvine : MonoBehaviour
     {
         // The loop ends for good as soon as currentTime leaves 1, and StartAttack never restarts
         // it.
-        while (GameController.currentTime == 1)
+        while (GameController.currentTime == (int)TimePeriod.Night)
         {
             if (_currentEnemyForDefensivePlant == null)
             {

@@ -238,7 +238,7 @@ public class BulkEvent : EventInstance
 
     public override void TriggerEnter(PlayerController playerThatDoesAction)
     {
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             return;
         }
@@ -278,7 +278,7 @@ public class BulkEvent : EventInstance
 
     public override void TriggerExit(PlayerController playerLeaving)
     {
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             return;
         }

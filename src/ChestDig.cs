@@ -66,7 +66,7 @@ public class ChestDig : InteractableSlot
 
     void ChangeTime(int time)
     {
-        if(time == 1)
+        if(time == (int)TimePeriod.Night)
         {
             StartCoroutine(DestroyThis());
         }

@@ -41,7 +41,7 @@ public class Coffin : MonoBehaviour
     {
         // currentTime 1 with canGoToDay false blocks the coffin, so it does not open or show its
         // prompt.
-        if(GameController.currentTime == 1 && GameController.canGoToDay == false)
+        if(GameController.currentTime == (int)TimePeriod.Night && GameController.canGoToDay == false)
             return;
             
         if (other.tag.Equals("Player"))
@@ -90,7 +90,7 @@ public class Coffin : MonoBehaviour
         if (GameController.PlayerHasControlRemoved(playerController))
             return;
 
-        if (GameController.currentTime == 1 && GameController.canGoToDay == false)
+        if (GameController.currentTime == (int)TimePeriod.Night && GameController.canGoToDay == false)
             return;
 
         if (!holdSlider.gameObject.activeInHierarchy)
@@ -111,7 +111,7 @@ public class Coffin : MonoBehaviour
         if (GameController.PlayerHasControlRemoved(playerController))
             return;
 
-        if (GameController.currentTime == 1 && GameController.canGoToDay == false)
+        if (GameController.currentTime == (int)TimePeriod.Night && GameController.canGoToDay == false)
             return;
 
         // One player drives the hold at a time; a second player cannot take over an ongoing hold.
@@ -138,7 +138,7 @@ public class Coffin : MonoBehaviour
 
     public void EndInteract()
     {
-        if (GameController.currentTime == 1 && GameController.canGoToDay == false)
+        if (GameController.currentTime == (int)TimePeriod.Night && GameController.canGoToDay == false)
             return;
         
         UI_ResourcesInformation UIBehaviour = interactCanvas.GetComponent<UI_ResourcesInformation>();
@@ -164,14 +164,14 @@ public class Coffin : MonoBehaviour
         float startCameraZoom = 30;
         float endCameraZoom = 15;
         
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
             startCameraZoom = 40f;
 
         if (!playerAssociated.playerCamera.orthographic)
         {
             startCameraZoom = playerAssociated.playerCamera.transform.localPosition.z;
             endCameraZoom = 45;
-            if (GameController.currentTime == 1)
+            if (GameController.currentTime == (int)TimePeriod.Night)
                 startCameraZoom = -25;
         }
         
@@ -222,7 +222,7 @@ public class Coffin : MonoBehaviour
         float startCameraZoom = 15;
         float endCameraZoom = 30;
 
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
             endCameraZoom = 40f;
 
         if (playerAssociated != null)
@@ -233,7 +233,7 @@ public class Coffin : MonoBehaviour
                 // Perspective return target is the player's stored _cameraSize, or -25 when
                 // currentTime is 1.
                 endCameraZoom = playerAssociated != null ? playerAssociated._cameraSize : 0;
-                if (GameController.currentTime == 1)
+                if (GameController.currentTime == (int)TimePeriod.Night)
                     endCameraZoom = -25;
             }
         }
@@ -279,7 +279,7 @@ public class Coffin : MonoBehaviour
             StopCoroutine(_holdDayNight);
         // Player alpha is reset 0.2 seconds later so it comes after the time switch starts.
         Invoke("ResetAlphaAfterSleep", 0.2f);
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
             playerAssociated.playerCamera.GetComponent<Animator>().SetBool("GoToNight", true);
         else
             playerAssociated.playerCamera.GetComponent<Animator>().SetBool("GoToNight", false);

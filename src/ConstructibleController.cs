@@ -25,7 +25,7 @@ public class ConstructibleController : InteractableSlot
     {
         // During time value 1 the plot ignores players entirely, so no prompt is shown or hidden
         // in that period.
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             return;
         }
@@ -45,7 +45,7 @@ public class ConstructibleController : InteractableSlot
 
     private void OnTriggerExit(Collider other)
     {
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             return;
         }
@@ -70,7 +70,7 @@ public class ConstructibleController : InteractableSlot
 
     public override void Interact(PlayerController playerController)
     {
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             return;
         }

@@ -48,7 +48,7 @@ public class ConstructibleIndicator : MonoBehaviour
     {
         
         // When currentTime is 1 the arrow is always hidden, but its position keeps updating.
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             Hide();   
             BehaviourPerspective();

@@ -47,7 +47,7 @@ public class Critter : MonoBehaviour
 
     private void ChangedTime(int time)
     {
-        if(time == 1)
+        if(time == (int)TimePeriod.Night)
         {
             if (critterSprite && critterSprite.gameObject.transform.parent != null)
             {

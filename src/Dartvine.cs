@@ -41,7 +41,7 @@ public class Dartvine : MonoBehaviour
     public IEnumerator CanAttack()
     {
         // Stops when currentTime leaves 1, and nothing restarts it.
-        while (GameController.currentTime == 1)
+        while (GameController.currentTime == (int)TimePeriod.Night)
         {
             // The target is kept until it is destroyed, even if a closer enemy appears.
             if (_currentEnemyForDefensivePlant == null) _currentEnemyForDefensivePlant = GetClosestEnemy();

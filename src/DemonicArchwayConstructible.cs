@@ -36,7 +36,7 @@ public class DemonicArchwayConstructible : ConstructibleWorldInstance
     {
         if (GameStateManager.Instance.CurrentGameState == GameState.Pause) return;
         // No interaction at all while currentTime is 1.
-        if (GameController.currentTime == 1) return;
+        if (GameController.currentTime == (int)TimePeriod.Night) return;
         
         player = playerDidAction;
         if (unlocked == false)

@@ -78,7 +78,7 @@ public class DigSlot : InteractableSlot
     /// </summary>
     private void OnDaytimeChanged(int time)
     {
-        if (time != 1)
+        if (time != (int)TimePeriod.Night)
             return;
         
         if (eventDig)
@@ -124,7 +124,7 @@ public class DigSlot : InteractableSlot
             return;
 
         // No digging at time 1; the prompt is still hidden and the hold animation cancelled below.
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
             return;
             
         {
@@ -388,7 +388,7 @@ public class DigSlot : InteractableSlot
         if(playerTrigger != null && playerTrigger != playerThatDoesAction)
             return;
 
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             return;
         }
@@ -405,7 +405,7 @@ public class DigSlot : InteractableSlot
 
     public override void TriggerExit(PlayerController playerLeaving)
     {
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             return;
         }

@@ -23,7 +23,7 @@ public class EventCritter : MonoBehaviour
 
     private void ChangedTime(int time)
     {
-        if(time == 1)
+        if(time == (int)TimePeriod.Night)
         {
             Destroy(parentGameObject.gameObject);
         }

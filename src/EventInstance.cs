@@ -27,7 +27,7 @@ public class EventInstance : InteractableSlot
 	/// </summary>
 	private void OnDayTimeChanged(int time)
 	{
-		if (time != 1)
+		if (time != (int)TimePeriod.Night)
 		{
 			this.hiddenUI = false;
 			this._animator.SetBool("EventCompleted", false);
@@ -75,7 +75,7 @@ public class EventInstance : InteractableSlot
 	public override void TriggerEnter(PlayerController playerThatDoesAction)
 	{
 		// While the time is 1 the event is hidden, so entering or leaving the trigger is ignored.
-		if (GameController.currentTime == 1)
+		if (GameController.currentTime == (int)TimePeriod.Night)
 		{
 			return;
 		}
@@ -93,7 +93,7 @@ public class EventInstance : InteractableSlot
 
 	public override void TriggerExit(PlayerController playerLeaving)
 	{
-		if (GameController.currentTime == 1)
+		if (GameController.currentTime == (int)TimePeriod.Night)
 		{
 			return;
 		}

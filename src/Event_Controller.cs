@@ -45,7 +45,7 @@ public class Event_Controller : InteractableSlot
         return;
         }
 
-        if (time == 1)
+        if (time == (int)TimePeriod.Night)
         {
             return;
         }

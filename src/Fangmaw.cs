@@ -41,7 +41,7 @@ public class Fangmaw : MonoBehaviour
 
     public IEnumerator CanAttack()
     {
-        while (GameController.currentTime == 1)
+        while (GameController.currentTime == (int)TimePeriod.Night)
         {
             if (_currentEnemyForDefensivePlant == null) _currentEnemyForDefensivePlant = GetClosestEnemy();
 

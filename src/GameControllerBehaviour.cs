@@ -2245,7 +2245,7 @@ public class GameControllerBehaviour : MonoBehaviour
         
         yield return new WaitForSeconds(0.2f);
         // At night the seed panel is hidden once the player is outside.
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             if (playerController.isCoopPlayer)
             {
@@ -2276,11 +2276,11 @@ public class GameControllerBehaviour : MonoBehaviour
         if (playerController.isCoopPlayer)
         {
             GameController.coopPlayer.playerCamera.GetComponent<PostProcessVolume>().profile =
-                GameController.currentTime == 1 ? GameController.currentBiome.pp_Night : GameController.currentBiome.pp_Day;
+                GameController.currentTime == (int)TimePeriod.Night ? GameController.currentBiome.pp_Night : GameController.currentBiome.pp_Day;
         }
         else
         {
-            PP_Volume.profile = GameController.currentTime == 1 ? GameController.currentBiome.pp_Night : GameController.currentBiome.pp_Day;   
+            PP_Volume.profile = GameController.currentTime == (int)TimePeriod.Night ? GameController.currentBiome.pp_Night : GameController.currentBiome.pp_Day;   
         }
 
         // The night's spawning starts when a player first walks out after nightfall.
@@ -2316,7 +2316,7 @@ public class GameControllerBehaviour : MonoBehaviour
         yield return new WaitForSeconds(0.3f);
         playerController.LeaveHouse();
 
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             GameController.StartTutorialIfNeeded(16);
         }
@@ -2523,7 +2523,7 @@ public class GameControllerBehaviour : MonoBehaviour
         var startCameraZoom = playerAssociated.playerCamera.transform.localPosition.z;
         var endCameraZoom = 45f;
 
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             startCameraZoom = -25;
         }
@@ -2607,7 +2607,7 @@ public class GameControllerBehaviour : MonoBehaviour
         playerAssociated.playerCamera.GetComponent<Animator>().enabled = true;
         // currentTime 1 means night has just started: cameras become orthographic for the house
         // view and the house is unlocked for good.
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             Invoke("ResetAlphaAfterSleep", .2f);
             
@@ -2638,7 +2638,7 @@ public class GameControllerBehaviour : MonoBehaviour
             StartCoroutine(GameController.coopPlayer.ResetAlphaAfterSleep());
         }
         
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             GameController.RegainControl();
         }

@@ -604,7 +604,7 @@ public class HUD_Controller : MonoBehaviour
 
         // At night the secondary-attack icon follows the new class's attack sprite. During the day
         // it stays on the trap icon.
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             secondaryAttack.GetComponent<Image>().sprite = playerAssociated.playerCurrentSecondaryAttack.attackSprite;
         }
@@ -757,7 +757,7 @@ public class HUD_Controller : MonoBehaviour
         
         // Night uses a wider starting zoom (40 instead of 30), so both ends of the zoom lerp match
         // the current camera state.
-        if(GameController.currentTime == 1)
+        if(GameController.currentTime == (int)TimePeriod.Night)
             startCameraZoom = 40f;
         
         while (holdSlider.value< 1)
@@ -904,7 +904,7 @@ public class HUD_Controller : MonoBehaviour
         float startCameraZoom = 15f;
         float endCameraZoom = 30f;
         
-        if(GameController.currentTime == 1)
+        if(GameController.currentTime == (int)TimePeriod.Night)
             endCameraZoom = 40f;
         
         while (holdSlider.value > 0)
@@ -958,7 +958,7 @@ public class HUD_Controller : MonoBehaviour
         if(holdDayNight!=null)
             StopCoroutine(holdDayNight);
 
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             playerAssociated.playerCamera.GetComponent<Animator>().SetBool("GoToNight", true);
         }

@@ -34,7 +34,7 @@ public class Hellvine : MonoBehaviour
   {
     // The loop ends for good once currentTime is no longer 1, and it is never restarted by this
     // class.
-    while (GameController.currentTime == 1)
+    while (GameController.currentTime == (int)TimePeriod.Night)
     {
       // The target is kept until it is destroyed, so the plant does not switch to a closer enemy
       // while the first one lives.

@@ -49,7 +49,7 @@ public class LumbermillConstructible : ConstructibleWorldInstance
     public override void Interact(PlayerController playerDidAction)
     {
         if (GameStateManager.Instance.CurrentGameState == GameState.Pause) return;
-        if (GameController.currentTime == 1) return;
+        if (GameController.currentTime == (int)TimePeriod.Night) return;
         
         player = playerDidAction;
         if (unlocked)

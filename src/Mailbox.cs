@@ -56,7 +56,7 @@ public class Mailbox : MonoBehaviour
     private void OnDayTimeChanged(int time)
     {
         //Noite
-        if (time == 1)
+        if (time == (int)TimePeriod.Night)
         {
             HideHoverInteract();
 
@@ -118,7 +118,7 @@ public class Mailbox : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // The mailbox ignores players at night, and the trigger flags reset at nightfall.
-        if (GameController.currentTime == 1) return;
+        if (GameController.currentTime == (int)TimePeriod.Night) return;
 
         if (other.tag.Equals("Player"))
         {
@@ -143,7 +143,7 @@ public class Mailbox : MonoBehaviour
 
     private void OnTriggerExit(Collider other)
     {
-        if (GameController.currentTime == 1) return;
+        if (GameController.currentTime == (int)TimePeriod.Night) return;
 
         if (other.tag.Equals("Player"))
         {
@@ -168,7 +168,7 @@ public class Mailbox : MonoBehaviour
     /// </summary>
     public void Interact()
     {
-        if (GameController.currentTime == 1) return;
+        if (GameController.currentTime == (int)TimePeriod.Night) return;
 
         HideHoverInteract();
         _hideNotification = StartCoroutine(HideNotificationOnMailbox());
@@ -354,7 +354,7 @@ public class Mailbox : MonoBehaviour
     /// </summary>
     public void ShowNotificationOnMailbox()
     {
-        if (GameController.currentTime == 1) return;
+        if (GameController.currentTime == (int)TimePeriod.Night) return;
 
         if (GameController.dialogIsActive is true)
         {

@@ -155,7 +155,7 @@ public class MerchantEvent : EventInstance
     {
         // While currentTime is 1 trigger changes are ignored, so neither the player nor the
         // prompts change.
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             return;
         }
@@ -186,7 +186,7 @@ public class MerchantEvent : EventInstance
 
     public override void TriggerExit(PlayerController playerLeaving)
     {
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             return;
         }

@@ -113,7 +113,7 @@ public class OverPlant : MonoBehaviour
 	{
 		// A time of 1 closes the panel without bringing back the icons. Any other time re-shows
 		// them through UpdateView.
-		if (time == 1)
+		if (time == (int)TimePeriod.Night)
 		{
 			CloseOver(isNight: true);
 		}
@@ -153,7 +153,7 @@ public class OverPlant : MonoBehaviour
 			yield break;
 		}
 		yield return new WaitForSeconds(time);
-		if (GameController.currentTime == 1)
+		if (GameController.currentTime == (int)TimePeriod.Night)
 		{
 			yield break;
 		}
@@ -181,7 +181,7 @@ public class OverPlant : MonoBehaviour
 
 	public void UpdatePopup(VegetableStateManager vegetable, PlayerController playerThatDoesAction)
 	{
-		if (!GameController.showUI || GameController.currentTime == 1)
+		if (!GameController.showUI || GameController.currentTime == (int)TimePeriod.Night)
 		{
 			return;
 		}
@@ -453,7 +453,7 @@ public class OverPlant : MonoBehaviour
 		{
 			yield break;
 		}
-		if (GameController.currentTime == 1)
+		if (GameController.currentTime == (int)TimePeriod.Night)
 		{
 			yield break;
 		}
@@ -461,7 +461,7 @@ public class OverPlant : MonoBehaviour
 		// while the panel is still hidden.
 		playerThatDoesAction.SetOverPlant(this);
 		yield return new WaitForSeconds(time);
-		if (GameController.currentTime == 1)
+		if (GameController.currentTime == (int)TimePeriod.Night)
 		{
 			yield break;
 		}

@@ -415,7 +415,7 @@ public class PacifistEvent : EventInstance
 
     public override void TriggerEnter(PlayerController playerThatDoesAction)
     {
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             return;
         }
@@ -460,7 +460,7 @@ public class PacifistEvent : EventInstance
 
     public override void TriggerExit(PlayerController playerLeaving)
     {
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             return;
         }

@@ -63,7 +63,7 @@ public class PortalController : MonoBehaviour
 	/// </summary>
 	private void OnDayTimeChanged(int time)
 	{
-		if (time == 1)
+		if (time == (int)TimePeriod.Night)
 		{
 			foreach (PlayerController player in new[] { GameController.player, GameController.coopPlayer })
 			{
@@ -92,7 +92,7 @@ public class PortalController : MonoBehaviour
 	{
 		// No new occupancy is recorded while the time is 1, which matches the guards in
 		// OnTriggerExit and Interact.
-		if (GameController.currentTime != 1 && other.tag.Equals("Player"))
+		if (GameController.currentTime != (int)TimePeriod.Night && other.tag.Equals("Player"))
 		{
 			playerController = other.GetComponent<PlayerController>();
 			if (playerController.isCoopPlayer)
@@ -135,7 +135,7 @@ public class PortalController : MonoBehaviour
 
 	private void OnTriggerExit(Collider other)
 	{
-		if (GameController.currentTime == 1 || !other.tag.Equals("Player"))
+		if (GameController.currentTime == (int)TimePeriod.Night || !other.tag.Equals("Player"))
 		{
 			return;
 		}
@@ -169,7 +169,7 @@ public class PortalController : MonoBehaviour
 
 	public void Interact(PlayerController playerController)
 	{
-		if (GameController.currentTime == 1)
+		if (GameController.currentTime == (int)TimePeriod.Night)
 		{
 			return;
 		}

@@ -27,7 +27,7 @@ public class RandomAnimSpeed : MonoBehaviour
 
     private void ChangedTime(int time)
     {
-        if (time == 1)
+        if (time == (int)TimePeriod.Night)
         {
             if (image)
             {

@@ -38,7 +38,7 @@ public class RangedStatueConstructible : ConstructibleWorldInstance
     {
         // Time 1 starts the attack loop once built. Any other time stops it and, if still locked,
         // shows the materials needed.
-        if (time == 1)
+        if (time == (int)TimePeriod.Night)
         {
             ui_needMaterial.SetActive(false);
             if (unlocked) _attackCoroutine = StartCoroutine(CanAttack());
@@ -62,7 +62,7 @@ public class RangedStatueConstructible : ConstructibleWorldInstance
     public override void Interact(PlayerController playerDidAction)
     {
         if (GameStateManager.Instance.CurrentGameState == GameState.Pause) return;
-        if (GameController.currentTime == 1) return;
+        if (GameController.currentTime == (int)TimePeriod.Night) return;
         
         player = playerDidAction;
         if (unlocked == false)
@@ -83,7 +83,7 @@ public class RangedStatueConstructible : ConstructibleWorldInstance
     private IEnumerator CanAttack()
     {
         // The loop ends on its own when the time leaves 1.
-        while (GameController.currentTime == 1)
+        while (GameController.currentTime == (int)TimePeriod.Night)
         {
             if (_currentEnemy == null)
             {

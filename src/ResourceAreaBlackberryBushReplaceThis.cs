@@ -13,7 +13,7 @@ public class ResourceAreaBlackberryBushReplaceThis : MonoBehaviour {
     private void OnDaytimeChanged(int time) {
         // Every daytime value except 1 reactivates all listed resources, including any that are
         // still active.
-        if (time == 1) {
+        if (time == (int)TimePeriod.Night) {
             return;
         }
         

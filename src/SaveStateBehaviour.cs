@@ -51,7 +51,7 @@ public class SaveStateBehaviour : MonoBehaviour
     /// </summary>
     public void UpdateSaveStateInfo(bool useThread)
     {
-        if (GameController.currentTime == 1) return;
+        if (GameController.currentTime == (int)TimePeriod.Night) return;
         if (gameStateSave != null)
         {
             gameStateSave.version = Application.version;

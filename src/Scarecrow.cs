@@ -47,7 +47,7 @@ public class Scarecrow : MonoBehaviour
 
     private void ChangeDayTime(int time)
     {
-        if (time == 1)
+        if (time == (int)TimePeriod.Night)
         {
             _tauntCoroutine = StartCoroutine(TauntEnemies());
         }
@@ -63,7 +63,7 @@ public class Scarecrow : MonoBehaviour
     private IEnumerator TauntEnemies()
     {
         // The loop stops by itself once daytime leaves 1, and re-taunts every 0.1 seconds.
-        while (GameController.currentTime == 1)
+        while (GameController.currentTime == (int)TimePeriod.Night)
         {
             List<Enemy> enemiesInRange = GetAllEnemiesInRange();
 
@@ -131,7 +131,7 @@ public class Scarecrow : MonoBehaviour
 
         if (hp <= 0)
         {
-            if (GameController.currentTime == 1)
+            if (GameController.currentTime == (int)TimePeriod.Night)
             {
                 // At night enemies are retargeted before the decoy disappears.
                 GameController.EnemiesChangeTarget(this);
@@ -147,7 +147,7 @@ public class Scarecrow : MonoBehaviour
         if (hp <= 0)
             return;
         
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             GameController.EnemiesChangeTarget(this);
         }

@@ -675,7 +675,7 @@ public class SeedContent_Controller : MonoBehaviour
         // The wheel is ignored when the player's control is removed, during the 0.2 s cooldown, or
         // when GameController.currentTime is 1.
         if (GameController.PlayerHasControlRemoved(GameController.player) || !_canClick ||
-            GameController.currentTime == 1)
+            GameController.currentTime == (int)TimePeriod.Night)
         {
             return;
         }

@@ -71,7 +71,7 @@ public class ShrineConstructible : ConstructibleWorldInstance
             return;
         
         // No interaction while currentTime is 1.
-        if(GameController.currentTime == 1)
+        if(GameController.currentTime == (int)TimePeriod.Night)
             return;
         
         

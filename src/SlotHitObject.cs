@@ -106,7 +106,7 @@ public class SlotHitObject : MonoBehaviour
     private void OnTriggerStay(Collider other)
     {
         // When currentTime is 1, the per-frame re-targeting is skipped entirely.
-        if (GameController.currentTime == 1) return;
+        if (GameController.currentTime == (int)TimePeriod.Night) return;
 
         InteractableSlot slot = other.GetComponent<InteractableSlot>();
 

@@ -74,7 +74,7 @@ public class SoulCollectorConstructible : ConstructibleWorldInstance
         if(GameStateManager.Instance.CurrentGameState == GameState.Pause)
             return;
         
-        if(GameController.currentTime == 1)
+        if(GameController.currentTime == (int)TimePeriod.Night)
             return;
         
         player = playerDidAction;

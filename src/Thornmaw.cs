@@ -45,7 +45,7 @@ public class Thornmaw : MonoBehaviour
         {
             // The loop runs only while currentTime equals 1 and stops for good once that changes;
             // it does not resume.
-            while (GameController.currentTime == 1)
+            while (GameController.currentTime == (int)TimePeriod.Night)
             {
                 //Cansulta todos los enemigos en rango
                 List<Enemy> enemies = GetAllEnemiesInRange();

@@ -1816,7 +1816,7 @@ public class UI_ResourcesInformation : MonoBehaviour
     public void SetCoffinText()
     {
         // currentTime equal to 1 selects the day text; every other value selects the night text.
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             interactionActionText.text = GameStrings.GetUIString("Coffin_Embrace_Day");
         }

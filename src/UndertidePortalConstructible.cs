@@ -56,7 +56,7 @@ public class UndertidePortalConstructible : ConstructibleWorldInstance
         if(GameStateManager.Instance.CurrentGameState == GameState.Pause)
             return;
         
-        if(GameController.currentTime == 1)
+        if(GameController.currentTime == (int)TimePeriod.Night)
             return;
         
         player = playerDidAction;

@@ -37,7 +37,7 @@ public class Vinecrow : MonoBehaviour
 
     public System.Collections.IEnumerator CanAttack()
     {
-        while (GameController.currentTime == 1)
+        while (GameController.currentTime == (int)TimePeriod.Night)
         {
             var enemiesO = GetAllEnemiesInRange();
             if (enemiesO.Count != 0)

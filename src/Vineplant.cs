@@ -40,7 +40,7 @@ public class Vineplant : MonoBehaviour
     {
         // The loop runs only while currentTime is 1, so the plant stops attacking once that
         // changes.
-        while (GameController.currentTime == 1)
+        while (GameController.currentTime == (int)TimePeriod.Night)
         {
             // Keeps one target until it is destroyed; Unity's null check is true for destroyed
             // objects.

@@ -67,7 +67,7 @@ public class WaterOrbit : InteractableSlot
         {
             return;
         }
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             return;
         }
@@ -184,7 +184,7 @@ public class WaterOrbit : InteractableSlot
             return;
         }
 
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             return;
         }
@@ -204,7 +204,7 @@ public class WaterOrbit : InteractableSlot
 
     public override void TriggerExit(Player.PlayerController playerLeaving)
     {
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             return;
         }

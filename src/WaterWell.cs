@@ -70,7 +70,7 @@ public class WaterWell : WorldConstruction
         {
             return;
         }
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             return;
         }
@@ -176,7 +176,7 @@ public class WaterWell : WorldConstruction
 
     public override void TriggerEnter(PlayerController playerThatDoesAction)
     {
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             return;
         }
@@ -188,7 +188,7 @@ public class WaterWell : WorldConstruction
 
     public override void TriggerExit(PlayerController playerLeaving)
     {
-        if (GameController.currentTime == 1)
+        if (GameController.currentTime == (int)TimePeriod.Night)
         {
             return;
         }

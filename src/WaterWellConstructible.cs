@@ -64,7 +64,7 @@ public class WaterWellConstructible : ConstructibleWorldInstance
         if (GameStateManager.Instance.CurrentGameState == GameState.Pause)
             return;
         
-        if(GameController.currentTime == 1)
+        if(GameController.currentTime == (int)TimePeriod.Night)
             return;
         
         player = playerDidAction;

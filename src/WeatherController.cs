@@ -176,7 +176,7 @@ public class WeatherController : MonoBehaviour
                 }
                 // Thunder is added only when currentTime equals 1; ActivateExtrasAtNight adds it
                 // later when a rainstorm carries into that time.
-                if (GameController.currentTime == 1)
+                if (GameController.currentTime == (int)TimePeriod.Night)
                 {
                     ActivateThunderstorm();
                 }

@@ -69,7 +69,7 @@ namespace Fields
         private void OnDayTimeChanged(int time) {
             // 0 é day
             // 1 nigt
-            if(time == 1) // It's night
+            if(time == (int)TimePeriod.Night) // It's night
             {
                 // At night the tile closes its own UI by itself. The TriggerExit override returns
                 // early at night, so the base call is made directly here.
@@ -200,7 +200,7 @@ namespace Fields
             if(GameStateManager.Instance.CurrentGameState == GameState.Pause) {
                 return;
             }
-            if(GameController.currentTime == 1) {
+            if(GameController.currentTime == (int)TimePeriod.Night) {
                 // NIGHT
                 return;
             }
@@ -636,7 +636,7 @@ namespace Fields
         /// and a defender also shows its range. An empty tile shows the square overlay.
         /// </summary>
         public override void TriggerEnter(PlayerController playerThatDoesAction) {
-            if(GameController.currentTime == 1) { // NIGHT
+            if(GameController.currentTime == (int)TimePeriod.Night) { // NIGHT
                 return;
             }
 
@@ -660,7 +660,7 @@ namespace Fields
         }
 
         public override void TriggerExit(PlayerController playerLeaving) {
-            if(GameController.currentTime == 1) { // NIGHT
+            if(GameController.currentTime == (int)TimePeriod.Night) { // NIGHT
                 return;
             }
 
@@ -688,7 +688,7 @@ namespace Fields
         }
 
         public override void StartInteract(PlayerController playerController) {
-            if(GameController.currentTime == 1) { // NIGHT
+            if(GameController.currentTime == (int)TimePeriod.Night) { // NIGHT
                 return;
             }
 
@@ -704,7 +704,7 @@ namespace Fields
 
         public override void EndInteract() {
             // NIGHT
-            if(GameController.currentTime == 1) {
+            if(GameController.currentTime == (int)TimePeriod.Night) {
                 return;
             }
 

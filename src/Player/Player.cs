@@ -387,7 +387,7 @@ namespace Player
         /// </summary>
         public void IncreaseCurrentThirstForBlood(int value, PlayerController playerController)
         {
-            if (GameController.currentTime == 1) return;
+            if (GameController.currentTime == (int)TimePeriod.Night) return;
 
             int previousThirst = currentThirstForBlood;
 
@@ -577,7 +577,7 @@ namespace Player
                     GameController.UnlockSkillTreeLevels(this);
 
                     // During a night with enemies alive the popup is queued instead of opened.
-                    if (GameController.currentTime == 1 && GameController.enemiesSpawned != null &&
+                    if (GameController.currentTime == (int)TimePeriod.Night && GameController.enemiesSpawned != null &&
                         GameController.enemiesSpawned.Count > 0)
                         canOpenLevelUpPopup = false;
 

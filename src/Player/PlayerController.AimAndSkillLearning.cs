@@ -82,7 +82,7 @@ namespace Player
 
             // At night (currentTime 1) the hold animation is not started while going to day is
             // blocked.
-            if (GameController.currentTime == 1 && !GameController.canGoToDay) return;
+            if (GameController.currentTime == (int)TimePeriod.Night && !GameController.canGoToDay) return;
 
             if (!isCoopPlayer)
                 GameController.HUD_Controller_Player.StartHoldAnimation();
@@ -101,7 +101,7 @@ namespace Player
                 return;
             }
 
-            if (GameController.currentTime == 1 && !GameController.canGoToDay) return;
+            if (GameController.currentTime == (int)TimePeriod.Night && !GameController.canGoToDay) return;
 
             if (!isCoopPlayer)
                 GameController.HUD_Controller_Player.CancelHoldAnimation();

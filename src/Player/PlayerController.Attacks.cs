@@ -61,7 +61,7 @@ namespace Player
 
             // The dash-spot extras below only run when currentTime is 1. They use the spot the
             // player is leaving, so they must stay before the position change further down.
-            if (_leaveAoeOnDashLocation && GameController.currentTime == 1)
+            if (_leaveAoeOnDashLocation && GameController.currentTime == (int)TimePeriod.Night)
             {
                 // This is the same vector the dash moves by, so the secondary attack gets the full
                 // dash offset. For example, with _dashLengthModifier 0.5 its length is 30 + 30 *
@@ -77,7 +77,7 @@ namespace Player
                         transform.position + currentMimicPlayer.offset, direction);
             }
 
-            if (_projectilesOnDashLocation && GameController.currentTime == 1)
+            if (_projectilesOnDashLocation && GameController.currentTime == (int)TimePeriod.Night)
             {
                 // This is the unit dash direction turned by the camera angle, with no length, so
                 // it can serve as a projectile heading.
@@ -88,14 +88,14 @@ namespace Player
                         transform.position + currentMimicPlayer.offset);
             }
 
-            if (_doppelgangerOnDashLocation && GameController.currentTime == 1)
+            if (_doppelgangerOnDashLocation && GameController.currentTime == (int)TimePeriod.Night)
             {
                 LeaveDoppelgangerOnPlayerPosition(transform.position);
                 if (mimicIsActive)
                     LeaveDoppelgangerOnPlayerPosition(transform.position + currentMimicPlayer.offset);
             }
 
-            if (_fearScreamOnDash && GameController.currentTime == 1)
+            if (_fearScreamOnDash && GameController.currentTime == (int)TimePeriod.Night)
             {
                 FearScreamOnDashLocation();
             }

@@ -350,9 +350,9 @@ namespace Player
 
             // Auras reappear only when currentTime is 1. Otherwise they stay hidden even while
             // their flags are set.
-            if (_blazingAuraIsActive && GameController.currentTime == 1) blazingAura.SetActive(true);
-            if (_frostbiteAuraIsActive && GameController.currentTime == 1) frostbiteAura.SetActive(true);
-            if (_hellscreamAuraIsActive && GameController.currentTime == 1) hellscreamAura.SetActive(true);
+            if (_blazingAuraIsActive && GameController.currentTime == (int)TimePeriod.Night) blazingAura.SetActive(true);
+            if (_frostbiteAuraIsActive && GameController.currentTime == (int)TimePeriod.Night) frostbiteAura.SetActive(true);
+            if (_hellscreamAuraIsActive && GameController.currentTime == (int)TimePeriod.Night) hellscreamAura.SetActive(true);
         }
 
         public void HouseIsDead()
@@ -467,7 +467,7 @@ namespace Player
             }
 
             // If destroyed while currentTime is 1, movement speed is set back to the day value.
-            if (GameController.currentTime == 1)
+            if (GameController.currentTime == (int)TimePeriod.Night)
             {
                 playerInformation.SetMovementSpeedDay();
             }

@@ -385,7 +385,7 @@ namespace Player
             // time 1 means night, and any other value is handled as day. The auras are only
             // re-shown if their active flags were already set earlier. Day hides them but keeps
             // the flags, so they come back the next night.
-            if (time == 1)
+            if (time == (int)TimePeriod.Night)
             {
                 _cameraSize = -25;
                 if (NightTimeSounds)
@@ -497,7 +497,7 @@ namespace Player
             float pct = 1.0f;
             float start = playerCamera.transform.localPosition.z;
             float end = 0; //Day
-            if (GameController.currentTime == 1)
+            if (GameController.currentTime == (int)TimePeriod.Night)
             {
                 //Night
                 end = -25;

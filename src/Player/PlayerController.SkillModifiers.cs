@@ -189,7 +189,7 @@ namespace Player
                         case PassiveEffect.FrostbiteAura:
                             // The aura flag is stored at any time of day, but the aura object is
                             // switched on right now only when currentTime equals 1.
-                            if (GameController.currentTime == 1)
+                            if (GameController.currentTime == (int)TimePeriod.Night)
                             {
                                 frostbiteAura.SetActive(true);
                             }
@@ -197,7 +197,7 @@ namespace Player
                             _frostbiteAuraIsActive = true;
                             break;
                         case PassiveEffect.BlazingAura:
-                            if (GameController.currentTime == 1)
+                            if (GameController.currentTime == (int)TimePeriod.Night)
                             {
                                 blazingAura.SetActive(true);
                             }
@@ -205,7 +205,7 @@ namespace Player
                             _blazingAuraIsActive = true;
                             break;
                         case PassiveEffect.HellscreamAura:
-                            if (GameController.currentTime == 1)
+                            if (GameController.currentTime == (int)TimePeriod.Night)
                             {
                                 hellscreamAura.SetActive(true);
                             }

@@ -484,7 +484,7 @@ namespace Player
                 // Only a currentTime of exactly 1 switches sounds, sprite, animator and speed to
                 // night. Any other non-zero value gets the night profile above but keeps the day
                 // setup.
-                if (GameController.currentTime == 1)
+                if (GameController.currentTime == (int)TimePeriod.Night)
                 {
                     if (NightTimeSounds) NightTimeSounds.SetActive(true);
                     if (DayTimeSounds) DayTimeSounds.SetActive(false);

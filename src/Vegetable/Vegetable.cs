@@ -259,7 +259,7 @@ namespace Vegetable
         /// </summary>
         private System.Collections.IEnumerator CanAttack()
         {
-            while (GameController.currentTime == 1)
+            while (GameController.currentTime == (int)TimePeriod.Night)
             {
                 var enemiesInRange = new List<Enemy>();
                 if (vegetableInformation.scaresEnemies)
@@ -627,7 +627,7 @@ namespace Vegetable
         private void ChangeDayTime(int time)
         {
             //day
-            if (time == 1)
+            if (time == (int)TimePeriod.Night)
             {
                 // The HP bar only shows by day and only when the crop is hurt.
                 if (_currentHitPoints < _maxHitPoints && hp_Canvas != null) hp_Canvas.gameObject.SetActive(true);
@@ -642,7 +642,7 @@ namespace Vegetable
                 // Defender crops only attack when their square has been watered. In the morning
                 // and at night they stop attacking and advance their square to the next day.
                 _listOfEnemiesInRange = new List<Enemy>();
-                if (time == 1)
+                if (time == (int)TimePeriod.Night)
                 {
                     if (_currentSquare.currentState == FarmSquare.FieldSlotState.PreparedWatered)
                     {
@@ -763,7 +763,7 @@ namespace Vegetable
                 DestroyedInstance = Instantiate(DestroyedPrefab,
                     new Vector3(transform.position.x, 1f, transform.position.z), DestroyedPrefab.transform.rotation);
                 DestroyThisObject();
-                if (GameController.currentTime == 1)
+                if (GameController.currentTime == (int)TimePeriod.Night)
                 {
                     GameController.EnemiesChangeTarget(this);
                 }
