@@ -80,13 +80,11 @@ public class ForceFieldTower : MonoBehaviour
     }
     
     /// <summary>
-    /// Returns early at night, so a player who leaves after dark keeps the interaction flags until
-    /// a later daytime exit.
+    /// A player who leaves after dark loses the interaction flags at once, but the canvases are left
+    /// as the night set them.
     /// </summary>
     void OnTriggerExit(Collider other)
     {
-        if (GameController.currentTime == (int)TimePeriod.Night) return; //can't stop at night
-
         if (other.tag.Equals("SlotHit"))
         {
             // The stored player is replaced by whoever leaves, so in co-op the most recent player
@@ -95,6 +93,7 @@ public class ForceFieldTower : MonoBehaviour
             
             _playerController.forceFieldTowerToInteract = null;
             _playerController.thisPlayerCanInteractWithForceFieldTower = false;
+            if (GameController.currentTime == (int)TimePeriod.Night) return; //can't stop at night
             PopulateInteractCanvas(_playerController);
             interactCanvas.SetActive(false);
             hpCanvas.SetActive(false);

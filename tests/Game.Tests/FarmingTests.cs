@@ -211,6 +211,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheDomeIsActivatedAtItsTowerAndNotFromAfarAfterThePlayerLeftItAtNight()
+        {
+            PlayerController player = FarmWorld.Day();
+            FarmField field = FarmWorld.Field();
+            ForceFieldTower tower = FarmWorld.Wire(field.forceFieldTowerScript);
+            tower.forceField = FarmWorld.Wire(FarmWorld.Held<ForceField>());
+            tower.forceField.farmField = field;
+            tower.forceField.hp_Canvas = FarmWorld.Wire(tower.forceField.gameObject.AddComponent<HP_Canvas>());
+            tower.ui_info = FarmWorld.Wire(tower.interactCanvas.AddComponent<UI_ResourcesInformation>());
+            tower.gameObject.SetActive(true);
+            GameController.currentCurrency = 20;
+            GameController.playerControlRemoved = false;
+            var hit = new GameObject("Hit") { tag = "SlotHit" };
+            hit.AddComponent<SlotHitObject>().playerController = player;
+            EngineLoop.Step();
+
+            tower.SendMessage("OnTriggerEnter", hit.AddComponent<BoxCollider>());
+            GameController.OnOnDaytimeChanged(GameController.currentTime = 1);
+            tower.SendMessage("OnTriggerExit", hit.GetComponent<BoxCollider>());
+            GameController.OnOnDaytimeChanged(GameController.currentTime = 0);
+            player.InteractWithWorld();
+            Assert.False(tower.forceField.isActive);
+
+            tower.SendMessage("OnTriggerEnter", hit.GetComponent<BoxCollider>());
+            player.InteractWithWorld();
+            Assert.True(tower.forceField.isActive);
+            Assert.Equal(20 - tower.costToActivateForceField, GameController.currentCurrency);
+        }
+
+        [Fact]
         public void ASavedCropWhoseVegetableIsNotInTheDatabaseLoadsAsASquareWithoutACrop()
         {
             PlayerController player = FarmWorld.Day();
