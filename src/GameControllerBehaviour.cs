@@ -848,13 +848,20 @@ public class GameControllerBehaviour : MonoBehaviour
         foreach (var veggie in GameController.vegetablesPlanted.Where(veggie => veggie.vegetable.vegetableInformation.enemiesThatWillBeAttractedByThisVegetable.Count != 0))
         {
             // The bound is checked once per vegetable, not per replacement. A vegetable that
-            // starts just below the total can write slots up to index +
-            // numberOfEnemiesModifiedPerNight - 1.
+            // starts just below the total, or a total that counts slots never added, appends the
+            // replacements that fall past the end of the list.
             if (index < numberOfNormalEnemiesThisNight)
             {
                 for (int i = 0; i < veggie.vegetable.vegetableInformation.numberOfEnemiesModifiedPerNight; i++)
                 {
-                    normalEnemies[index] = veggie.vegetable.vegetableInformation.enemiesThatWillBeAttractedByThisVegetable[0].id; 
+                    if (index < normalEnemies.Count)
+                    {
+                        normalEnemies[index] = veggie.vegetable.vegetableInformation.enemiesThatWillBeAttractedByThisVegetable[0].id; 
+                    }
+                    else
+                    {
+                        normalEnemies.Add(veggie.vegetable.vegetableInformation.enemiesThatWillBeAttractedByThisVegetable[0].id);
+                    }
                     index++;
                 }
             }

@@ -250,6 +250,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnAttractingVegetableSwapsItsEnemiesIntoTheNightOfABiomeWithoutItsOwnMinion()
+        {
+            var attracted = NightWorld.Enemy(3);
+            var gcb = NightWorld.Build(GameMode.Normal, NightWorld.Enemy(1), attracted);
+            var veg = NightWorld.Inactive("Veg").AddComponent<Vegetable.VegetableStateManager>();
+            veg.vegetable = veg.gameObject.AddComponent<Vegetable.Vegetable>();
+            veg.vegetable.vegetableInformation = ScriptableObject.CreateInstance<VegetableDatabaseEntry>();
+            veg.vegetable.vegetableInformation.enemiesThatWillBeAttractedByThisVegetable.Add(attracted);
+            veg.vegetable.vegetableInformation.numberOfEnemiesModifiedPerNight = 8;
+            GameController.vegetablesPlanted.Add(veg);
+
+            gcb.CanStartSpawn();
+
+            Assert.Equal(8, gcb.enemiesForThisNight.Count); // the 6 normal enemies swapped, 2 more added
+            Assert.All(gcb.enemiesForThisNight, e => Assert.Same(attracted, e));
+        }
+
+        [Fact]
         public void KillingTheEnemiesWhileTheWaveStillSpawnsDoesNotEndTheNight()
         {
             var gcb = NightWorld.Build(GameMode.Normal, NightWorld.Enemy(1));
