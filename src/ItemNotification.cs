@@ -121,7 +121,7 @@ public class ItemNotification : MonoBehaviour
         {
             nameText.text = item.GetName();
         }
-        else if (item.itemType == InventoryItem.ItemType.CarnivalBox)
+        else if (item.itemType == InventoryItem.ItemType.CarnivalBox || item.itemType == InventoryItem.ItemType.CarnivalBossBox)
         {
             nameText.text = item.GetName();
         }

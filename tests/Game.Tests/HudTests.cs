@@ -162,6 +162,10 @@ namespace Game.Tests
             hud.AddItemNotification(new InventoryItem { itemType = InventoryItem.ItemType.Currency, amount = 2 });
             Assert.Single(hud.listCurrentItems);
             Assert.Equal("x7", notification.amountText.text);
+
+            GameController.databasesController.GetResourceByType(InventoryItem.ResourceType.CarnivalBossBox).nameIdentifier = "CarnivalBossBox";
+            hud.AddItemNotification(new InventoryItem { itemType = InventoryItem.ItemType.CarnivalBossBox, amount = 1 });
+            Assert.Equal(GameStrings.GetUIString("CarnivalBossBox"), hud.listCurrentItems[1].nameText.text);
         }
 
         [Fact]
