@@ -9,15 +9,16 @@ public class PFX_ProjectileParticlesWeapon : MonoBehaviour
 
     void LateUpdate()            
     {
-        // When the mouse ray hits nothing, the method returns before reading the buttons or
+        if (Input.GetMouseButtonDown(0)) isButtonHold = true; 
+        else if (Input.GetMouseButtonUp(0)) isButtonHold = false;
+
+        // When the mouse ray hits nothing, the method returns after reading the buttons but before
         // advancing the timer.
         var isHit = Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out RaycastHit hit);
         if (!isHit) return;
         Quaternion direction = Quaternion.LookRotation(hit.point - transform.position);
         transform.rotation = direction;	
 	
-        if (Input.GetMouseButtonDown(0)) isButtonHold = true; 
-        else if (Input.GetMouseButtonUp(0)) isButtonHold = false;
 
         // The timer keeps growing while the button is up, so a new press fires at once. At 60 fps,
         // 0.15 is about 9 frames per shot.
