@@ -104,10 +104,9 @@ public class WaterWell : WorldConstruction
                     spriteRenderer.sprite = withoutWater;
                     ui_info.gameObject.SetActive(false);
                     ui_info.gameObject.SetActive(true);
+
+                    GameController.PlayerDidAnAction(MissionActionType.CollectWaterFromWell, playerDidAction);
                 }
-                
-                // The mission action is reported even when the inventory was full.
-                GameController.PlayerDidAnAction(MissionActionType.CollectWaterFromWell, playerDidAction);
             }
             else
             {

@@ -101,9 +101,9 @@ public class WaterWellConstructible : ConstructibleWorldInstance
                     ui_info.gameObject.SetActive(false);
                     // Toggling ui_info off and on makes it refresh its display.
                     ui_info.gameObject.SetActive(true);
+
+                    GameController.PlayerDidAnAction(MissionActionType.CollectWaterFromWell, playerDidAction);
                 }
-                
-                GameController.PlayerDidAnAction(MissionActionType.CollectWaterFromWell, playerDidAction);
             }
             else
             {

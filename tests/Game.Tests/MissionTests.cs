@@ -154,6 +154,38 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AReadyWellWhoseWaterDoesNotFitAFullInventoryLeavesTheWellMissionWhereItWas()
+        {
+            PlayerController player = MissionWorld.Day();
+            MissionWorld.Mission(12, MissionActionType.CollectWaterFromWell, 2);
+            GameController.AssignMission(12);
+            player.inventory.maxItems = 1;
+            player.inventory.AddItem(GameController.GetResourceInventoryItem(RT.Wood, 1));
+            var well = FarmWorld.Held<WaterWellConstructible>();
+            well.unlocked = well.canInteractOnThisDay = true;
+            well.ui_info = MerchantWorld.Add<UI_ResourcesInformation>(well.transform, false);
+            var farmWell = FarmWorld.Held<WaterWell>();
+            farmWell.unlocked = farmWell.canInteractOnThisDay = true;
+            farmWell.ui_info = MerchantWorld.Add<UI_ResourcesInformation>(farmWell.transform, false);
+
+            well.Interact(player);
+            farmWell.InteractAction(player);
+
+            Assert.Equal(0, DigWorld.Held(player, RT.Water));
+            Assert.True(well.canInteractOnThisDay);
+            Assert.Equal(new[] { 0 }, MissionWorld.Held(12).countAction);
+
+            // With room for the water, the same well gives it and the mission counts it.
+            player.inventory.maxItems = 2;
+            well.worldConstruction = ScriptableObject.CreateInstance<ConstructiblesDatabaseEntry>();
+            well.spriteRenderer = well.gameObject.AddComponent<SpriteRenderer>();
+            well.ui_ready = new GameObject("Ready");
+            well.Interact(player);
+            Assert.Equal(3 + (int)GameController.increaseAmountWaterFromWellModifier, DigWorld.Held(player, RT.Water));
+            Assert.Equal(new[] { 1 }, MissionWorld.Held(12).countAction);
+        }
+
+        [Fact]
         public void AQuestNoticeHidesAfterFiveSecondsAndGoesAfterSevenAndAFourthPushesOutTheOldest()
         {
             MissionWorld.Day();
