@@ -480,7 +480,7 @@ public class Inventory : MonoBehaviour
         {
             InventoryItem itemInList = null;
 
-            foreach (InventoryItem inventoryItem in itemList)
+            foreach (InventoryItem inventoryItem in itemList.ToArray())
             {
                 if (inventoryItem.itemType == item.itemType)
                 {
@@ -562,8 +562,8 @@ public class Inventory : MonoBehaviour
 
                     
 
-                    // The empty entry is removed while itemList is still being enumerated by the
-                    // enclosing foreach.
+                    // The enclosing foreach walks a copy of itemList, so the empty entry can be
+                    // removed here.
                     if (itemInList != null)
                     {
                         if (itemInList.amount <= 0)

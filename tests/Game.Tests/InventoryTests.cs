@@ -73,6 +73,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RemovingAStacksWholeAmountTakesItOutOfTheInventory()
+        {
+            MakePlayer();
+            player.inventory.AddItem(GameController.GetResourceInventoryItem(InventoryItem.ResourceType.Wood, 3));
+            player.inventory.AddItem(GameController.GetResourceInventoryItem(InventoryItem.ResourceType.Water, 2));
+
+            player.inventory.RemoveItemAmount(GameController.GetResourceInventoryItem(InventoryItem.ResourceType.Wood, 1), 3);
+
+            Assert.Equal(InventoryItem.ResourceType.Water, Assert.Single(player.inventory.itemList).resourceType);
+            Assert.Equal(2, Amount(InventoryItem.ResourceType.Water));
+        }
+
+        [Fact]
         public void DroppingAMysteryBoxFromItsInventorySlotTakesOneAndPutsItInTheWorld()
         {
             MakePlayer();
