@@ -619,7 +619,7 @@ public class AlchemySlot : MonoBehaviour
             {
                 foreach (VegetableCost vegetableCost in cost.vegetables)
                 {
-                    if (player.inventory.HowMuchSeeds(vegetableCost.vegetable) < GetCostAmount(vegetableCost))
+                    if (!HasEnoughVegetable(vegetableCost))
                     {
                         return false;
                     }
@@ -778,7 +778,7 @@ public class AlchemySlot : MonoBehaviour
         {
             Player.PlayerController player = _alchemyController.hud_Controller.playerAssociated;
 
-            return player.inventory.HowMuchSeeds(vegetableCost.vegetable) >= GetCostAmount(vegetableCost);
+            return player.inventory.HowMuchAmountHasOfThisItem(vegetableCost.isSeed ? GameController.GetSeedInventoryItem(vegetableCost.vegetable, 1) : GameController.GetVegetableInventoryItem(vegetableCost.vegetable, 1)) >= GetCostAmount(vegetableCost);
         }
         
         
