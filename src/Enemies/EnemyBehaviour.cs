@@ -363,7 +363,7 @@ namespace Enemies
 				else 
 					target = GameController.GetRandomVegetableById(enemyInstance.enemyInformation.vegetableThatThisEnemyIsAttracted.itemID)?.gameObject;
 				
-				_targetIsHouse = false;
+				_targetIsHouse = target == GameController.houseTarget;
 				if (target == null)
 				{
 					target = GameController.GetRandomVegetable()?.gameObject;

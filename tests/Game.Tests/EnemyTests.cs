@@ -38,6 +38,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnEnemyDrawnToNoVegetableHitsTheHouseBeforeAndAfterAKnockback()
+        {
+            var entry = NightWorld.Enemy(1);
+            entry.attackRandomVeggie = false; // and no vegetable it is drawn to
+            var gcb = NightWorld.Build(GameMode.Normal, entry);
+            gcb.SpawnBiomeMobMinion(gcb.spawnPoints[0].transform.position, entry);
+            var enemy = GameController.enemiesSpawned.Single();
+            Assert.True(EngineLoop.RunUntil(() => enemy.GetCurrentState() == EnemyState.Attacking, 10));
+            Assert.True(Object.FindObjectOfType<EnemyAttack>().targetIsHouse);
+            foreach (var a in Object.FindObjectsOfType<EnemyAttack>()) Object.Destroy(a.gameObject);
+
+            enemy.GetKnockedBack(GameController.houseTarget.transform.position, 10);
+            Assert.True(EngineLoop.RunUntil(() => enemy.GetCurrentState() == EnemyState.Moving, 2)); // retargeted
+            Assert.True(EngineLoop.RunUntil(() => enemy.GetCurrentState() == EnemyState.Attacking, 10));
+            Assert.True(Object.FindObjectOfType<EnemyAttack>().targetIsHouse);
+        }
+
+        [Fact]
         public void TheMatriarchSplitsIntoTwoQuarterHalvesAtHerOwnPosition()
         {
             var matriarch = NightWorld.Enemy(5, Boss.Matriarch);
