@@ -1206,6 +1206,7 @@ namespace Enemies
 			if (target != null && target.gameObject == scarecrow.gameObject) return;
 			target              = scarecrow.gameObject;
 			_targetIsHouse      = false;
+			_targetIsForceField = false;
 			_targetIsScarecrow  = true;
 			SetPositionToAttack();
 		}

@@ -1,6 +1,8 @@
 using System.Linq;
 using Database.Scripts;
 using Enemies;
+using Fields;
+using Vegetable;
 using UnityEngine;
 using Xunit;
 
@@ -13,6 +15,26 @@ namespace Game.Tests
             var hit = NightWorld.Inactive("Bonk", typeof(VegetableAttackBehaviour));
             hit.tag = "PlayerAttack";
             enemy.SendMessage("OnTriggerEnter", hit.AddComponent<BoxCollider>());
+        }
+
+        /// <summary>A crop (asleep) on a field whose force field is on; the force field is returned.</summary>
+        static ForceField ShieldedCrop(Vector3 at)
+        {
+            var field = NightWorld.Inactive("Field").AddComponent<FarmField>();
+            field.hasForceFieldActivated = true;
+            field.forceField = NightWorld.Inactive("ForceField", typeof(ForceField));
+            field.forceField.transform.position = at;
+            var square = NightWorld.Inactive("Square").AddComponent<FarmSquare>();
+            square.farmField = field;
+            var crop = NightWorld.Inactive("Crop");
+            var vegetable = crop.AddComponent<Vegetable.Vegetable>();
+            vegetable.vegetableInformation = ScriptableObject.CreateInstance<VegetableDatabaseEntry>();
+            vegetable._currentHitPoints = 3;
+            vegetable.CurrentSquare = square;
+            var manager = crop.AddComponent<VegetableStateManager>();
+            manager.vegetable = vegetable;
+            GameController.vegetablesPlanted.Add(manager);
+            return field.forceField.GetComponent<ForceField>();
         }
 
         [Fact]
@@ -53,6 +75,27 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => enemy.GetCurrentState() == EnemyState.Moving, 2)); // retargeted
             Assert.True(EngineLoop.RunUntil(() => enemy.GetCurrentState() == EnemyState.Attacking, 10));
             Assert.True(Object.FindObjectOfType<EnemyAttack>().targetIsHouse);
+        }
+
+        [Fact]
+        public void AnEnemyOnItsWayToAForceFieldTauntedByAScarecrowAttacksTheScarecrow()
+        {
+            NightWorld.Build(GameMode.Normal, NightWorld.Enemy(1));
+            var forceField = ShieldedCrop(new Vector3(60, 0, 0));
+            GameController.gameControllerBehaviour.CanStartSpawn();
+            EngineLoop.RunUntil(() => GameController.enemiesSpawned.Count == 1, 1);
+            var enemy = GameController.enemiesSpawned[0];
+            EngineLoop.Run(1); // past the first choice of a target
+            Assert.Equal(forceField.gameObject, enemy.target);
+            Assert.Equal(EnemyState.Moving, enemy.GetCurrentState());
+
+            var scarecrow = NightWorld.Inactive("Scarecrow").AddComponent<Scarecrow>();
+            scarecrow.transform.position = new Vector3(0, 0, -20);
+            enemy.TauntThisEnemy(scarecrow);
+            Assert.True(EngineLoop.RunUntil(() => enemy.GetCurrentState() == EnemyState.Attacking, 10));
+            var attack = Object.FindObjectOfType<EnemyAttack>();
+            Assert.True(attack.targetIsScarecrow);
+            Assert.False(attack.targetIsForceField);
         }
 
         [Fact]
