@@ -1181,6 +1181,9 @@ namespace Enemies
 			{
 				oldTarget = target;
 			}
+			bool oldTargetIsHouse      = _targetIsHouse;
+			bool oldTargetIsForceField = _targetIsForceField;
+			bool oldTargetIsScarecrow  = _targetIsScarecrow;
 			
 			target = plant;
 			_targetIsHouse = false;
@@ -1196,7 +1199,14 @@ namespace Enemies
 			{
 				GetANewTarget();
 			}
-			else target = oldTarget;
+			else
+			{
+				target              = oldTarget;
+				_targetIsHouse      = oldTargetIsHouse;
+				_targetIsForceField = oldTargetIsForceField;
+				_targetIsScarecrow  = oldTargetIsScarecrow;
+				SetPositionToAttack();
+			}
 		}
 		
 		public void TauntThisEnemy(Scarecrow scarecrow)

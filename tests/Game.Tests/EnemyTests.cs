@@ -99,6 +99,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnEnemyGoesBackToTheHouseWhenAThornmawsTauntEnds()
+        {
+            NightWorld.Build(GameMode.Normal, NightWorld.Enemy(1)).CanStartSpawn();
+            EngineLoop.RunUntil(() => GameController.enemiesSpawned.Count == 1, 1);
+            var enemy = GameController.enemiesSpawned[0];
+            var house = GameController.houseTarget.transform.position;
+            EngineLoop.Run(0.6f); // past the first choice of a target
+            Assert.Equal(GameController.houseTarget, enemy.target);
+            Assert.Equal(EnemyState.Moving, enemy.GetCurrentState());
+
+            var plant = NightWorld.Inactive("Thornmaw");
+            plant.transform.position = new Vector3(-30, 0, 0);
+            enemy.TauntThisEnemy(plant, 2f);
+            Assert.True(EngineLoop.RunUntil(() => enemy.GetCurrentState() == EnemyState.Attacking, 2));
+            Assert.InRange(Vector3.Distance(enemy.transform.position, plant.transform.position), 1.85f, 2.15f);
+            EngineLoop.Run(2); // the taunt ends
+
+            Assert.True(EngineLoop.RunUntil(() => Object.FindObjectsOfType<EnemyAttack>().Any(a => a.enemyThatAttacks == enemy && a.targetIsHouse), 5));
+            Assert.InRange(Vector3.Distance(enemy.transform.position, house), 6.85f, 7.15f);
+        }
+
+        [Fact]
         public void TheMatriarchSplitsIntoTwoQuarterHalvesAtHerOwnPosition()
         {
             var matriarch = NightWorld.Enemy(5, Boss.Matriarch);
