@@ -1244,6 +1244,7 @@ namespace Enemies
 				//Can't attack the force field if the force field is already dead
 				if (_targetIsForceField && target.GetComponent<ForceField>()._currentHitPoints <= 0)
 				{
+					GetANewTarget();
 					yield break;
 				}
 

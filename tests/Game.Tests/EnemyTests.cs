@@ -17,24 +17,31 @@ namespace Game.Tests
             enemy.SendMessage("OnTriggerEnter", hit.AddComponent<BoxCollider>());
         }
 
-        /// <summary>A crop (asleep) on a field whose force field is on; the force field is returned.</summary>
+        /// <summary>A crop (asleep) on a field whose force field is turned on; the force field is returned.</summary>
         static ForceField ShieldedCrop(Vector3 at)
         {
             var field = NightWorld.Inactive("Field").AddComponent<FarmField>();
-            field.hasForceFieldActivated = true;
             field.forceField = NightWorld.Inactive("ForceField", typeof(ForceField));
             field.forceField.transform.position = at;
+            var forceField = field.forceField.GetComponent<ForceField>();
+            NightWorld.Fill(forceField);
+            forceField.farmField = field;
+            forceField.hp_Canvas = new GameObject("HP").AddComponent<HP_Canvas>();
+            NightWorld.Fill(forceField.hp_Canvas);
+            forceField.ActivateThisForceField();
             var square = NightWorld.Inactive("Square").AddComponent<FarmSquare>();
             square.farmField = field;
             var crop = NightWorld.Inactive("Crop");
             var vegetable = crop.AddComponent<Vegetable.Vegetable>();
             vegetable.vegetableInformation = ScriptableObject.CreateInstance<VegetableDatabaseEntry>();
             vegetable._currentHitPoints = 3;
+            vegetable.plantSprite = new GameObject("Sprite");
+            vegetable.plantSprite.transform.SetParent(crop.transform);
             vegetable.CurrentSquare = square;
             var manager = crop.AddComponent<VegetableStateManager>();
             manager.vegetable = vegetable;
             GameController.vegetablesPlanted.Add(manager);
-            return field.forceField.GetComponent<ForceField>();
+            return forceField;
         }
 
         [Fact]
@@ -118,6 +125,29 @@ namespace Game.Tests
 
             Assert.True(EngineLoop.RunUntil(() => Object.FindObjectsOfType<EnemyAttack>().Any(a => a.enemyThatAttacks == enemy && a.targetIsHouse), 5));
             Assert.InRange(Vector3.Distance(enemy.transform.position, house), 6.85f, 7.15f);
+        }
+
+        [Fact]
+        public void AnEnemyBackFromATauntAtAForceFieldThatBrokeMeanwhileGoesForTheCrop()
+        {
+            NightWorld.Build(GameMode.Normal, NightWorld.Enemy(1));
+            var forceField = ShieldedCrop(new Vector3(60, 0, 0));
+            var crop = GameController.vegetablesPlanted[0].gameObject;
+            GameController.gameControllerBehaviour.CanStartSpawn();
+            EngineLoop.RunUntil(() => GameController.enemiesSpawned.Count == 1, 1);
+            var enemy = GameController.enemiesSpawned[0];
+            EngineLoop.Run(1); // past the first choice of a target
+            Assert.Equal(forceField.gameObject, enemy.target);
+
+            var plant = NightWorld.Inactive("Thornmaw");
+            plant.transform.position = new Vector3(0, 0, -60);
+            enemy.TauntThisEnemy(plant, 0.5f);
+            for (int i = forceField._currentHitPoints; i > 0; i--) forceField.TakeDamage(); // broken by other enemies' hits
+            Assert.False(forceField.isActive);
+            EngineLoop.Run(0.5f); // the taunt ends before the enemy reaches the plant
+            Assert.Equal(forceField.gameObject, enemy.target);
+
+            Assert.True(EngineLoop.RunUntil(() => enemy.target == crop, 5));
         }
 
         [Fact]
