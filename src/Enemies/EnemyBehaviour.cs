@@ -2711,7 +2711,7 @@ namespace Enemies
 				GameObject yeetus = Instantiate(matriarch_yeetusSnowball, ballPosition, Quaternion.identity);
 				Vector3 pos = GameController.house.transform.position;
 				pos.y = 0.5f;
-				yeetus.GetComponent<YeetusSnowball>().Initialize(pos, _yeetusTargetIsHouse);
+				yeetus.GetComponent<YeetusSnowball>().Initialize(pos, true);
 				RotateYeetusOnThrow(GameController.house.transform.position);
 			}
 			

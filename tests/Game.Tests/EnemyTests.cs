@@ -179,5 +179,29 @@ namespace Game.Tests
                 Assert.True(h.matriarch_RageMode);
             });
         }
+
+        [Fact]
+        public void TheMatriarchInRageThrowsHerSnowballAtTheHouse()
+        {
+            var matriarch = NightWorld.Enemy(5, Boss.Matriarch);
+            var prefab = matriarch.prefabEnemy.GetComponent<Enemy>();
+            prefab.bossSpriteHolder = new GameObject("BossSprite");
+            prefab.bossSpriteHolder.transform.SetParent(prefab.transform);
+            prefab.matriarch_yeetusSnowball = EngineLoop.MakePrefab(new GameObject("Snowball", typeof(Rigidbody)));
+            prefab.matriarch_yeetusSnowball.AddComponent<YeetusSnowball>();
+            var gcb = NightWorld.Build(GameMode.Normal, NightWorld.Enemy(1), matriarch);
+            GameController.currentBiome.boss = matriarch;
+            GameController.SetCurrentDay(7);
+            gcb.firstBossPathPoints.transform.GetChild(0).position = new Vector3(60, 0, 60);
+            gcb.CanStartSpawn();
+            EngineLoop.Run(0.5f);
+            GameController.enemiesSpawned.First(e => e.enemyInformation.boss).TakeDamage(20); // she splits in rage
+            var half = GameController.enemiesSpawned.Single(e => e.enemyInformation.boss);
+            Assert.True(half.matriarch_RageMode);
+
+            half.SendMessage("Matriarch_ThrowSnowball");
+            Assert.True(EngineLoop.RunUntil(() => Object.FindObjectOfType<YeetusSnowball>() != null, 1.5f));
+            Assert.True(Object.FindObjectOfType<YeetusSnowball>().TargetIsHouse());
+        }
     }
 }
