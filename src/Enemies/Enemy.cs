@@ -131,8 +131,9 @@ namespace Enemies
             GameController.gameControllerBehaviour.AddEnemyToList(gameObject);
         }
 
-        private void OnDisable()
+        protected override void OnDisable()
         {
+            base.OnDisable();
             GameController.gameControllerBehaviour.RemoveEnemyFromList(gameObject);
         }
         

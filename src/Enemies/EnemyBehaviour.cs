@@ -166,6 +166,12 @@ namespace Enemies
 			_gameState = GameStateManager.Instance.CurrentGameState;
 		}
 
+		protected virtual void OnDisable()
+		{
+			OnEnemyStateChanged -= OnStateChange;
+			GameStateManager.Instance.OnGameStateChanged -= OnGameStateChanged;
+		}
+
 		void Start()
 		{
 			Enemy enemy = GetComponent<Enemy>();

@@ -151,6 +151,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnEnemyDisabledAndEnabledAgainAttacksOnceAtATime()
+        {
+            NightWorld.Build(GameMode.Normal, NightWorld.Enemy(1)).CanStartSpawn();
+            EngineLoop.RunUntil(() => GameController.enemiesSpawned.Count == 1, 1);
+            var enemy = GameController.enemiesSpawned[0];
+            EngineLoop.Run(0.6f);
+            Assert.Equal(EnemyState.Moving, enemy.GetCurrentState());
+
+            enemy.gameObject.SetActive(false);
+            enemy.gameObject.SetActive(true);
+            Assert.True(EngineLoop.RunUntil(() => enemy.GetCurrentState() == EnemyState.Attacking, 10));
+            Assert.Single(Object.FindObjectsOfType<EnemyAttack>(), a => a.enemyThatAttacks == enemy);
+        }
+
+        [Fact]
         public void TheMatriarchSplitsIntoTwoQuarterHalvesAtHerOwnPosition()
         {
             var matriarch = NightWorld.Enemy(5, Boss.Matriarch);
